@@ -1,0 +1,16 @@
+using UnityEngine;
+
+    /// <summary>
+    /// Both callbacks are empty, so attaching this component has no effect.
+    /// </summary>
+    public class NewBehaviourScript : MonoBehaviour
+    {
+        void Start()
+        {
+
+        }
+        void Update()
+        {
+
+        }
+    }
