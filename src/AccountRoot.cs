@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using dradevan.Tools;
 using PathologicalGames;
-using GameRanking.Pack;
 
 public class AccountRoot : MonoBehaviour
 {

@@ -3,9 +3,7 @@ using System.Collections;
 using PathologicalGames;
 using dradevan.Item;
 using System.Collections.Generic;
-using ChunkClear;
 using dradevan.Tools;
-using DouShiUi;
 
 /// <summary>
 /// >账单界面
@@ -250,7 +248,7 @@ public class AccountRoot_Endless : MonoBehaviour {
     private void Active_new() {
         // 是否是翻牌
         for (int j = 0; j < ActiveDays_CS.enum_ActiveType.Length; j++) {
-            if (ActiveDays_CS.enum_ActiveType[j] == DouShi_ActiveType.AccountDoublePaiFan) {
+            if (ActiveDays_CS.enum_ActiveType[j] == ActiveDays_CS.Enum_ActiveTpye.五一劳动节_2015) {
                 objActive.SetActive(true);
                 break;
             }

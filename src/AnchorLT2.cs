@@ -225,14 +225,14 @@ public class AnchorLT2 : MonoBehaviour
         // offer.
         if (hpNum > 0)//从【体力道具】中扣除
         {
-            CountTools.UM_UseItem(itemType_Hp);
+            CountTools.UM_UseItem(itemType_Hp, 1, 0);
             GodBLL.publicData.ChangeItemNum(itemType_Hp, -1); //【体力道具】
             GameMainBLL.ins.uiRootBLL.ShowTiShi_PiaoZi(itemType_Hp);
             AddHp();
         }
         else  //【体力道具】不足
         {
-            GameMainBLL.ins.GamePauseForced();
+            GameMainBLL.ins.GamePauseForced(false);
 
             GameMainBLL.ins.uiRootBLL.InitLiBao_TuHao();
         }

@@ -1,11 +1,8 @@
 using UnityEngine;
 using System.Collections;
-using BasicSystem;
-using Tools;
 using dradevan.Tools;
 using dradevan.Road;
 using System.Collections.Generic;
-using dradevan.God;
 using dradevan.Item;
 
 /*

@@ -2,10 +2,8 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using dradevan.Game;
 using dradevan.Road;
 using dradevan.Item;
-using dradevan.Iap;
 using dradevan.Tools;
 using PathologicalGames;
 

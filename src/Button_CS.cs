@@ -282,7 +282,7 @@ public class Button_CS : MonoBehaviour {
             bool isTanHao = false;
             for (int i = 0; i < len; i++)
             {
-                if (list[i].enumChengJiuState == MissionCondition.EnumCJstate.Can)
+                if (list[i].enumChengJiuState == MissionCondition.Enum_ChengJiuState.Finished)
                 {
                     isTanHao = true;
                     if (isTanHao)
@@ -776,7 +776,7 @@ public class Button_CS : MonoBehaviour {
             if (!PlayerPrefs.HasKey(str))
             {
                 // 弹出关卡选择框
-                Transform tfMessageBox = MessageBox.ShowMessageBox(MessageBox.Enum_Type.ButtonOK_Close, "您尚未完成无尽模式\n没有您的排名\n是否现在进入", EnterEndless);
+                Transform tfMessageBox = MessageBox.ShowMessageBox(MessageBox.Enum_Type.ButtonOK_Close, "您尚未完成无尽模式\n没有您的排名\n是否现在进入", EnterEndless, null);
                 MessageBox.SetMessageBox(tfMessageBox, MessageBox.Enum_ButtonFlash.ButtonRight, "进   入"
                     , string.Empty
                     , "zjm-an-z1", "zjm-an-z2"

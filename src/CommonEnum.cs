@@ -33,7 +33,8 @@ public enum Enum_WinType
 /// </summary>
 public enum Enum_GameState
 {
-    Ready, Start, Pause, Fail, Resume,Win,StartPause, Cancel
+    Ready, Start, Pause, Fail, Resume,Win,StartPause, Cancel,
+    MainMenu, BigLoading, Game_Running, Game_UI_Pause, Game_Action_Pause, Account
 }
 
 
@@ -450,4 +451,191 @@ public enum Enum_IAP_SUBSCRIBE
     None = 0,
     double06 = 1,
     double07 = 2
+}
+
+public enum Enum_PlayerCameraState
+{
+    normal,
+    Larger,
+    RunAfter,
+}
+
+/// <summary>
+/// Read as an int from the skill camera data, so the order is the file format.
+/// </summary>
+public enum Enum_CameraMoveType
+{
+    NomoveJustWait,
+    PosCameraMove,
+    PosAimMove,
+    PosBothMove,
+    AimChange,
+    CameraChange,
+}
+
+public enum Enum_AimChangeType
+{
+    MoveImmediately,
+    GuaDian,
+}
+
+/// <summary>
+/// 爆出的金币: fly flies to the player, lieDown stays on the road.
+/// </summary>
+public enum Enum_BurstMoneyType
+{
+    fly,
+    lieDown,
+}
+
+#region Boss
+public enum Enum_BossAnimatorState
+{
+    idle,
+    attack1,
+    bossShow,
+    attacked,
+    dead,
+}
+
+public enum Enum_BossCameraState
+{
+    inactive,
+    moveClose,
+    stayOnBoss,
+    moveAway,
+}
+
+/// <summary>
+/// Read as an int from the boss data; fightDis is 0, midDis and maxDis come from BossMoveData.
+/// </summary>
+public enum Enum_BossDisState
+{
+    fightDis,
+    midDis,
+    maxDis,
+}
+
+/// <summary>
+/// Read as an int from the boss data.
+/// </summary>
+public enum Enum_BossHorizonState
+{
+    followPlayer,
+    leftPlayer,
+    rightPlayer,
+    leftRoad,
+    midRoad,
+    rightRoad,
+}
+
+public enum Enum_BossSkillStep
+{
+    prepareWalk,
+    attack,
+    ending,
+}
+
+/// <summary>
+/// BossAI cycles through the first four by value; typeSize is the count.
+/// </summary>
+public enum Enum_BossSkillType
+{
+    farSkill_mayStrike,
+    farSkill_normal,
+    meleeSkill_mayStrike,
+    meleeSkill_normal,
+    typeSize,
+}
+
+public enum Enum_BossTimeSection
+{
+    First,
+    Second,
+    Third,
+}
+
+/// <summary>
+/// Read as an int from the boss data.
+/// </summary>
+public enum Enum_BossPostureType
+{
+    StraghtLine,
+    StartAndEndPt,
+}
+#endregion
+
+/// <summary>
+/// PlayerPrefs 的键, 用 ToString() 作键名, 所以名字就是存档格式
+/// </summary>
+public enum Enum_PlayerPrefsKey
+{
+    KeyPublicDataKeyIndex,
+    KeyMoneyNum,
+    KeyGouYuNum,
+    KeyChengJiuNum,
+    KeyChengJiuData,
+    KeyChengJiuState,
+    KeyAccountLevel,
+    KeyAccountExp,
+    KeyItemNum,
+    KeyQuality,
+    KeyHasBuyHero,
+    KeyPlayerName,
+    KeyUseHero,
+    KeyVersion,
+    KeyFinishTeach,
+    keyArrStageState,
+    keyStarSave,
+    KeyAccountFirst,
+    KeyAccountFirst_2,
+    KeyAccountFirst_3,
+    KeyAccountFirst_6,
+    KeyStage3_WithWeapon,
+    KeyStage4_NoticeNewRole,
+    KeyEndlessState,
+    KeyEndlessHighScore,
+    KeyGameFailFirst,
+    KeyLiBaoTiYan,
+    KeyLoginDays,
+    KeyLoginDaysTotal,
+    KeySavedLogin,
+    KeyMissionData,
+    KeyMissionID,
+    KeyMissionID_Order,
+    KeyPaihangLogin,
+    KeyPaihangbang_Self,
+    KeySelectStageFirst,
+    KeyStoryIndex,
+    KeyStoryMaxStageIndex,
+    KeyTotolPayRMB,
+    TeachOfBossFight,
+}
+
+/// <summary>
+/// 支付结果; Suc、Succeeded、ok 是调用处对 Success 的别名
+/// </summary>
+public enum Enum_PayResult
+{
+    Success,
+    Fail,
+    Suc = Success,
+    Succeeded = Success,
+    ok = Success,
+}
+
+/// <summary>
+/// 激活码类型; 值进激活码的计算(类型 = 值 - 1), 所以从 1 开始
+/// </summary>
+public enum Enum_ActivationSequenceType
+{
+    ASType_FengMianDuiHuan_Normal = 1,
+}
+
+/// <summary>
+/// TalkingData 的账户类型 (TDGAAccount.SetAccountType)
+/// </summary>
+public enum AccountType
+{
+    ANONYMOUS,
 }

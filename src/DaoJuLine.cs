@@ -1,8 +1,8 @@
 using UnityEngine;
 using dradevan.Tools;
 using dradevan.Item;
-using SomeCode;
-using AndroidManager;
+using static SomeCode;
+using static AndroidManager;
 
 /// <summary>
 /// One shop row, used for both gift packs and single items; InitData must run before any buy click
@@ -571,7 +571,7 @@ public class DaoJuNode_LevelUp : MonoBehaviour
     //----------------升级后的动态效果 1 弹文字   2弹特效
     private void LevelUpAct()
     {
-        if (GodBLL.quality == Enum_SanGuoQuality_Type.SD)
+        if (GodBLL.quality == Enum_Quality.Low)
         {
             GamePopupBLL.AddMissionFinishPopup("升级成功", string.Empty);
         }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using dradevan.Item;
 using dradevan.Tools;
-using SomeCode;
+using static SomeCode;
 
 
 /// <summary>

@@ -284,7 +284,7 @@ public class FarNormal2_Zhutian : FarNormalSkill
                         BasicBoss.ins.EffectBossMove(false);
                     }
                     BasicBoss.ins.OnHorizontalArrive = null;
-                    if (BasicBoss.ins.GetAnimatorState() != Enum_BossAnimatorState.attack1)
+                    if (BasicBoss.ins.GetAnimatorState() != (int)Enum_BossAnimatorState.attack1)
                     {
                         BasicBoss.ins.ChangeAnimator_DoAttack(0);
                     }
@@ -297,7 +297,7 @@ public class FarNormal2_Zhutian : FarNormalSkill
             case Enum_SkillStep.moveVert:
                 {
                     BasicBoss.ins.OnVerticalArrive = null;
-                    if (BasicBoss.ins.GetAnimatorState() != Enum_BossAnimatorState.attack1)
+                    if (BasicBoss.ins.GetAnimatorState() != (int)Enum_BossAnimatorState.attack1)
                     {
                         BasicBoss.ins.ChangeAnimator_DoAttack(0);
                     }

@@ -2,9 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using dradevan.Item;
-using dradevan.Mission;
 using dradevan.Tools;
-using dradevan.Adventure;
 
 
 public class GameFailFront : MonoBehaviour

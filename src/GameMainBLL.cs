@@ -1,6 +1,3 @@
-using GameRanking.Pack;
-using MOGA.Utils.algorithm;
-using PaymentSea;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -663,31 +660,10 @@ public class GameMainBLL : ParentBLL
     {
         switch (itemID)
         {
-            case Enum_ItemID.Heart:
-
-                break;
-            case Enum_ItemID.Magnet:
-
-                break;
-            case Enum_ItemID.Magnet_E:
-
-                break;
             case Enum_ItemID.Revive:
 
                 break;
-            case Enum_ItemID.Revive_E:
-
-                break;
             case Enum_ItemID.Skill:
-
-                break;
-            case Enum_ItemID.Skill_E:
-
-                break;
-            case Enum_ItemID.Earth:
-
-                break;
-            case Enum_ItemID.Earth_E:
 
                 break;
             case Enum_ItemID.Coin:

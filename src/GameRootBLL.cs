@@ -125,7 +125,7 @@ public class GameRootBLL : MonoBehaviour
         PlayerManager.ins.moveHorizon.fMaxDis = 2.55f;
         PlayerManager.ins.moveHorizon.fCurPos = 0;
         PlayerManager.ins.moveHorizon.fCurAim = 0;
-        PlayerManager.ins.RestoreSpeed();
+        PlayerManager.ins.RestoreSpeed(null);
         PlayerManager.ins.playerCurrentRoad = Enum_PlayerCurrentRoad.Middle;
         // The speed-up counter is paused here and resumed on exit, so time spent in the special
         // scene does not count toward it.

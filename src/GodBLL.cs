@@ -430,7 +430,7 @@ public class GodBLL : MonoBehaviour {
 
             isForcePause = true;
             MessageBox.ButtonNoEvent1 func = Resume;
-            if ((null != GameMainBLL.ins) && (GodBLL.gameState == dradevan.Tools.Enum_GameState.Game_Running))
+            if ((null != GameMainBLL.ins) && (GodBLL.gameState == Enum_GameState.Game_Running))
             {
                 if ((null!= GameMainBLL.ins.playerManager) && !GodBLL.showQuitMessage)
                 {

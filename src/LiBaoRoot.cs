@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using PathologicalGames;
 using dradevan.Item;
 using dradevan.Tools;
-using SomeCode;
-using AndroidManager;
+using static SomeCode;
+using static AndroidManager;
 
 /// <summary>
 /// 礼包UI界面

@@ -1,6 +1,5 @@
 using UnityEngine;
 using dradevan;
-using dradevan.LiXian;
 
 /// <summary>
 /// Combo counter popup whose digit sprites and position depend on the number of digits in the combo

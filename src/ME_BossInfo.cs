@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using UnityEngine;
-using dradevan.Random.Boss;
 /// <summary>
 /// Boss road settings, saved as root attributes in XML and as sbyte fields in the stream.
 /// </summary>

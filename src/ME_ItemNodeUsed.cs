@@ -31,14 +31,14 @@ public class ME_ItemNodeUsed : MonoBehaviour
     public string strName = "";
 
     public GameObject objTrigger;
-    public Enum_ItemTriggerEffectType triggerEffectType = Enum_ItemTriggerEffectType.No;
+    public Enum_ItemTriggerEffectType triggerEffectType = Enum_ItemTriggerEffectType.None;
     public int iTriggerEffectIndex = 0;
 
     public Enum_Road road = Enum_Road.None;
 
     string strPrefabName = "";
     [HideInInspector]
-    public Enum_ItemType type = Enum_ItemType.Bonus;
+    public Enum_ItemType type = Enum_ItemType.DaoJu;
     public bool isAbleMove = false;
     public float fMoveSpeed = 50;
     [HideInInspector]

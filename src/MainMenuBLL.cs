@@ -1,20 +1,9 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ProtoBuf;
-using asdf1234;
 using dradevan;
-using dradevan.bll;
-using dradevan.Const;
-using dradevan.Effect;
-using dradevan.God;
 using dradevan.Item;
-using dradevan.Monster;
-using dradevan.Monster.Task;
-using dradevan.Tiles;
 using dradevan.Tools;
-using dradevan.UI;
-using dradevan.Vioce;
 
 /// <summary>
 /// Main menu controller. Start publishes the live instance through ins, and other screens call back

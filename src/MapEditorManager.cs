@@ -3,13 +3,9 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using dradevan.Item;
-using UMGameAnalyticsLib;
 using System.Xml;
 using dradevan.Data;
 using System.IO;
-using dradevan.Other;
-using dradevan.Random.Boss;
-using dradevan.Random;
 /// <summary>
 /// Editor-side owner of a level: builds items under objModelList, sets map length, and saves/loads
 /// the level as XML plus a binary stream file.

@@ -2,9 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using dradevan;
 using dradevan.Tools;
-using dradevan.God;
-using dradevan.bll;
-using dradevan.Const;
 
 /// <summary>
 /// 该类用于实现弹出框
@@ -124,9 +121,9 @@ public class MessageBox : MonoBehaviour {
     void DestroySelf() {
         // Callbacks and parameters are cleared before the box goes back to the pool, so a reused
         // instance cannot fire the previous caller's handlers.
-        OnButtonYesEvent	=
-		OnButtonNoEvent		=
-		OnButtonYesEvent1	=
+        OnButtonYesEvent	= null;
+		OnButtonNoEvent		= null;
+		OnButtonYesEvent1	= null;
 		OnButtonNoEvent1	= null;
 
         listNoParam = null;
@@ -277,8 +274,8 @@ public class MessageBox : MonoBehaviour {
     /// <param name="leftMiddleImage2">左边按钮动态资源名，如果为空，则不设置;必须与弹出框类型相对应</param>
     /// <param name="rightImage1">右边按钮现态资源名，如果为空，则不设置;必须与弹出框类型相对应</param>
     /// <param name="rightImage2">右边按钮动态资源名，如果为空，则不设置;必须与弹出框类型相对应</param>
-    public static void SetMessageBox(Transform trans, Enum_ButtonFlash flashType, string leftMiddleText, string rightText,
-        string leftMiddleImage1, string leftMiddleImage2, string rightImage1, string rightImage2) {
+    public static void SetMessageBox(Transform trans, Enum_ButtonFlash flashType, string leftMiddleText, string rightText = "",
+        string leftMiddleImage1 = "", string leftMiddleImage2 = "", string rightImage1 = "", string rightImage2 = "") {
         // Returns silently on a null transform or on a missing component.
         if (trans == null) {
             return;
@@ -377,7 +374,7 @@ public class MessageBox : MonoBehaviour {
     /// <param name="noParam">回调触发事件的时候携带的参数</param>
     /// <returns>当前创建的弹出框对象 或者 空(null)</returns>
     public static Transform ShowMessageBox(Enum_Type type, string info, ButtonYesEvent yesEvent, ButtonNoEvent noEvent,
-        List<object> yesParam, List<object> noParam) {
+        List<object> yesParam = null, List<object> noParam = null) {
         Transform trans = ObjectManager.LoadPrefab(Enum_PoolName.God.ToString(), "MessageBox");
         // Placed at local (250, 250). isShow is set only when the component is found, yet the
         // transform is returned either way.
@@ -410,7 +407,7 @@ public class MessageBox : MonoBehaviour {
     /// <param name="yesEvent">当点击了 确定 按钮之后的回调事件</param>
     /// <param name="noEvent">当点击了 取消 按钮之后的回调事件</param>
     /// <returns>当前创建的弹出框对象 或者 空(null)</returns>
-    public static Transform ShowMessageBox(Enum_Type type, string info, ButtonYesEvent1 yesEvent, ButtonNoEvent1 noEvent) {
+    public static Transform ShowMessageBox(Enum_Type type, string info, ButtonYesEvent1 yesEvent = null, ButtonNoEvent1 noEvent = null) {
         Transform trans = ObjectManager.LoadPrefab(Enum_PoolName.God.ToString(), "MessageBox");
         // Same set-up as the overload above, except it wires only the parameterless callbacks.
         if (trans != null) {

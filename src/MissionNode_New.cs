@@ -1,10 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using CollectData;
+using static CollectData;
 using dradevan.Item;
 using dradevan.Tools;
-using Umeng.GA;
+using static Umeng.GA;
 
 /// <summary>
 /// A single mission card: shows one task with its coin and item reward, and pays out when finished
@@ -112,7 +112,7 @@ public class MissionNode_New : MonoBehaviour
         // When there is no next mission this card stays on screen and the save here is skipped.
         if (missionView.RefreshNewMission(index))
         {
-            GodBLL.missionData.SaveMissionData();
+            GodBLL.missionData.SaveMissionData(true);
             DestroyImmediate(gameObject);
             return;
         }

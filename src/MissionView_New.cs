@@ -1,5 +1,5 @@
 using UnityEngine;
-using CollectData;
+using static CollectData;
 
 /// <summary>
 /// Holds the three mission slots and swaps in the next mission when one is completed.

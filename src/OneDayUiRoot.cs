@@ -1,8 +1,8 @@
 using UnityEngine;
 using dradevan.Item;
 using dradevan.Tools;
-using CollectData;
-using Umeng.GA;
+using static CollectData;
+using static Umeng.GA;
 
 /// <summary>
 /// 新手登录的首次签到
@@ -213,7 +213,7 @@ public class OneDayUiRoot : MonoBehaviour
         }
 
         //每日签到数量
-        GodBLL.missionData.AddOtherCount(Enum_CountType.SignInNum);
+        GodBLL.missionData.AddOtherCount(Enum_CountType.SignInNum, 1);
 
         Transform tran = MessageBox.ShowMessageBox(MessageBox.Enum_Type.ButtonOK, str, OnButtonYesEvent1);
         MessageBox.SetMessageBox(tran, MessageBox.Enum_ButtonFlash.None, "确定", string.Empty, "zjm-an-z1", "zjm-an-z2", string.Empty, string.Empty);

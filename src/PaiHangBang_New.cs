@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
-using CollectData;
-using Umeng.GA;
+using static CollectData;
+using static Umeng.GA;
 using dradevan.Tools;
 
 

@@ -251,7 +251,7 @@ public class ParentBLL : MonoBehaviour
         {
             InvokeRepeating("UpdateStageProgress", 1, 0.5f);
         }
-        if (GameMainBLL.viewModel == Enum_ViewModel.Normal)
+        if (GameMainBLL.viewModel == Enum_ViewModel.Base)
         {
             LoadSkybox();
         }

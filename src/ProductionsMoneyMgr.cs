@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using dradevan;
-using dradevan.productions;
+using static AndroidManager;
 using dradevan.Tools;
 /// <summary>
 /// Singleton that holds product price and reward tables and moves the player's GouYu and JinBi

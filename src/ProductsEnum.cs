@@ -23,6 +23,10 @@ public enum Enum_HorizonMoveState
     right = 2,
     NoMove_FollowBigCamera = 3,
     NoMove_CannotFollow = 4,
+    // 调用处的写法
+    NoMove = noMove,
+    LeftMoving = left,
+    RightMoving = right,
 }
 
 /// <summary>
@@ -146,4 +150,110 @@ public struct PartRoleData
     public int iLevelWeaponMax;
     public int iLevelCamailMax;
     public int iLevelShoesMax;
+}
+
+#region 玩家动作与状态
+/// <summary>
+/// 玩家操作 (CollectData counts them by value: MoveLeft and MoveRight must stay 2 and 3)
+/// </summary>
+public enum Enum_PlayerAction
+{
+    Jump,
+    Slide,
+    MoveLeft,
+    MoveRight,
+}
+
+public enum Enum_PlayerAnimationName
+{
+    None,
+}
+
+/// <summary>
+/// Sent to the Animator as the int "iAnimatorState".
+/// </summary>
+public enum Enum_PlayerAnimatorState
+{
+    idle,
+    sprint,
+    sprint_qing,
+    jump,
+    jumpDown,
+    crouchWalk,
+    crouchLeft,
+    crouchRight,
+    attackBegin,
+    attackEnd,
+    attack_Huanjing,
+    skillShow,
+    dead,
+    heroShow,
+    idle_qing,
+}
+
+/// <summary>
+/// Sent to the Animator as the int "iLegOnlyLayerState".
+/// </summary>
+public enum Enum_LegOnlyLayerState
+{
+    idle,
+    jump,
+    left,
+    right,
+}
+
+public enum Enum_PlayerMoveState
+{
+    sprint,
+    idle,
+    jump,
+    jumpDown,
+    crouch,
+    left,
+    right,
+}
+
+public enum Enum_AttackState
+{
+    None,
+    attack1,
+    attack2,
+    attack3,
+    attack4,
+    attack5,
+    crouchAttack,
+}
+
+/// <summary>
+/// 玩家所在的跑道
+/// </summary>
+public enum Enum_PlayerCurrentRoad
+{
+    Left,
+    Middle,
+    Right,
+}
+#endregion
+
+/// <summary>
+/// PlayerCount 统计变化的类型 (GameMainBLL.OnAddTime)
+/// </summary>
+public enum Enum_CountChangeType
+{
+    PlayerAction,
+    EatItemNum,
+    KillEnemy,
+    PlayerDead,
+    PlayerRevive,
+    PlayerSkill,
+    StageEnd,
+}
+
+/// <summary>
+/// 为展示暂停游戏: 玩家展示 / boss 出场
+/// </summary>
+public enum Enum_PauseTypeForShow
+{
+    PlayerShow,
+    BossShow,
 }

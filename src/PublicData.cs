@@ -1,7 +1,6 @@
 using UnityEngine;
 using dradevan.Item;
 using System.Text;
-using GameRanking;
 using dradevan.Tools;
 
 /// <summary>

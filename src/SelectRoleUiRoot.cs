@@ -438,7 +438,7 @@ public class SelectRoleUiRoot : MonoBehaviour
 
     bool JudgeCanBuyHero(int index, ref string strHowMuchBuy)
     {
-        GameAttr publicData = GodBLL.publicData;
+        PublicData publicData = GodBLL.publicData;
         int iGouyu = publicData.attrGouYu;
         switch (index)
         {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using dradevan.UI;
-using dradevan.Unit;
 using Umeng;
 using dradevan.Item;
 
@@ -132,7 +130,7 @@ public class SettingUiRoot : MonoBehaviour {
 			GodBLL.publicData.ChangeItemNum(Enum_ItemID.Skill,5);
 			GodBLL.publicData.ChangeItemNum(Enum_ItemID.HPItem,2);
 			GodBLL.publicData.JinBi_Add(888);
-			CountTools.UM_UseItem(AndroidManager.Enum_PayID.兑换码礼包,1,0);
+			CountTools.UM_UseItem(Enum_ItemID.JiHuoMaLiBao,1,0);
 			ClickX();
 
 		}else{

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using dradevan.Skill;
 using dradevan.Tools;
-using dradevan.Unit;
 
 /// <summary>
 /// Reusable popup with three layouts: button, text and delayed close. Callbacks reach other objects

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using dradevan.Skill;
 using dradevan.Tools;
-using dradevan.Unit;
 
 /// <summary>
 /// Timed toast that frees its slot in ConstValue.jumpMissionOrder when it closes.

@@ -47,7 +47,7 @@ public class SkillCameraData : MonoBehaviour {
 		string strTmp = null;
 		try
 		{
-			XmlDocument doc = xml.GetXmlDocument();
+			XmlDocument doc = ConstTools.GetXmlDocument(xml);
 			XmlElement root = doc.SelectSingleNode("Root") as XmlElement;
 			
 			

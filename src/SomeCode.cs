@@ -1,8 +1,4 @@
-using BasicSystem;
 
-using APIManager;
-using Utility;
-using Tools;
 using UnityEngine;
 
 public class SomeCode : MonoBehaviour

@@ -1,7 +1,5 @@
 using UnityEngine;
 using dradevan.Tools;
-using dradevan.Skill;
-using dradevan.Unit;
 
 /// <summary>
 /// One entry in the stage list; it shows the stage number and either opens the stage or shows a

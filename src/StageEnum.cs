@@ -58,3 +58,13 @@ public enum Enum_Camera
     Boss,
     BossShow,
 }
+
+/// <summary>
+/// 与 Enum_Quality 的值一一对应 (按 int 比较)
+/// </summary>
+public enum Enum_ResolutionType
+{
+    Low,
+    Medium,
+    High
+}

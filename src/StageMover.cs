@@ -1,6 +1,5 @@
 using UnityEngine;
 using dradevan.Tools;
-using dradevan.UI;
 using Umeng;
 
 /// <summary>

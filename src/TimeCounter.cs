@@ -240,7 +240,7 @@ public class TimeCounter : MonoBehaviour
         return timeData.iIndex;
     }
 
-    public static int AddTimeData(float needTime, TimeData.TimeOut delegateEvent, List<System.Object> listParam, bool needPause)
+    public static int AddTimeData(float needTime, TimeData.TimeOut delegateEvent, List<System.Object> listParam = null, bool needPause = true)
     {
         if (needTime < 0.00001f)
         {

@@ -80,7 +80,7 @@ public class TouchScreenAction : MonoBehaviour {
 
     void OnDrag(Vector2 current)
     {
-        if (GodBLL.quality >= EnumQuality.HIGH)
+        if (GodBLL.quality >= Enum_Quality.High)
         {
             // The point moves only when an effect is drawn; at lower quality the next drag stays
             // measured from the tap point.

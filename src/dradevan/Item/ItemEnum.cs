@@ -223,6 +223,7 @@ namespace dradevan.Item
     {
         None = 0,
         Landscape = 1,//光辉碰到金币
+        Disappear = 2,//碰到后不飞
     }
     #endregion
 

@@ -4,8 +4,6 @@ using dradevan;
 using UnityEngine;
 using dradevan.Item;
 using dradevan.Road;
-using dradevan.Role;
-using dradevan.Collider;
 namespace dradevan.Item
 {
     /// <summary>

@@ -1,14 +1,11 @@
-using Pathfinding;
 using PathologicalGames;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using dradevan.Collider;
 using dradevan.Item;
 using dradevan.Road;
-using dradevan.Role;
 
 namespace dradevan.Item
 {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using dradevan.Item;
+using dradevan.Road;
 
 namespace dradevan.Item
 {

@@ -1,4 +1,4 @@
-namespace dradevan.productions
+public partial class AndroidManager // Enum_PayID is AndroidManager.Enum_PayID (was namespace dradevan.productions)
 {
     public enum Enum_PayID
     {
