@@ -9,14 +9,21 @@ public static class Program
     public static int Main(string[] args)
     {
         int iFrames = args.Length > 0 ? int.Parse(args[0]) : 300;
+        BuildScene();
+        EngineLoop.RunFrames(iFrames);
+        Console.WriteLine("frames: " + Time.frameCount + ", time: " + Time.time + ", game state: " + GodBLL.gameState);
+        return 0;
+    }
 
+    // The main scene: the entry object is inactive until its fields are set, as a scene loads them.
+    public static GodBLL BuildScene()
+    {
         GameObject objUi = new GameObject("UI Root");
         GameObject objLogo = new GameObject("Logo");
         objLogo.transform.parent = objUi.transform;
         GameObject objLiBaoView = new GameObject("LiBaoView");
         objLiBaoView.transform.parent = objUi.transform;
 
-        // The scene's entry object is inactive until its fields are set, as a scene loads them.
         GameObject objGod = new GameObject("God");
         objGod.SetActive(false);
         GodBLL god = objGod.AddComponent<GodBLL>();
@@ -25,9 +32,6 @@ public static class Program
         god.obj_LiBao_view = objLiBaoView;
         god.objGameMain = new GameObject("GameMain");
         objGod.SetActive(true);
-
-        EngineLoop.RunFrames(iFrames);
-        Console.WriteLine("frames: " + Time.frameCount + ", time: " + Time.time + ", game state: " + GodBLL.gameState);
-        return 0;
+        return god;
     }
 }
