@@ -631,11 +631,3 @@ public enum Enum_ActivationSequenceType
 {
     ASType_FengMianDuiHuan_Normal = 1,
 }
-
-/// <summary>
-/// TalkingData 的账户类型 (TDGAAccount.SetAccountType)
-/// </summary>
-public enum AccountType
-{
-    ANONYMOUS,
-}

@@ -45,3 +45,6 @@ public class TDGAVirtualCurrency
 
     public static void OnChargeSuccess(string orderId) { TalkingDataGA.Log("OnChargeSuccess " + orderId); }
 }
+
+// TalkingData's account types
+public enum AccountType { ANONYMOUS }
