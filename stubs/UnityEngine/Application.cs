@@ -30,11 +30,13 @@ namespace UnityEngine
             }
         }
 
-        // No process exit here: the host decides; the call is logged and remembered.
+        // No process exit here: the host stops its loop; OnApplicationQuit is sent and PlayerPrefs saved.
         public static void Quit()
         {
+            if (isQuitting) return;
             isQuitting = true;
             Debug.Log("Application.Quit");
+            EngineLoop.Quit();
         }
     }
 

@@ -14,6 +14,7 @@ public abstract class TestEnv : IDisposable
     {
         Directory.CreateDirectory(strDir);
         EngineLoop.Reset();
+        AndroidManager.isTestAnswerPaid = false;
         PlayerPrefs.FilePath = Path.Combine(strDir, "prefs.txt");
     }
 

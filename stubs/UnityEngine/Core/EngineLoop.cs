@@ -13,7 +13,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> listCo = new List<Coroutine>();
 		static readonly List<InvokeData> listInvoke = new List<InvokeData>();
 		static readonly List<KeyValuePair<Object, float>> listDestroy = new List<KeyValuePair<Object, float>>();
-		static readonly Dictionary<(Type, string, bool), MethodInfo> dictMethod = new Dictionary<(Type, string, bool), MethodInfo>();
+		static readonly Dictionary<(Type, string, Type), MethodInfo> dictMethod = new Dictionary<(Type, string, Type), MethodInfo>();
 
 		class InvokeData { public MonoBehaviour owner; public string strName; public float fTime, fRate; }
 
@@ -31,7 +31,7 @@ namespace UnityEngine
 				if (c.bLive && !c.bStarted && !c.destroyed)
 				{
 					c.bStarted = true;
-					object r = Find(c.GetType(), "Start", false) == null ? null : Invoke(c, "Start", null, false);
+					object r = Find(c.GetType(), "Start", null) == null ? null : Invoke(c, "Start", null, false);
 					if (r is IEnumerator && c is MonoBehaviour) StartCoroutine((MonoBehaviour)c, (IEnumerator)r, null);
 				}
 			Each(arr, "FixedUpdate");
@@ -52,6 +52,14 @@ namespace UnityEngine
 		}
 		public static void RunFrames(int n) { for (int i = 0; i < n; i++) RunFrame(); }
 
+		// the player quits (Application.Quit, or the host ends): OnApplicationQuit, then PlayerPrefs are saved
+		public static void Quit()
+		{
+			foreach (Component c in listComp.ToArray())
+				if (c.bLive && !c.destroyed) Call(c, "OnApplicationQuit");
+			PlayerPrefs.Save();
+		}
+
 		// destroys every object and resets Time (for tests)
 		public static void Reset()
 		{
@@ -62,6 +70,8 @@ namespace UnityEngine
 			}
 			foreach (Object o in Object.all.ToArray()) o.DestroyNow();
 			listComp.Clear(); listCo.Clear(); listInvoke.Clear(); listDestroy.Clear();
+			Resources.Clear();
+			Application.isQuitting = false;
 			Time.deltaTime = Time.unscaledDeltaTime = Time.time = Time.realtimeSinceStartup = 0;
 			Time.frameCount = 0;
 			Time.timeScale = 1;
@@ -76,39 +86,37 @@ namespace UnityEngine
 		internal static void Register(Component c) { listComp.Add(c); }
 		internal static void ScheduleDestroy(Object o, float t) { listDestroy.Add(new KeyValuePair<Object, float>(o, Time.time + t)); }
 
-		static MethodInfo Find(Type type, string name, bool hasArg)
+		// a MonoBehaviour's method by name: with an argument, one that takes it, else one with no parameters
+		static MethodInfo Find(Type type, string name, Type argType)
 		{
-			var key = (type, name, hasArg);
+			var key = (type, name, argType);
 			MethodInfo m;
 			if (dictMethod.TryGetValue(key, out m)) return m;
-			MethodInfo other = null;
-			for (Type t = type; t != null && m == null; t = t.BaseType)
+			MethodInfo none = null;
+			for (Type t = type; typeof(MonoBehaviour).IsAssignableFrom(t) && m == null; t = t.BaseType)
 				foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (mi.Name != name || mi.IsGenericMethodDefinition) continue;
-					int n = mi.GetParameters().Length;
-					if (n == (hasArg ? 1 : 0)) { m = mi; break; }
-					if (n <= 1 && other == null) other = mi;
+					ParameterInfo[] ps = mi.GetParameters();
+					if (ps.Length == 0 && none == null) none = mi;
+					else if (ps.Length == 1 && argType != null && ps[0].ParameterType.IsAssignableFrom(argType)) { m = mi; break; }
 				}
-			return dictMethod[key] = m ?? other;
+			return dictMethod[key] = m ?? none;
 		}
 
 		// calls a message by name; returns false if the component has no such method
 		internal static bool Call(Component c, string name, object arg = null, bool hasArg = false)
 		{
-			if (Find(c.GetType(), name, hasArg) == null) return false;
+			if (Find(c.GetType(), name, hasArg && arg != null ? arg.GetType() : null) == null) return false;
 			Invoke(c, name, arg, hasArg);
 			return true;
 		}
 		internal static object Invoke(Component c, string name, object arg, bool hasArg)
 		{
-			MethodInfo m = Find(c.GetType(), name, hasArg);
+			MethodInfo m = Find(c.GetType(), name, hasArg && arg != null ? arg.GetType() : null);
 			if (m == null) { Debug.LogError("Method " + name + " not found on " + c.GetType().Name); return null; }
-			ParameterInfo[] ps = m.GetParameters();
-			object[] args = ps.Length == 0 ? null : new object[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) };
-			try { return m.Invoke(c, args); }
+			try { return m.Invoke(c, m.GetParameters().Length == 0 ? null : new object[] { arg }); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
-			catch (ArgumentException e) { Debug.LogException(e); }
 			return null;
 		}
 

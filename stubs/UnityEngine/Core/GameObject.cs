@@ -23,7 +23,9 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 
 		public bool activeSelf { get { return bActive; } internal set { bActive = value; } }
-		public bool activeInHierarchy { get { return bActive && !destroyed && (trans.parent == null || trans.parent.gameObject.activeInHierarchy); } }
+		// a prefab's template is an asset: never active, not found, no callbacks
+		internal bool bAsset;
+		public bool activeInHierarchy { get { return bActive && !destroyed && !bAsset && (trans.parent == null || trans.parent.gameObject.activeInHierarchy); } }
 
 		public void SetActive(bool value)
 		{
@@ -32,8 +34,8 @@ namespace UnityEngine
 			else
 			{
 				bool was = activeInHierarchy;
-				if (was) Deactivate(); // OnDisable while still marked active
 				bActive = false;
+				if (was) Deactivate(); // OnDisable after the flag is cleared, as Unity
 			}
 		}
 
@@ -48,7 +50,6 @@ namespace UnityEngine
 		}
 		internal void Deactivate()
 		{
-			if (!bActive) return;
 			foreach (Component c in components.ToArray())
 				if (c) c.Live(false);
 			foreach (Transform ch in trans.children.ToArray())
@@ -107,8 +108,10 @@ namespace UnityEngine
 			return res;
 		}
 
+		// not sent to inactive objects, as Unity
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
+			if (!activeInHierarchy) return;
 			if (!Message(methodName, value, value != null) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}

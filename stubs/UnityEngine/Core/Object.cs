@@ -61,6 +61,13 @@ namespace UnityEngine
 		static Object Instantiate(Object original, bool place, Vector3 position, Quaternion rotation)
 		{
 			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
+			if (!(original is GameObject) && !(original is Component))
+			{
+				Object o = (Object)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(original, null);
+				all.Add(o);
+				o.name = original.name + "(Clone)";
+				return o;
+			}
 			GameObject src = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject copy = CopyTree(src, map);
@@ -90,20 +97,31 @@ namespace UnityEngine
 			return go;
 		}
 
-		// fields of the component's own classes (not the engine's bookkeeping)
+		// the serialized fields of the component's own classes (not the engine's bookkeeping)
 		static IEnumerable<FieldInfo> Fields(Type t)
 		{
 			for (; t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(Object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					yield return f;
+					if (IsSerialized(f)) yield return f;
+		}
+
+		// as Unity's serializer: public, not readonly or [NonSerialized], of a serializable type
+		internal static bool IsSerialized(FieldInfo f)
+		{
+			return f.IsPublic && !f.IsInitOnly && !f.IsNotSerialized && IsSerializable(f.FieldType);
+		}
+		static bool IsSerializable(Type t)
+		{
+			if (t.IsArray) return t.GetArrayRank() == 1 && IsSerializable(t.GetElementType());
+			if (t.IsGenericType) return t.GetGenericTypeDefinition() == typeof(List<>) && IsSerializable(t.GetGenericArguments()[0]);
+			return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.Namespace == "UnityEngine" && t.IsValueType
+				|| !typeof(Delegate).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly == typeof(Object).Assembly;
 		}
 
 		static void CopyFields(Component from, Component to)
 		{
 			if (from is Behaviour) ((Behaviour)to).bEnabled = ((Behaviour)from).bEnabled;
-			// delegates are not serialized: the copy keeps its own
-			foreach (FieldInfo f in Fields(from.GetType()))
-				if (!typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(to, CloneValue(f.GetValue(from)));
+			foreach (FieldInfo f in Fields(from.GetType())) f.SetValue(to, CloneValue(f.GetValue(from)));
 		}
 
 		// arrays, lists and [Serializable] classes are copied, as Unity's serializer does
@@ -115,9 +133,9 @@ namespace UnityEngine
 			else if (IsList(v)) v = Activator.CreateInstance(v.GetType(), v);
 			else if (IsData(v))
 			{
-				v = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null);
-				foreach (FieldInfo f in DataFields(v)) f.SetValue(v, CloneValue(f.GetValue(v)));
-				return v;
+				object n = Activator.CreateInstance(v.GetType(), true);
+				foreach (FieldInfo f in DataFields(v)) f.SetValue(n, CloneValue(f.GetValue(v)));
+				return n;
 			}
 			if (IsList(v))
 			{
@@ -126,7 +144,7 @@ namespace UnityEngine
 			}
 			return v;
 		}
-		static FieldInfo[] DataFields(object v) { return v.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic); }
+		static FieldInfo[] DataFields(object v) { return Array.FindAll(v.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public), IsSerialized); }
 
 		// references into the original hierarchy point into the copy
 		static void RemapFields(Component c, Dictionary<Object, Object> map)
