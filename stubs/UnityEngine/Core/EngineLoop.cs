@@ -36,6 +36,7 @@ namespace UnityEngine
 				}
 			Each(arr, "FixedUpdate");
 			Each(arr, "Update");
+			Animator.Tick(Time.deltaTime);
 			Step(0);
 			Step(1);
 			foreach (InvokeData d in listInvoke.ToArray())
