@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Collider, BoxCollider, CapsuleCollider, CharacterController, Collision, CollisionFlags and Bounds (engine not available here): no contacts are found.
+// Stand-in for UnityEngine's Collider, BoxCollider, CapsuleCollider, CharacterController, Collision, CollisionFlags and Bounds (engine not available here): world-space boxes that Physics steps with.
 namespace UnityEngine
 {
     public struct Bounds
@@ -39,6 +39,19 @@ namespace UnityEngine
     {
         public Vector3 center = Vector3.zero;
         public float height = 2f;
+        public float radius = 0.5f;
+
+        // upright capsule: the box around it (height at least the diameter)
+        public override Bounds bounds
+        {
+            get
+            {
+                Vector3 s = transform.lossyScale;
+                Bounds b = new Bounds(transform.TransformPoint(center), Vector3.zero);
+                b.extents = new Vector3(Mathf.Abs(radius * s.x), Mathf.Abs(Mathf.Max(height * 0.5f, radius) * s.y), Mathf.Abs(radius * s.z));
+                return b;
+            }
+        }
     }
 
     public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Rigidbody (engine not available here): holds its values; forces change the velocity, nothing moves.
+// Stand-in for UnityEngine's Rigidbody (engine not available here): holds its values; forces change the velocity, Physics moves it each fixed step.
 namespace UnityEngine
 {
     public class Rigidbody : Component
@@ -9,11 +9,11 @@ namespace UnityEngine
         public bool isKinematic;
         public RigidbodyConstraints constraints;
 
-        // The velocity change of one 0.02 s physics step, as Unity applies each ForceMode.
+        // The velocity change of one fixed step, as Unity applies each ForceMode.
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
             if (isKinematic) return;
-            float f = mode == ForceMode.Force ? 0.02f / mass : mode == ForceMode.Acceleration ? 0.02f : mode == ForceMode.Impulse ? 1f / mass : 1f;
+            float f = mode == ForceMode.Force ? Time.fixedDeltaTime / mass : mode == ForceMode.Acceleration ? Time.fixedDeltaTime : mode == ForceMode.Impulse ? 1f / mass : 1f;
             velocity += force * f;
         }
 

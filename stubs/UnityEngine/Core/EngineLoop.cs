@@ -14,10 +14,11 @@ namespace UnityEngine
 		static readonly List<InvokeData> listInvoke = new List<InvokeData>();
 		static readonly List<KeyValuePair<Object, float>> listDestroy = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<(Type, string, bool), MethodInfo> dictMethod = new Dictionary<(Type, string, bool), MethodInfo>();
+		static float fFixedTime; // game time not yet stepped by FixedUpdate and physics
 
 		class InvokeData { public MonoBehaviour owner; public string strName; public float fTime, fRate; }
 
-		// one frame: Start, FixedUpdate (once a frame), Update, coroutines, Invoke, LateUpdate, end of frame, destroys, input
+		// one frame: Start, FixedUpdate and physics (0 or more fixed steps of game time), Update, coroutines, Invoke, LateUpdate, end of frame, destroys, input
 		public static void RunFrame()
 		{
 			Time.unscaledDeltaTime = FrameTime;
@@ -34,7 +35,11 @@ namespace UnityEngine
 					object r = Find(c.GetType(), "Start", false) == null ? null : Invoke(c, "Start", null, false);
 					if (r is IEnumerator && c is MonoBehaviour) StartCoroutine((MonoBehaviour)c, (IEnumerator)r, null);
 				}
-			Each(arr, "FixedUpdate");
+			for (fFixedTime += Time.deltaTime; fFixedTime >= Time.fixedDeltaTime; fFixedTime -= Time.fixedDeltaTime)
+			{
+				Each(arr, "FixedUpdate");
+				Physics.Step(Time.fixedDeltaTime);
+			}
 			Each(arr, "Update");
 			Step(0);
 			Step(1);
@@ -64,6 +69,7 @@ namespace UnityEngine
 			listComp.Clear(); listCo.Clear(); listInvoke.Clear(); listDestroy.Clear();
 			Time.deltaTime = Time.unscaledDeltaTime = Time.time = Time.realtimeSinceStartup = 0;
 			Time.frameCount = 0;
+			fFixedTime = 0;
 			Time.timeScale = 1;
 		}
 
