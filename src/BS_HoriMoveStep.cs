@@ -10,6 +10,7 @@ public class BS_HoriMoveStep : BossSkillStep
     public override void BeginTheStep()
     {
         BasicBoss.ins.Refresh_myAimRoad(eBH_Aim);
+        BasicBoss.ins.animatorManager.ChangeAnimatorState(iAnimatorID);
         BasicBoss.ins.HorizonMove_myAimRoad(fHSpeed);
     }
 

@@ -9,6 +9,7 @@ public class BS_VertMoveStep : BossSkillStep
 
     public override void BeginTheStep()
     {
+        BasicBoss.ins.animatorManager.ChangeAnimatorState(iAnimatorID);
         BasicBoss.ins.VerticalMove(fVSpeed, eBV_Aim);
     }
 

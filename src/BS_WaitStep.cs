@@ -13,6 +13,11 @@ public class BS_WaitStep : BossSkillStep
     public override void BeginTheStep()
     {
         iKey = TimeCounter.AddTimeData(fWaitTime, OnTimeOut, null, true);
+        // TimeCounter 不收零等待 (返回 -1), 直接结束
+        if (iKey == -1)
+        {
+            OnTimeOut(null);
+        }
     }
 
     void OnTimeOut(List<object> listParam)

@@ -404,7 +404,7 @@ public class BasicBoss : MonoBehaviour
         bossUltimate.ActiveCamera();
 
         //boss的演出动作
-        TimeCounter.AddTimeData(0.5f, PlayerManager.ins.ActionAfterDead_noWave);
+        TimeCounter.AddTimeData(0.5f, PlayerManager.ins.ActionAfterDead_noWave, null, false);
         animatorManager.bossAnimator.Play("ultimate");
 
         //boss自身动作加上主角停住

@@ -63,10 +63,7 @@ public class Common_Posture : BossPosture
         node.transform.rotation = rot;
         if (item.postureType == Enum_BossPostureType.StraghtLine)
         {
-            float y = node.transform.position.y + item.fHeight;
-            Vector3 pos = ToWorld(new Vector3(GetRoadX(item.eHorizonState), 0, item.fDistance));
-            pos.y = y;
-            node.transform.position = pos;
+            node.transform.position = ToWorld(new Vector3(GetRoadX(item.eHorizonState), item.fHeight, item.fDistance));
         }
         else
         {
