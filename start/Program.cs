@@ -103,7 +103,12 @@ public static class Program
         GameObject objGod = new GameObject("God");
         objGod.SetActive(false);
         GodBLL god = objGod.AddComponent<GodBLL>();
-        god.objUi = objUi;
+        // the pools by object name: God here, UI (GodBLL.objUi, "God/UI") and Sound beneath it
+        objGod.AddComponent<PathologicalGames.SpawnPool>();
+        foreach (string strPool in new string[] { "UI", "Sound" })
+            new GameObject(strPool).AddComponent<PathologicalGames.SpawnPool>().transform.parent = objGod.transform;
+        god.objUi = objGod.transform.Find("UI").gameObject;
+        god.libaoView = objLiBaoView.AddComponent<LiBao_View_CS>();
         god.objLogo = objLogo;
         god.obj_LiBao_view = objLiBaoView;
         god.objGameMain = new GameObject("GameMain");
