@@ -660,10 +660,31 @@ public class GameMainBLL : ParentBLL
     {
         switch (itemID)
         {
+            case Enum_ItemID.Heart:
+
+                break;
+            case Enum_ItemID.Magnet:
+
+                break;
+            case Enum_ItemID.Magnet_E:
+
+                break;
             case Enum_ItemID.Revive:
 
                 break;
+            case Enum_ItemID.Revive_E:
+
+                break;
             case Enum_ItemID.Skill:
+
+                break;
+            case Enum_ItemID.Skill_E:
+
+                break;
+            case Enum_ItemID.Earth:
+
+                break;
+            case Enum_ItemID.Earth_E:
 
                 break;
             case Enum_ItemID.Coin:

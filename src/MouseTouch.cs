@@ -7,6 +7,7 @@ public class MouseTouch
 {
     public MouseTouchPhase phase = MouseTouchPhase.None;
     public Vector3 vecNow;
+    bool isUpLate; // 同一帧按下又松开: 下一帧报 Ended
 
     public void Start()
     {
@@ -21,10 +22,12 @@ public class MouseTouch
         if (Input.GetMouseButtonDown(0))
         {
             phase = MouseTouchPhase.Began;
+            isUpLate = Input.GetMouseButtonUp(0);
         }
-        else if (Input.GetMouseButtonUp(0))
+        else if (Input.GetMouseButtonUp(0) || isUpLate)
         {
             phase = MouseTouchPhase.Ended;
+            isUpLate = false;
         }
         else if (Input.GetMouseButton(0))
         {

@@ -14,10 +14,10 @@ namespace UnityEngine
         public static int targetFrameRate = -1;
         public static bool isQuitting;
 
-        // The game's data folder: env var GAME_DATA_PATH, else the current directory; tests may set it.
+        // The game's data folder: env var GAME_DATA_PATH, else StreamingAssets beside the assembly; tests may set it.
         public static string streamingAssetsPath
         {
-            get { return strDataPath ?? Environment.GetEnvironmentVariable("GAME_DATA_PATH") ?? Directory.GetCurrentDirectory(); }
+            get { return strDataPath ?? Environment.GetEnvironmentVariable("GAME_DATA_PATH") ?? Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); }
             set { strDataPath = value; }
         }
 

@@ -3,8 +3,8 @@ using UnityEngine;
 namespace dradevan.Event
 {
     /// <summary>
-    /// 事件管理: the EventNodes of the loaded item groups live under this object; each frame the
-    /// ones whose conditions hold run their actions.
+    /// 事件管理: the EventNodes of the loaded item groups live under this object; each frame each
+    /// checks its conditions and runs its actions when they come to hold.
     /// </summary>
     public class EventManager : MonoBehaviour
     {

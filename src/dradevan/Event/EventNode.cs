@@ -5,14 +5,16 @@ using dradevan.Item;
 namespace dradevan.Event
 {
     /// <summary>
-    /// 一个事件: when all its conditions hold it runs its actions once (again and again if
-    /// isRepeat). ShowObject and HideObject act on the items bound to it through ItemEvent.
+    /// 一个事件: when all its conditions come to hold (at once if it has none) it runs its actions
+    /// once; if isRepeat, again each time they come to hold anew. ShowObject and HideObject act on
+    /// the items bound to it through ItemEvent.
     /// </summary>
     public class EventNode : MonoBehaviour
     {
         public EventNodeData data;
         public List<ItemEvent> listItem = new List<ItemEvent>();
         bool isDone;
+        bool isHeld; // 上一次检查时条件成立
 
         public void Check()
         {
@@ -20,17 +22,19 @@ namespace dradevan.Event
             {
                 return;
             }
-            if (data.listCondition == null || data.listCondition.Count == 0)
-            {
-                return;
-            }
-            for (int i = 0; i < data.listCondition.Count; i++)
+            for (int i = 0; data.listCondition != null && i < data.listCondition.Count; i++)
             {
                 if (!IsTrue(data.listCondition[i]))
                 {
+                    isHeld = false;
                     return;
                 }
             }
+            if (isHeld)
+            {
+                return;
+            }
+            isHeld = true;
             isDone = true;
             for (int i = 0; data.listAction != null && i < data.listAction.Count; i++)
             {

@@ -98,7 +98,16 @@ namespace dradevan.Item
         LiBao_YuanDan      = 31,
         StageItem_KuangNu = 32,
 
-        EnumLength
+        EnumLength,
+
+        // GameMainBLL.PlayerEatItem 的 ID, 放在最后, 前面的值不变
+        Heart,
+        Magnet,
+        Magnet_E,
+        Revive_E,
+        Skill_E,
+        Earth,
+        Earth_E,
 
     }
     #endregion

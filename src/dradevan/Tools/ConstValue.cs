@@ -211,10 +211,18 @@ namespace dradevan.Tools
             return "IT_" + (int)id;
         }
 
-        //道具持续时间(秒): 1 级取 AdjustData 的默认时长, 每升一级加 1 秒
+        //道具持续时间(秒): 1 级取场景里 AdjustData 的时长(没有时用它的默认值), 每升一级加 1 秒
         public static float GetDaoJuData(int id, int level)
         {
+            AdjustData adjust = UnityEngine.Object.FindObjectOfType<AdjustData>();
             float fBase = id == (int)Enum_ItemID.AddSpeed ? 2f : 5f;
+            switch ((Enum_ItemID)id)
+            {
+                case Enum_ItemID.CiTie: if (adjust) fBase = adjust.fCiTieTime; break;
+                case Enum_ItemID.WuDi: if (adjust) fBase = adjust.fWuDiTime; break;
+                case Enum_ItemID.DoubleEnergy: if (adjust) fBase = adjust.fDoubleEnergyTime; break;
+                case Enum_ItemID.AddSpeed: if (adjust) fBase = adjust.fSpeedUpTime; break;
+            }
             return fBase + (level - 1);
         }
 
