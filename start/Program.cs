@@ -1,11 +1,13 @@
 // The host's part: builds the main scene's entry object (GodBLL and the objects that its inspector
 // fields need for Awake and Start), runs the engine stand-in's frame loop, and plays the user's steps.
-// Usage: dotnet run --project start -- [frames] [step ...]
+// Usage: dotnet run --project start -- [frames] [step ...]; `-- editor [frames] [step ...]` builds the level
+// editor's scene (MapEditorManager) instead.
 // Steps, with frames between them: click:NAME (OnClick on the active object of that name or path),
 // key:KEY (a KeyCode, pressed for one frame), swipe:left|right|up|down, screen (prints the active
-// labels), a number (runs that many more frames).
+// labels), type:NAME=TEXT (the text typed into that UIInput), a number (runs that many more frames).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 public static class Program
@@ -14,8 +16,10 @@ public static class Program
 
     public static int Main(string[] args)
     {
+        bool isEditor = args.Length > 0 && args[0] == "editor";
+        if (isEditor) args = args[1..];
         int iFrames = args.Length > 0 ? int.Parse(args[0]) : 300;
-        BuildScene();
+        if (isEditor) BuildEditorScene(); else BuildScene();
         Run(iFrames);
         for (int i = 1; i < args.Length && !Application.isQuitting; i++)
         {
@@ -53,6 +57,13 @@ public static class Program
                 break;
             case "swipe":
                 Swipe(strArg);
+                break;
+            case "type":
+                string[] arrType = strArg.Split(new char[] { '=' }, 2);
+                GameObject objInput = GameObject.Find(arrType[0]);
+                UIInput input = objInput == null ? null : objInput.GetComponent<UIInput>();
+                if (input == null) Console.WriteLine("type: no active input " + arrType[0]);
+                else input.value = arrType.Length > 1 ? arrType[1] : "";
                 break;
             case "screen":
                 foreach (string strLine in Screen()) Console.WriteLine(strLine);
@@ -109,5 +120,96 @@ public static class Program
         god.objGameMain = new GameObject("GameMain");
         objGod.SetActive(true);
         return god;
+    }
+
+    // The level editor's scene: MapEditorManager with its panels, lists, inputs and message box, the
+    // ground, and the model list, whose entries hand their item prefab (from Resources) to AddItem.
+    public static MapEditorManager BuildEditorScene()
+    {
+        // the project's folder of the editor's XML files (Unity's Assets/MapEditor/Data/DiWuData)
+        Directory.CreateDirectory(Application.dataPath + "/MapEditor/Data/DiWuData");
+        GameObject objEditor = new GameObject("MapEditor");
+        objEditor.SetActive(false);
+        MapEditorManager editor = objEditor.AddComponent<MapEditorManager>();
+        editor.scriptEventManager = objEditor.AddComponent<ME_EventManager>();
+        editor.scriptInfo = objEditor.AddComponent<ME_Info>();
+        editor.scriptBossInfo = objEditor.AddComponent<ME_BossInfo>();
+        editor.transGround = new GameObject("Ground").transform;
+        editor.objModelList = new GameObject("ModelList");
+        editor.objGroundList = new GameObject("GroundList");
+        editor.objCameraTool = new GameObject("CameraTool");
+        editor.objCameraTool.SetActive(false);
+        GameObject objUi = new GameObject("UI Root");
+        editor.labelCurrentFile = Child(objUi, "Label_CurrentFile").AddComponent<UILabel>();
+        Button(objUi, "Btn_File", editor, "OpenFile");
+        Button(objUi, "Btn_Length", editor, "ShowSetLength");
+        UIToggle toggleCamera = Child(objUi, "Toggle_Camera").AddComponent<UIToggle>();
+        Delegate(toggleCamera.onChange, editor, "ShowCameraTool").obj = toggleCamera.gameObject;
+
+        ME_ItemListManager itemList = Child(objUi, "ItemList").AddComponent<ME_ItemListManager>();
+        itemList.listPrefab.Add(Resources.Load("Prefabs/Item/PoliceCar") as GameObject);
+        foreach (GameObject prefab in itemList.listPrefab)
+            Delegate(Child(itemList.gameObject, prefab.name).AddComponent<UIButton>().onClick, editor, "AddItem").obj = prefab;
+
+        editor.objFile = Child(objUi, "File");
+        editor.inputFileName = Child(editor.objFile, "Input_FileName").AddComponent<UIInput>();
+        editor.inputBeiZhu = Child(editor.objFile, "Input_BeiZhu").AddComponent<UIInput>();
+        Button(editor.objFile, "Btn_Save", editor, "Save");
+        Button(editor.objFile, "Btn_Load", editor, "Load");
+        Button(editor.objFile, "Btn_New", editor, "New");
+        Button(editor.objFile, "Btn_Close", editor, "CloseFile");
+
+        // lengths of 1 to 3 ground groups; a toggle hands its label's text to SetGroundLength
+        editor.objSetLength = Child(objUi, "SetLength");
+        editor.objSetLength.SetActive(false);
+        editor.labelLength = Child(editor.objSetLength, "Label_Length").AddComponent<UILabel>();
+        editor.sliderLength = Child(editor.objSetLength, "Slider_Length").AddComponent<UISlider>();
+        for (int i = 1; i <= 3; i++)
+        {
+            Child(editor.objGroundList, (i - 1).ToString("000"));
+            UIToggle toggle = Child(editor.objSetLength, "Length_" + 56 * i).AddComponent<UIToggle>();
+            UILabel label = Child(toggle.gameObject, "Label").AddComponent<UILabel>();
+            label.text = 56 * i + "米";
+            EventDelegate.Parameter param = Delegate(toggle.onChange, editor, "SetGroundLength");
+            param.obj = label;
+            param.field = "text";
+            editor.listMapLength.Add(toggle);
+        }
+        Button(editor.objSetLength, "Btn_LengthOK", editor, "HideSetLength");
+
+        GameObject objBox = Child(objUi, "MessageBox");
+        objBox.SetActive(false);
+        editor.messageBox = objBox.AddComponent<ME_MessageBox>();
+        editor.messageBox.labelInfo = Child(objBox, "Label_Info").AddComponent<UILabel>();
+        editor.messageBox.objButtonYesNo = Child(objBox, "YesNo");
+        Button(editor.messageBox.objButtonYesNo, "Btn_Yes", editor.messageBox, "ClickConfirm");
+        Button(editor.messageBox.objButtonYesNo, "Btn_No", editor.messageBox, "ClickCancel");
+        editor.messageBox.objButtonOK = Child(objBox, "OK");
+        Button(editor.messageBox.objButtonOK, "Btn_OK", editor.messageBox, "ClickConfirm");
+        objEditor.SetActive(true);
+        return editor;
+    }
+
+    static GameObject Child(GameObject objParent, string strName)
+    {
+        GameObject obj = new GameObject(strName);
+        obj.transform.parent = objParent.transform;
+        return obj;
+    }
+
+    // a button with its click target, as NGUI's UIButtonMessage holds it
+    static void Button(GameObject objParent, string strName, MonoBehaviour target, string strFunction)
+    {
+        UIButtonMessage msg = Child(objParent, strName).AddComponent<UIButtonMessage>();
+        msg.target = target.gameObject;
+        msg.functionName = strFunction;
+    }
+
+    // an NGUI event to target.strMethod; returns its one parameter, to be set as the inspector sets it
+    static EventDelegate.Parameter Delegate(List<EventDelegate> list, MonoBehaviour target, string strMethod)
+    {
+        EventDelegate del = new EventDelegate(target, strMethod);
+        list.Add(del);
+        return del.parameters[0];
     }
 }

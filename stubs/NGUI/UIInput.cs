@@ -1,4 +1,5 @@
 // Stand-in for NGUI's input controls (UIInput, UISlider, UIScrollBar, UIToggle); NGUI is not available here.
+using System.Collections.Generic;
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
@@ -28,6 +29,7 @@ public class UIScrollBar : MonoBehaviour
 public class UIToggle : MonoBehaviour
 {
     public bool value;
+    public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    void OnClick() { value = !value; }
+    void OnClick() { value = !value; EventDelegate.Execute(onChange); }
 }
