@@ -88,10 +88,11 @@ namespace UnityEngine
             foreach (JsonProperty p in e.EnumerateObject())
             {
                 if (p.Name == "type") continue;
+                string strField = p.Name.TrimStart('@'); // "@type" is a field named type
                 FieldInfo f = null;
                 for (Type t = c.GetType(); f == null && t != null; t = t.BaseType)
-                    f = t.GetField(p.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                PropertyInfo pi = f == null ? c.GetType().GetProperty(p.Name) : null;
+                    f = t.GetField(strField, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                PropertyInfo pi = f == null ? c.GetType().GetProperty(strField) : null;
                 if (f != null && !Object.IsSerialized(f)) f = null;
                 if (f == null && (pi == null || !pi.CanWrite)) { Debug.LogError("Resources: " + c.GetType().Name + "." + p.Name + " is not serialized"); continue; }
                 Type ft = f != null ? f.FieldType : pi.PropertyType;
