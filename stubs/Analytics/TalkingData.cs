@@ -1,4 +1,4 @@
-// Stand-in for the TalkingData game analytics SDK (TalkingDataGA, TDGAAccount, TDGAMission, TDGAVirtualCurrency): each call is only logged.
+// Stand-in for the TalkingData game analytics SDK (TalkingDataGA, TDGAAccount, TDGAMission, TDGAVirtualCurrency, AccountType): each call is only logged.
 using System.Collections.Generic;
 using UnityEngine;
 

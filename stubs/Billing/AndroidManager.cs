@@ -6,7 +6,7 @@ using Enum_PayCodeType = SomeCode.Enum_PayCodeType;
 // Enum_PayID is the game's own enum, declared in src/dradevan/productions/Enum_PayID.cs
 public partial class AndroidManager
 {
-    public enum Enum_Channel { None }
+    public enum Enum_Channel { }
     public enum Enum_SimType { None, CMCC, CTCC, CUCC }
     public delegate void delPayCallBack(List<object> listParam, Enum_PayResult result);
 

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
-    public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+    public enum Pivot { Center }
 
     public Color color = Color.white;
     public Pivot pivot = Pivot.Center;
@@ -22,7 +22,7 @@ public class UIWidget : MonoBehaviour
 
 public class UILabel : UIWidget
 {
-    public enum Effect { None, Shadow, Outline }
+    public enum Effect { None, Shadow }
 
     public string text = "";
     public int fontSize = 16;

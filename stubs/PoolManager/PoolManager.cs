@@ -1,4 +1,4 @@
-// Stand-in for PathologicalGames PoolManager (PoolManager, SpawnPool): pools by name with real Spawn/Despawn bookkeeping.
+// Stand-in for PathologicalGames PoolManager (PoolManager, SpawnPoolsDict, SpawnPool): pools by name with real Spawn/Despawn bookkeeping.
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's immediate-mode GUI and GUIStyle (engine not available here): draws nothing, so no button is ever pressed.
+// Stand-in for UnityEngine's immediate-mode GUI, GUIStyle and GUIStyleState (engine not available here): draws nothing, so no button is ever pressed.
 namespace UnityEngine
 {
     public static class GUI

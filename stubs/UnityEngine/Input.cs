@@ -5,11 +5,7 @@ namespace UnityEngine
 {
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-    public enum KeyCode
-    {
-        None = 0, Escape = 27, Space = 32,
-        UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276
-    }
+    public enum KeyCode { Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow }
 
     public struct Touch
     {
@@ -19,18 +15,15 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly HashSet<KeyCode> setHeld = new HashSet<KeyCode>(), setDown = new HashSet<KeyCode>(), setUp = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> setHeld = new HashSet<KeyCode>(), setDown = new HashSet<KeyCode>();
         static readonly bool[] arrHeld = new bool[3], arrDown = new bool[3], arrUp = new bool[3];
         static Touch[] arrTouch = new Touch[0];
 
         public static Vector3 mousePosition { get; private set; }
         public static Touch[] touches { get { return (Touch[])arrTouch.Clone(); } }
         public static int touchCount { get { return arrTouch.Length; } }
-        public static Touch GetTouch(int index) { return arrTouch[index]; }
 
-        public static bool GetKey(KeyCode key) { return setHeld.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return setDown.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return setUp.Contains(key); }
         public static bool GetMouseButton(int button) { return arrHeld[button]; }
         public static bool GetMouseButtonDown(int button) { return arrDown[button]; }
         public static bool GetMouseButtonUp(int button) { return arrUp[button]; }
@@ -39,7 +32,7 @@ namespace UnityEngine
         public static void SetKey(KeyCode key, bool pressed)
         {
             if (pressed && setHeld.Add(key)) setDown.Add(key);
-            else if (!pressed && setHeld.Remove(key)) setUp.Add(key);
+            else if (!pressed) setHeld.Remove(key);
         }
 
         public static void SetMouseButton(int button, bool pressed)
@@ -56,7 +49,7 @@ namespace UnityEngine
         // Called by EngineLoop after each frame: Began/Moved touches become Stationary, Ended/Canceled ones go away.
         internal static void EndFrame()
         {
-            setDown.Clear(); setUp.Clear();
+            setDown.Clear();
             for (int i = 0; i < 3; i++) arrDown[i] = arrUp[i] = false;
             List<Touch> listLeft = new List<Touch>();
             foreach (Touch t in arrTouch)

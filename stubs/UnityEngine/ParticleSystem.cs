@@ -14,6 +14,5 @@ namespace UnityEngine
         public bool isStopped { get { return !isPlaying; } }
 
         public void Play() { bPlaying = true; fStart = Time.time; }
-        public void Stop() { bPlaying = false; }
     }
 }

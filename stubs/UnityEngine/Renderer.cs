@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Renderer, MeshRenderer, Material, Texture, Mesh and MeshFilter (engine not available here): they hold values, nothing renders.
+// Stand-in for UnityEngine's Renderer, Material, Texture, Mesh and MeshFilter (engine not available here): they hold values, nothing renders.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -30,9 +30,7 @@ namespace UnityEngine
         public void SetTexture(string propertyName, Texture texture) { dicProp[propertyName] = texture; }
         public Texture GetTexture(string propertyName) { return Get<Texture>(propertyName); }
         public void SetTextureOffset(string propertyName, Vector2 offset) { dicProp[propertyName + "_ST.offset"] = offset; }
-        public Vector2 GetTextureOffset(string propertyName) { return Get<Vector2>(propertyName + "_ST.offset"); }
         public void SetTextureScale(string propertyName, Vector2 scale) { dicProp[propertyName + "_ST.scale"] = scale; }
-        public Vector2 GetTextureScale(string propertyName) { object v; return dicProp.TryGetValue(propertyName + "_ST.scale", out v) ? (Vector2)v : Vector2.one; }
     }
 
     public class Renderer : Behaviour
@@ -52,8 +50,7 @@ namespace UnityEngine
             set { Material[] arr = arrMaterial.Length > 0 ? (Material[])arrMaterial.Clone() : new Material[1]; arr[0] = value; arrMaterial = arr; bInstanced = false; }
         }
 
-        // Reading material(s) gives this renderer its own copies of the shared materials, as in Unity.
-        public Material[] materials { get { MakeInstances(); return sharedMaterials; } set { sharedMaterials = value; bInstanced = true; } }
+        // Reading material gives this renderer its own copies of the shared materials, as in Unity.
         public Material material { get { MakeInstances(); return sharedMaterial; } set { sharedMaterial = value; bInstanced = true; } }
 
         void MakeInstances()
@@ -61,13 +58,11 @@ namespace UnityEngine
             if (bInstanced) return;
             Material[] arr = new Material[arrMaterial.Length];
             for (int i = 0; i < arr.Length; i++)
-                arr[i] = arrMaterial[i] == null ? null : new Material(arrMaterial[i]) { name = arrMaterial[i].name + " (Instance)" };
+                arr[i] = arrMaterial[i] == null ? null : new Material(arrMaterial[i]);
             arrMaterial = arr;
             bInstanced = true;
         }
     }
-
-    public class MeshRenderer : Renderer { }
 
     public class Mesh : Object
     {

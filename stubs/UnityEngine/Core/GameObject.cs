@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's GameObject (engine not available here).
+// Stand-in for UnityEngine's GameObject and SendMessageOptions (engine not available here).
 using System;
 using System.Collections.Generic;
 
@@ -56,8 +56,6 @@ namespace UnityEngine
 				ch.gameObject.Deactivate();
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
-
 		internal Component AddComponentRaw(Type type)
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
@@ -92,7 +90,6 @@ namespace UnityEngine
 			foreach (Component c in components) if (c && c.GetType().Name == type) return c;
 			return null;
 		}
-		public Component[] GetComponents(Type type) { return Collect(type, false, false).ToArray(); }
 		public T[] GetComponents<T>() { return Cast<T>(Collect(typeof(T), false, false)); }
 		public Component GetComponentInChildren(Type type, bool includeInactive = false) { List<Component> l = Collect(type, true, includeInactive); return l.Count > 0 ? l[0] : null; }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }

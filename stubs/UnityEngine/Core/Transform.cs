@@ -100,7 +100,6 @@ namespace UnityEngine
 		}
 		internal void CopyLocal(Transform t) { vLocalPos = t.vLocalPos; qLocalRot = t.qLocalRot; vLocalScale = t.vLocalScale; }
 
-		public Transform root { get { Transform t = this; while (t.tParent != null) t = t.tParent; return t; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.tParent) if (t == p) return true; return false; }
