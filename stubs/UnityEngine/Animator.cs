@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Animator, AnimatorStateInfo and Avatar (engine not available here): nothing is
+// Stand-in for UnityEngine's Animator and Avatar, with the prefab's AnimatorStateData and AnimationEventData (engine not available here): nothing is
 // sampled; the prefab lists the states that the code plays, with the length and the events of their clips,
 // and the events are sent as a state plays.
 using System;
@@ -7,15 +7,6 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public class Avatar : Object { }
-
-    public struct AnimatorStateInfo
-    {
-        internal string strName;
-        internal float fTime, fLength;
-        // "Layer.State" or the bare state name, as Unity accepts.
-        public bool IsName(string name) { return strName != null && (strName == name || strName.EndsWith("." + name)); }
-        public float normalizedTime { get { return fLength > 0 ? fTime / fLength : 1f; } }
-    }
 
     // a state of the controller: entered by Play, or when the integer parameter takes its value
     [Serializable]
@@ -41,9 +32,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         static readonly List<Animator> listLive = new List<Animator>();
-        readonly Dictionary<string, int> dicInt = new Dictionary<string, int>();
         AnimatorStateData state;
-        string strState;
         float fTime;
 
         public float speed = 1f;
@@ -52,24 +41,20 @@ namespace UnityEngine
 
         public void SetInteger(string name, int value)
         {
-            dicInt[name] = value;
             AnimatorStateData s = Array.Find(states, x => x.parameter == name && x.value == value);
-            if (s != null && s != state) Enter(s, s.name);
-        }
-        public int GetInteger(string name) { int v; return dicInt.TryGetValue(name, out v) ? v : 0; }
-
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
-        {
-            Enter(Array.Find(states, x => x.name == stateName || stateName.EndsWith("." + x.name)), stateName);
+            if (s != null && s != state) Enter(s);
         }
 
-        void Enter(AnimatorStateData s, string name)
+        public void Play(string stateName)
         {
-            state = s; strState = name; fTime = 0f;
+            Enter(Array.Find(states, x => x.name == stateName || stateName.EndsWith("." + x.name)));
+        }
+
+        void Enter(AnimatorStateData s)
+        {
+            state = s; fTime = 0f;
             if (!listLive.Contains(this)) listLive.Add(this);
         }
-
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { strName = strState, fTime = fTime, fLength = state == null ? 0f : state.length }; }
 
         // nothing is sampled here; the events go with the engine's step (Tick)
         public void Update(float deltaTime) { }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Physics, LayerMask, RigidbodyConstraints and ForceMode (engine not available here): a plain step on world-space boxes (AABB).
+// Stand-in for UnityEngine's Physics, LayerMask and RigidbodyConstraints (engine not available here): a plain step on world-space boxes (AABB).
 using System;
 using System.Collections.Generic;
 
@@ -109,12 +109,8 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        // The built-in layers and the project's own layers (its TagManager), by index.
-        static readonly string[] arrLayerName =
-        {
-            "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
-            "Item", "Road", "Sky", "Effect", "Player"
-        };
+        // the project's own layers
+        static readonly string[] arrLayerName = { "Item", "Road", "Sky", "Effect", "Player" };
 
         public static int NameToLayer(string layerName) { return Array.IndexOf(arrLayerName, layerName); }
     }
@@ -122,10 +118,8 @@ namespace UnityEngine
     [Flags]
     public enum RigidbodyConstraints
     {
-        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
-        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
-        FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+        FreezePositionX = 1, FreezePositionY = 2, FreezePositionZ = 4,
+        FreezeRotationX = 8, FreezeRotationY = 16, FreezeRotationZ = 32,
+        FreezeRotation = FreezeRotationX | FreezeRotationY | FreezeRotationZ
     }
-
-    public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
 }

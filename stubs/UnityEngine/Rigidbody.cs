@@ -9,14 +9,12 @@ namespace UnityEngine
         public bool isKinematic;
         public RigidbodyConstraints constraints;
 
-        // The velocity change of one fixed step, as Unity applies each ForceMode.
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        // a force over one fixed step changes the velocity by force / mass * step
+        public void AddForce(Vector3 force)
         {
-            if (isKinematic) return;
-            float f = mode == ForceMode.Force ? Time.fixedDeltaTime / mass : mode == ForceMode.Acceleration ? Time.fixedDeltaTime : mode == ForceMode.Impulse ? 1f / mass : 1f;
-            velocity += force * f;
+            if (!isKinematic) velocity += force * (Time.fixedDeltaTime / mass);
         }
 
-        public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddForce(new Vector3(x, y, z), mode); }
+        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
     }
 }
