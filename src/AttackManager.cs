@@ -53,13 +53,25 @@ public class AttackManager
         }
     }
 
+    /// <summary>打 boss 的伤害: 当前武器这一级的伤害 (武器表第9列, 如烈火剑1级为5)</summary>
+    public static float GetBossDamage()
+    {
+        int key = (GodBLL.GetTypeName(GodBLL.roleTypeInGame) + 1) * 100 + 1;
+        return float.Parse(GodBLL.publicData.GetWeaponData(key, PlayerManager.ins.GetRoleLevelWeapon() - 1, 9));
+    }
+
     public void ExecuteStrike(ItemNode node)
     {
         listEnemy.Remove(node);
         EnemyAction enemy = node.GetComponent<EnemyAction>();
+        BasicBoss boss = node.GetComponent<BasicBoss>();
         if (enemy)
         {
             enemy.BeKilled();
+        }
+        else if (boss)
+        {
+            boss.SufferHit(GetBossDamage());
         }
         else
         {

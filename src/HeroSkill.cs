@@ -47,11 +47,16 @@ public class HeroSkill : MonoBehaviour
         switch (item.type)
         {
             case Enum_ItemType.Enemy:
-                // Bosses have no EnemyAction and are not hurt by the wave.
+                // Bosses have no EnemyAction; the wave hurts them by the weapon's damage.
                 EnemyAction enemy = item.GetComponent<EnemyAction>();
+                BasicBoss boss = item.GetComponent<BasicBoss>();
                 if (enemy)
                 {
                     enemy.BeKilled();
+                }
+                else if (boss)
+                {
+                    boss.SufferHit(AttackManager.GetBossDamage());
                 }
                 break;
             case Enum_ItemType.ZhangAi:

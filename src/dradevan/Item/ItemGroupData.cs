@@ -38,6 +38,19 @@ namespace dradevan.Item
         public bool isLoadOver;
         public bool isLoadInThisStage;
         public int iMapLength;
+        public string strRoadEnvironment;
+        /// <summary>随机路的设置 (关卡编辑器 ME_Info / ME_BossInfo)</summary>
+        public bool isRandom;
+        public int iLevel;
+        public dradevan.Road.Enum_RoadTypeOfRandom roadType;
+        public string strRoadGroupName;
+        /// <summary>Boss 路之后的一段: 长度(百米)、奖励路、跑速、地物组等级范围、下一条 Boss 路</summary>
+        public int iNextRoadLength;
+        public string strJiangLiRoadName;
+        public int iPlayerSpeed;
+        public int iMinLevel;
+        public int iMaxLevel;
+        public string strNextBossRoadName;
         public List<EventNode> listEvent = new List<EventNode>();
         List<EventNodeData> listEventData = new List<EventNodeData>();
         List<ItemData> listGroup = new List<ItemData>();
@@ -63,15 +76,21 @@ namespace dradevan.Item
         {
             r.ReadString(); // version
             iMapLength = r.ReadInt16();
-            r.ReadString(); // roadEnvironment
-            if (r.ReadBoolean())
+            strRoadEnvironment = r.ReadString();
+            isRandom = r.ReadBoolean();
+            if (isRandom)
             {
-                r.ReadSByte();
-                string roadType = r.ReadString();
-                r.ReadString();
-                if (roadType == dradevan.Road.Enum_RoadTypeOfRandom.Boss.ToString())
+                iLevel = r.ReadSByte();
+                roadType = (dradevan.Road.Enum_RoadTypeOfRandom)Enum.Parse(typeof(dradevan.Road.Enum_RoadTypeOfRandom), r.ReadString());
+                strRoadGroupName = r.ReadString();
+                if (roadType == dradevan.Road.Enum_RoadTypeOfRandom.Boss)
                 {
-                    r.ReadSByte(); r.ReadString(); r.ReadSByte(); r.ReadSByte(); r.ReadSByte(); r.ReadString();
+                    iNextRoadLength = r.ReadSByte();
+                    strJiangLiRoadName = r.ReadString();
+                    iPlayerSpeed = r.ReadSByte();
+                    iMinLevel = r.ReadSByte();
+                    iMaxLevel = r.ReadSByte();
+                    strNextBossRoadName = r.ReadString();
                 }
             }
             int count = r.ReadInt16();

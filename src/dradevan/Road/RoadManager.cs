@@ -32,6 +32,22 @@ namespace dradevan.Road
         static readonly Enum_ItemID[] arrDropItem = { Enum_ItemID.CiTie, Enum_ItemID.WuDi, Enum_ItemID.DoubleEnergy, Enum_ItemID.AddSpeed };
         float[] arrLastDropDis = new float[(int)Enum_DropFrom.Length];
         List<int> listDeleteKey = new List<int>();
+        /// <summary>随机路: 主角前方至少保留的路长</summary>
+        public float fRandomAhead = 250f;
+        bool isRandom;
+        List<ItemGroupData> listRandomData = new List<ItemGroupData>();
+        Transform transRandomRoad;
+        RoadNode nodeRandomEnd;
+        int iRandomRoadIndex;
+        int iMinLevel;
+        int iMaxLevel;
+        /// <summary>本段已铺的地物组米数, 够 nextRoadLength 就铺下一条 Boss 路</summary>
+        int iSectionLaid;
+        string strNextBossRoad;
+        string strJiangLiRoad;
+        /// <summary>已铺下、boss 还没被杀的 Boss 路; 这期间只铺空路</summary>
+        ItemGroupData dataBossRoad;
+        bool isBossRoadLaid;
 
         void Awake()
         {
@@ -55,8 +71,9 @@ namespace dradevan.Road
         }
 
         /// <summary>
-        /// Fixed stages carry their straight groups in the stream; random stages carry no road
-        /// data here.
+        /// Fixed stages carry their straight groups in the stream. Random stages carry the first
+        /// section (its length in hundreds of metres, its item group levels, the boss road that
+        /// ends it) and the Random_ item groups that the road draws from.
         /// </summary>
         public void ParseFromStream(BinaryReader r, Enum_StageJointModel jointModel, float version)
         {
@@ -64,14 +81,119 @@ namespace dradevan.Road
             {
                 arrLastDropDis[i] = 0;
             }
+            isRandom = jointModel == Enum_StageJointModel.Random;
             if (jointModel == Enum_StageJointModel.Fixed)
             {
                 scriptStraightManager.ParseStream(r, arrRoadPrefabName, strPoolName);
             }
             else
             {
+                nextRoadLength = r.ReadSByte() * 100;
+                iMinLevel = r.ReadSByte();
+                iMaxLevel = r.ReadSByte();
+                strNextBossRoad = r.ReadString();
+                listRandomData.Clear();
+                int count = r.ReadInt16();
+                for (int i = 0; i < count; i++)
+                {
+                    listRandomData.Add(GetRandomData(r.ReadString()));
+                }
+                strJiangLiRoad = null;
+                dataBossRoad = null;
+                isBossRoadLaid = false;
+                iSectionLaid = 0;
+                iRandomRoadIndex = 0;
+                nodeRandomEnd = null;
+                transRandomRoad = new GameObject("RandomRoad").transform;
+                transRandomRoad.parent = scriptStraightManager.transform;
+                transRandomRoad.localPosition = Vector3.zero;
+                transRandomRoad.localRotation = Quaternion.identity;
+                while (iRandomRoadIndex * 55.9f < fRandomAhead)
+                {
+                    AddRandomGroup();
+                }
                 isInitOver = true;
             }
+        }
+
+        void Update()
+        {
+            // 随机路: 主角前方的路不够 fRandomAhead 就接着铺
+            if (isRandom && nodeRandomEnd && PlayerManager.ins &&
+                Vector3.Distance(nodeRandomEnd.transform.position, PlayerManager.ins.transform.position) < fRandomAhead)
+            {
+                AddRandomGroup();
+            }
+        }
+
+        ItemGroupData GetRandomData(string name)
+        {
+            if (string.IsNullOrEmpty(name))
+            {
+                return null;
+            }
+            ItemGroupNode.LoadDataToBuffer(name + ".btb", this);
+            return GodBLL.GetItemGroupData(name + ".btb");
+        }
+
+        /// <summary>
+        /// 铺下一个地物组和它下面的路: boss 没被杀时是空路, 然后是奖励路, 本段够长了是 Boss 路,
+        /// 其余是等级在 iMinLevel~iMaxLevel 的普通组 (没有就任取一个普通组).
+        /// </summary>
+        void AddRandomGroup()
+        {
+            ItemGroupData data = null;
+            if (isBossRoadLaid)
+            {
+            }
+            else if (!string.IsNullOrEmpty(strJiangLiRoad))
+            {
+                data = GetRandomData(strJiangLiRoad);
+                strJiangLiRoad = null;
+            }
+            else if (iSectionLaid >= nextRoadLength && !string.IsNullOrEmpty(strNextBossRoad))
+            {
+                data = dataBossRoad = GetRandomData(strNextBossRoad);
+                isBossRoadLaid = true;
+            }
+            else
+            {
+                List<ItemGroupData> list = listRandomData.FindAll(d => d.roadType == Enum_RoadTypeOfRandom.Base && d.iLevel >= iMinLevel && d.iLevel <= iMaxLevel);
+                if (list.Count == 0)
+                {
+                    list = listRandomData.FindAll(d => d.roadType == Enum_RoadTypeOfRandom.Base);
+                }
+                data = list.Count > 0 ? list[UnityEngine.Random.Range(0, list.Count)] : null;
+                iSectionLaid += data != null ? Mathf.Max(data.iMapLength, 56) : 56;
+            }
+            ItemGroupNode group = null;
+            if (data != null)
+            {
+                Vector3 pos = transRandomRoad.TransformPoint(Vector3.forward * 55.9f * iRandomRoadIndex);
+                group = ItemGroupNode.Create(data.strFileName, ItemManager.ins.transform.InverseTransformPoint(pos), Quaternion.identity);
+            }
+            string prefabName = (data != null ? data.strRoadEnvironment : Enum_RoadEnvironment.City.ToString()) + "RoadStraight01";
+            do
+            {
+                Transform trans = StraightGroup.CreateRoad(strPoolName, prefabName, transRandomRoad);
+                RoadNode node = trans ? trans.GetComponent<RoadNode>() : null;
+                if (!node)
+                {
+                    return;
+                }
+                node.ResetNode();
+                trans.localRotation = Quaternion.identity;
+                trans.localScale = Vector3.one;
+                trans.localPosition = Vector3.forward * 55.9f * iRandomRoadIndex;
+                trans.name = (iRandomRoadIndex++).ToString("000");
+                if (nodeRandomEnd)
+                {
+                    node.previous = nodeRandomEnd;
+                    nodeRandomEnd.next = node;
+                }
+                nodeRandomEnd = node;
+                node.boundItemGroup = group;
+            } while (group && group.iConnectStraightRelease > 0);
         }
 
         /// <summary>
@@ -177,6 +299,11 @@ namespace dradevan.Road
                 case Enum_RoadTrigger.Ground:
                     if (roadNode)
                     {
+                        // 随机地物组跨几段路, 离开最后一段才回收
+                        if (roadNode.boundItemGroup)
+                        {
+                            roadNode.boundItemGroup.DestroyChildren();
+                        }
                         int key = roadNode.PrepareDele(fDeleteDelay, transform);
                         if (key != -1)
                         {
@@ -199,11 +326,23 @@ namespace dradevan.Road
         }
 
         /// <summary>
-        /// 无尽模式 boss 被杀: the boss section is over, so there is no next section length to show.
+        /// 无尽模式 boss 被杀: the next section starts with the killed boss's road settings: its
+        /// length, the reward road laid first, the run speed, the item group levels and the next
+        /// boss road.
         /// </summary>
         public void EndlessModelKillBoss()
         {
-            nextRoadLength = -1;
+            isBossRoadLaid = false;
+            iSectionLaid = 0;
+            if (dataBossRoad != null)
+            {
+                nextRoadLength = dataBossRoad.iNextRoadLength * 100;
+                strJiangLiRoad = dataBossRoad.strJiangLiRoadName;
+                iMinLevel = dataBossRoad.iMinLevel;
+                iMaxLevel = dataBossRoad.iMaxLevel;
+                strNextBossRoad = dataBossRoad.strNextBossRoadName;
+                PlayerManager.ins.SetNormalSpeedAndLock(dataBossRoad.iPlayerSpeed);
+            }
             PlayerManager.ins.attrSectionSumDis = 0;
         }
 
