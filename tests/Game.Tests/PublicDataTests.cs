@@ -1,23 +1,31 @@
-using System.IO;
+using dradevan.Item;
 using UnityEngine;
 using Xunit;
 
 public class PublicDataTests : TestEnv
 {
     [Fact]
-    public void CoinsSurviveSaveAndReload()
+    public void CountersAreKeptEncodedAndSurviveARestart()
     {
-        PublicData data = new PublicData();
-        data.attrJinBi = 1234;
-        data.attrGouYu = 56;
+        Program.BuildScene();
+        EngineLoop.RunFrames(3);
+        GodBLL.publicData.JinBi_Add(1234);
+        GodBLL.publicData.attrGouYu = 56;
+        GodBLL.publicData.ChangeItemNum(Enum_ItemID.CiTie, 2);
+        Application.Quit();
 
+        EngineLoop.Reset();
         ReloadPrefs();
-        PublicData reloaded = new PublicData();
+        Program.BuildScene();
+        EngineLoop.RunFrames(60);
 
-        Assert.Equal(1234, reloaded.attrJinBi);
-        Assert.Equal(56, reloaded.attrGouYu);
-        // The file holds the encoded value, not the plain one.
+        Assert.Equal(56, GodBLL.publicData.attrGouYu);
+        Assert.Equal(2, GodBLL.publicData.GetItemNum(Enum_ItemID.CiTie));
+        Assert.Contains("God/UI/UI_Button_Group/Anchor_RT/Anchor-RT 2/JinBi/NumRunning: 1234", Program.Screen());
+        // The file holds the encoded values, not the plain ones.
         Assert.NotEqual(1234, PlayerPrefs.GetInt(Enum_PlayerPrefsKey.KeyMoneyNum.ToString()));
+        Assert.NotEqual(56, PlayerPrefs.GetInt(Enum_PlayerPrefsKey.KeyGouYuNum.ToString()));
+        Assert.DoesNotContain("|2|", PlayerPrefs.GetString(Enum_PlayerPrefsKey.KeyItemNum.ToString()));
     }
 
     [Fact]
