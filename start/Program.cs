@@ -4,7 +4,8 @@
 // editor's scene (MapEditorManager) instead.
 // Steps, with frames between them: click:NAME (OnClick on the active object of that name or path),
 // key:KEY (a KeyCode, pressed for one frame), swipe:left|right|up|down, screen (prints the active
-// labels), type:NAME=TEXT (the text typed into that UIInput), a number (runs that many more frames).
+// labels), type:NAME=TEXT (the text typed into that UIInput), a number (runs that many more frames),
+// drag:NAME=left|right|up|down (NGUI's press, drag and release on that object).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -58,6 +59,12 @@ public static class Program
             case "swipe":
                 Swipe(strArg);
                 break;
+            case "drag":
+                string[] arrDrag = strArg.Split(new char[] { '=' }, 2);
+                GameObject objDrag = GameObject.Find(arrDrag[0]);
+                if (objDrag == null) Console.WriteLine("drag: no active object " + arrDrag[0]);
+                else Drag(objDrag, arrDrag.Length > 1 ? arrDrag[1] : "");
+                break;
             case "type":
                 string[] arrType = strArg.Split(new char[] { '=' }, 2);
                 GameObject objInput = GameObject.Find(arrType[0]);
@@ -88,6 +95,19 @@ public static class Program
         }
     }
 
+    // NGUI's messages to the pressed object: OnPress(true), OnDrag with each 60 pixel move over 5 frames, OnPress(false)
+    static void Drag(GameObject obj, string strDir)
+    {
+        Vector2 vDir = strDir == "left" ? new Vector2(-1, 0) : strDir == "right" ? new Vector2(1, 0) : strDir == "up" ? new Vector2(0, 1) : new Vector2(0, -1);
+        obj.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        for (int i = 0; i < 5; i++)
+        {
+            obj.SendMessage("OnDrag", vDir * 60, SendMessageOptions.DontRequireReceiver);
+            EngineLoop.RunFrame();
+        }
+        obj.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+    }
+
     // each active label's path and text
     public static List<string> Screen()
     {
@@ -114,9 +134,9 @@ public static class Program
         GameObject objGod = new GameObject("God");
         objGod.SetActive(false);
         GodBLL god = objGod.AddComponent<GodBLL>();
-        // the pools by object name: God here, UI (GodBLL.objUi, "God/UI") and Sound beneath it
+        // the pools by object name: God here, UI (GodBLL.objUi, "God/UI"), Sound and SelectHero beneath it
         objGod.AddComponent<PathologicalGames.SpawnPool>();
-        foreach (string strPool in new string[] { "UI", "Sound" })
+        foreach (string strPool in new string[] { "UI", "Sound", "SelectHero" })
             new GameObject(strPool).AddComponent<PathologicalGames.SpawnPool>().transform.parent = objGod.transform;
         god.objUi = objGod.transform.Find("UI").gameObject;
         god.libaoView = objLiBaoView.AddComponent<LiBao_View_CS>();

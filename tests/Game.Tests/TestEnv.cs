@@ -15,6 +15,7 @@ public abstract class TestEnv : IDisposable
         Directory.CreateDirectory(strDir);
         EngineLoop.Reset();
         AndroidManager.isTestAnswerPaid = false;
+        GodBLL.roleType = RoleData.RoleType.HuoYanShen; // a new process starts with the first hero
         PlayerPrefs.FilePath = Path.Combine(strDir, "prefs.txt");
     }
 
