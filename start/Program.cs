@@ -95,7 +95,7 @@ public static class Program
         }
     }
 
-    // NGUI's messages to the pressed object: OnPress(true), OnDrag with each 60 pixel move over 5 frames, OnPress(false)
+    // NGUI to the pressed object: OnPress(true), OnDrag per 60 pixel move over 5 frames, OnPress(false)
     static void Drag(GameObject obj, string strDir)
     {
         Vector2 vDir = strDir == "left" ? new Vector2(-1, 0) : strDir == "right" ? new Vector2(1, 0) : strDir == "up" ? new Vector2(0, 1) : new Vector2(0, -1);
