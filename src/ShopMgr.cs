@@ -17,6 +17,11 @@ public class ShopMgr : MonoBehaviour
         }
     }
 
+    public void ClickClose()
+    {
+        Destroy(gameObject);
+    }
+
     //关闭商店时恢复打开前隐藏的界面(ProductionsMoneyMgr.PushProcess)
     void OnDestroy()
     {

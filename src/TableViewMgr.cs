@@ -19,6 +19,17 @@ public class TableViewMgr : MonoBehaviour
         clickBtn(showTableIdx);
     }
 
+    //分页按钮
+    public void ClickGY()
+    {
+        clickBtn(Enum_TableIdx.idx_GY);
+    }
+
+    public void ClickJB()
+    {
+        clickBtn(Enum_TableIdx.idx_JB);
+    }
+
     public void clickBtn(Enum_TableIdx idx)
     {
         showTableIdx = idx;

@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using UnityEngine;
+using dradevan.Item;
+using dradevan.Tools;
+using Xunit;
+
+public class ShopTests : TestEnv
+{
+    const string strLine = "God/UI/UI_Button_Group/OtherParent/DaoJuUiRoot_new_2/Panel/Lines/daoju_0/";
+
+    static void Tap(string strName)
+    {
+        Program.Step("click:" + strName);
+        EngineLoop.RunFrames(30);
+    }
+
+    [Fact]
+    public void ItemShopLevelsAnItemForCoinsAndBillingRefusesTheGiftPack()
+    {
+        Program.BuildScene();
+        GodBLL.publicData.attrJinBi = 1000;
+        EngineLoop.RunFrames(60);
+
+        // the item shop opens with the gift pack pushed beside it (水神 still locked: the 元旦 pack)
+        Tap("Btn_New_0");
+        Assert.Contains(strLine + "Cost: 消耗:300金币", Program.Screen());
+        Tap("daoju_0/Key");
+        Assert.Equal(700, GodBLL.publicData.attrJinBi);
+        Assert.Equal("2", PlayerPrefs.GetString(ConstValue.keyLV + (int)Enum_ItemID.CiTie));
+        Assert.Contains(strLine + "Name: 磁铁2/5级", Program.Screen());
+
+        StringWriter log = new StringWriter();
+        TextWriter outOld = Console.Out;
+        Console.SetOut(log);
+        try { Tap("DaoJuUiRoot_LiBao_22/Key/Button2"); }
+        finally { Console.SetOut(outOld); }
+        Assert.Contains("Pay 元旦礼包 -> Fail", log.ToString());
+        Assert.Contains("购买失败", log.ToString());
+        Assert.Equal(700, GodBLL.publicData.attrJinBi);
+        Assert.Equal(0, GodBLL.publicData.GetItemNum(Enum_ItemID.Revive));
+        Assert.False(GodBLL.ins.IsUnlockRole(RoleData.RoleType.ShuiShen));
+
+        // a paid answer (the test's own switch) grants the pack's contents and 水神
+        AndroidManager.isTestAnswerPaid = true;
+        Tap("DaoJuUiRoot_LiBao_22/Key/Button2");
+        Assert.Equal(6, GodBLL.publicData.GetItemNum(Enum_ItemID.Revive));
+        Assert.Equal(700 + 888, GodBLL.publicData.attrJinBi);
+        Assert.True(GodBLL.ins.IsUnlockRole(RoleData.RoleType.ShuiShen));
+    }
+}
