@@ -48,4 +48,26 @@ public class ShopTests : TestEnv
         Assert.Equal(700 + 888, GodBLL.publicData.attrJinBi);
         Assert.True(GodBLL.ins.IsUnlockRole(RoleData.RoleType.ShuiShen));
     }
+
+    [Fact]
+    public void JadeShopRowsShowTheProductsAndSpendJadeForCoins()
+    {
+        Program.BuildScene();
+        GodBLL.publicData.attrGouYu = 10;
+        EngineLoop.RunFrames(60);
+
+        // the coin counter opens the shop on its coin tab and hides the menu until it closes
+        Tap("Anchor-RT 2/JinBi");
+        Assert.False(GameObject.Find("UI_Button_Group"));
+        Assert.Contains("God/UI/IosShop_New/JB/jb_10/Desc: 送500金币", Program.Screen());
+        Tap("jb_10");
+        Tap("ButtonLeft");
+        Assert.Equal(0, GodBLL.publicData.attrGouYu);
+        Assert.Equal(10500, GodBLL.publicData.attrJinBi);
+        // without jade a coin row turns to the jade tab
+        Tap("jb_10");
+        Assert.Contains("God/UI/IosShop_New/GY/gy_60/Rmb: ¥6", Program.Screen());
+        Tap("Btn_Close");
+        Assert.True(GameObject.Find("UI_Button_Group"));
+    }
 }
