@@ -1,44 +1,73 @@
+using System;
+using System.IO;
 using UnityEngine;
+using dradevan.Item;
+using dradevan.Tools;
 using Xunit;
 
 public class ShopTests : TestEnv
 {
-    [Fact]
-    public void HeroBuyUpgradeAndRefusalSurviveRestart()
-    {
-        Program.BuildScene();
-        GodBLL.publicData.attrJinBi = 6300;
-        EngineLoop.RunFrames(60);
-        for (int i = 0; i < 5; i++) Play("drag:SelectRoleUiRoot=left");
-        Play("click:Buy", "click:ButtonRight", "click:LevelUp", "click:ButtonRight", "60", "click:LevelUp");
-        Assert.Contains("God/MessageBox/Label: 您的金币不足，斗士升级需要500金币，立即一键满级吧！", Program.Screen());
+    const string strLine = "God/UI/UI_Button_Group/OtherParent/DaoJuUiRoot_new_2/Panel/Lines/daoju_0/";
 
-        EngineLoop.Reset();
-        ReloadPrefs();
-        Program.BuildScene();
-        EngineLoop.RunFrames(60);
-        Assert.Equal(100, GodBLL.publicData.attrJinBi);
-        Assert.True(GodBLL.ins.IsUnlockRole(RoleData.RoleType.HuoYanShen_G));
-        Assert.Equal(2, GodBLL.roleData[5].level);
+    static void Tap(string strName)
+    {
+        Program.Step("click:" + strName);
+        EngineLoop.RunFrames(30);
     }
 
     [Fact]
-    public void EquipmentUpgradeAndRefusalWhenShort()
+    public void ItemShopLevelsAnItemForCoinsAndBillingRefusesTheGiftPack()
     {
         Program.BuildScene();
-        GodBLL.publicData.attrJinBi = 1400;
+        GodBLL.publicData.attrJinBi = 1000;
         EngineLoop.RunFrames(60);
-        // the hero to level 3 (300 + 800), then the sword: 200, and 800 for the next level
-        Play("click:Btn_New_3", "click:Btn_LevelUp", "click:ButtonRight", "click:Btn_LevelUp", "click:ButtonRight",
-            "click:weapon Icon", "click:Btn_Up", "click:weapon Icon", "click:Btn_Up");
-        Assert.Contains("God/MessageBox/Label: 你的金币不足,是否直接升到满级", Program.Screen());
-        Assert.Equal(100, GodBLL.publicData.attrJinBi);
-        Assert.Equal(3, GodBLL.roleData[0].level);
-        Assert.Equal(2, GodBLL.roleData[0].levelWeapon);
+
+        // the item shop opens with the gift pack pushed beside it (水神 still locked: the 元旦 pack)
+        Tap("Btn_New_0");
+        Assert.Contains(strLine + "Cost: 消耗:300金币", Program.Screen());
+        Tap("daoju_0/Key");
+        Assert.Equal(700, GodBLL.publicData.attrJinBi);
+        Assert.Equal("2", PlayerPrefs.GetString(ConstValue.keyLV + (int)Enum_ItemID.CiTie));
+        Assert.Contains(strLine + "Name: 磁铁2/5级", Program.Screen());
+
+        StringWriter log = new StringWriter();
+        TextWriter outOld = Console.Out;
+        Console.SetOut(log);
+        try { Tap("DaoJuUiRoot_LiBao_22/Key/Button2"); }
+        finally { Console.SetOut(outOld); }
+        Assert.Contains("Pay 元旦礼包 -> Fail", log.ToString());
+        Assert.Contains("购买失败", log.ToString());
+        Assert.Equal(700, GodBLL.publicData.attrJinBi);
+        Assert.Equal(0, GodBLL.publicData.GetItemNum(Enum_ItemID.Revive));
+        Assert.False(GodBLL.ins.IsUnlockRole(RoleData.RoleType.ShuiShen));
+
+        // a paid answer (the test's own switch) grants the pack's contents and 水神
+        AndroidManager.isTestAnswerPaid = true;
+        Tap("DaoJuUiRoot_LiBao_22/Key/Button2");
+        Assert.Equal(6, GodBLL.publicData.GetItemNum(Enum_ItemID.Revive));
+        Assert.Equal(700 + 888, GodBLL.publicData.attrJinBi);
+        Assert.True(GodBLL.ins.IsUnlockRole(RoleData.RoleType.ShuiShen));
     }
 
-    static void Play(params string[] arrStep)
+    [Fact]
+    public void JadeShopRowsShowTheProductsAndSpendJadeForCoins()
     {
-        foreach (string strStep in arrStep) { Program.Step(strStep); EngineLoop.RunFrames(30); }
+        Program.BuildScene();
+        GodBLL.publicData.attrGouYu = 10;
+        EngineLoop.RunFrames(60);
+
+        // the coin counter opens the shop on its coin tab and hides the menu until it closes
+        Tap("Anchor-RT 2/JinBi");
+        Assert.False(GameObject.Find("UI_Button_Group"));
+        Assert.Contains("God/UI/IosShop_New/JB/jb_10/Desc: 送500金币", Program.Screen());
+        Tap("jb_10");
+        Tap("ButtonLeft");
+        Assert.Equal(0, GodBLL.publicData.attrGouYu);
+        Assert.Equal(10500, GodBLL.publicData.attrJinBi);
+        // without jade a coin row turns to the jade tab
+        Tap("jb_10");
+        Assert.Contains("God/UI/IosShop_New/GY/gy_60/Rmb: ¥6", Program.Screen());
+        Tap("Btn_Close");
+        Assert.True(GameObject.Find("UI_Button_Group"));
     }
 }
