@@ -13,22 +13,26 @@ public class EventDelegate
         public UnityEngine.Object obj;
         public string field;
 
-        // the object itself, or its field or property of that name (a label's text)
+        // the object itself, or its field or property of that name (a label's text); a prefab's GameObject
+        // stands for its component that has it, as NGUI's inspector picks that component
         public object value
         {
             get
             {
                 string strField = this.field;
                 if (string.IsNullOrEmpty(strField)) return obj;
-                FieldInfo f = obj.GetType().GetField(strField);
-                return f != null ? f.GetValue(obj) : obj.GetType().GetProperty(strField).GetValue(obj, null);
+                UnityEngine.Object o = obj is GameObject ? Array.Find(((GameObject)obj).GetComponents<Component>(), c => c.GetType().GetProperty(strField) != null || c.GetType().GetField(strField) != null) : obj;
+                FieldInfo f = o.GetType().GetField(strField);
+                return f != null ? f.GetValue(o) : o.GetType().GetProperty(strField).GetValue(o, null);
             }
         }
     }
 
     public MonoBehaviour target;
     public string methodName;
-    Parameter[] arrParameter;
+    public Parameter[] arrParameter;
+
+    public EventDelegate() { }
 
     public EventDelegate(MonoBehaviour target, string methodName)
     {

@@ -33,7 +33,7 @@ namespace UnityEngine
 			if (destroyed) return;
 			Live(false);
 			if (bAwoken) EngineLoop.Call(this, "OnDestroy");
-			go.components.Remove(this);
+			if (go != null) go.components.Remove(this); // none for a component made with new, as CensorWorldFilter is
 			base.DestroyNow();
 		}
 
