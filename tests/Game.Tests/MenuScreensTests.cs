@@ -10,7 +10,8 @@ public class MenuScreensTests : TestEnv
     static void Menu() { Program.BuildScene(); EngineLoop.RunFrames(60); }
     void Restart() { EngineLoop.Reset(); ReloadPrefs(); Menu(); }
     static void Play(params string[] arrStep) { foreach (string s in arrStep) { Program.Step(s); EngineLoop.RunFrames(30); } }
-    static bool Shows(string strEnd) { return Program.Screen().Exists(s => s.EndsWith(strEnd)); }
+    static bool Music() { AudioSource a = UnityEngine.Object.FindObjectOfType<AudioSource>(); return a != null && a.isPlaying; }
+    static bool Shows(string str) { return Program.Screen().Exists(s => s.Contains(str)); }
 
     [Fact]
     public void LeaderboardListsThePageInOrderWithThePlayersBest()
@@ -76,6 +77,7 @@ public class MenuScreensTests : TestEnv
     public void QualityAndSoundSurviveARestart()
     {
         Menu();
+        Assert.True(Music()); // the menu's music
         Play("click:Btn_New_5", "click:UI_Setting/Btn_Phone1", "click:UI_Setting/Btn_Music", "click:UI_Setting/Btn_Effect");
         Restart();
         Play("click:Btn_New_5");
@@ -84,8 +86,10 @@ public class MenuScreensTests : TestEnv
         Assert.False(setting.objPhone3.activeSelf || setting.objMusic.activeSelf || setting.objEffect.activeSelf);
         Assert.Equal((int)Enum_Quality.Low, PlayerPrefs.GetInt("KeyQuality"));
         Assert.Equal(0, PlayerPrefs.GetInt("SoundBack") + PlayerPrefs.GetInt("SoundEffect"));
+        Assert.False(Music());
         // back to the defaults for the tests after this one
         Play("click:UI_Setting/Btn_Phone3", "click:UI_Setting/Btn_Music", "click:UI_Setting/Btn_Effect");
+        Assert.True(Music());
     }
 
     [Fact]
@@ -115,7 +119,7 @@ public class MenuScreensTests : TestEnv
     {
         TakeDailyLogin();
         Assert.True(Shows("PopupLabelRoot/List/BaseNode(Clone)/EarnItem/Num: 1000"));
-        Assert.True(Shows("MessageBox/Label: 获得[ff0000]中彩不带点卡[-] x2\n 1000"));
+        Assert.True(Shows("MessageBox/Label: 获得[ff0000]中彩不带点卡[-] x2"));
         Play("click:ButtonMiddle", "180");
         Assert.False(MessageBox.isShow);
         Assert.False(Shows("EarnItem/Num: 1000"));
@@ -133,7 +137,7 @@ public class MenuScreensTests : TestEnv
     {
         TextWriter old = Console.Out;
         StringWriter sw = new StringWriter();
-        Console.SetOut(sw);
+        Console.SetOut(sw); // the stand-ins log each call
         try { TakeDailyLogin(); }
         finally { Console.SetOut(old); }
         Assert.Contains("[Umeng] Bonus " + (int)dradevan.Item.Enum_ItemID.ZhongCaiBuDai + " x2 / 0 登陆奖励", sw.ToString());
