@@ -114,9 +114,9 @@ public static class Program
         GameObject objGod = new GameObject("God");
         objGod.SetActive(false);
         GodBLL god = objGod.AddComponent<GodBLL>();
-        // the pools by object name: God here, UI (GodBLL.objUi, "God/UI") and Sound beneath it
+        // the pools by object name: God here, UI (GodBLL.objUi, "God/UI"), Sound and Achieve (the achievement lines) beneath it
         objGod.AddComponent<PathologicalGames.SpawnPool>();
-        foreach (string strPool in new string[] { "UI", "Sound" })
+        foreach (string strPool in new string[] { "UI", "Sound", "Achieve" })
             new GameObject(strPool).AddComponent<PathologicalGames.SpawnPool>().transform.parent = objGod.transform;
         god.objUi = objGod.transform.Find("UI").gameObject;
         god.libaoView = objLiBaoView.AddComponent<LiBao_View_CS>();
