@@ -13,7 +13,7 @@ public class MainMenuScreenTests : TestEnv
     [Fact]
     public void AMissionFinishedForCoinsPaysOutAndItsReplacementSurvivesARestart()
     {
-        Restart();
+        Restart();                                        // the first start, then the day's first start
         Restart();
         Steps("click:Btn_Get", "click:ButtonMiddle", "click:Btn_New_1");
         string strNode = strOther + "MissionView_New/Grid/Mission_Node_0/";
@@ -93,7 +93,7 @@ public class MainMenuScreenTests : TestEnv
             Steps("click:Btn_YaoJiang", "60");
             Assert.Contains("God/UI/ChouJiangRoot/Time: " + iLeft, Program.Screen());
             if (GameObject.Find("LingJiang/Get") != null) break;
-            // a loss: the dice differ and nothing is granted
+            // a loss: the dice differ
             Assert.NotEqual(GameObject.Find("TouZi_0/Model").transform.localEulerAngles, GameObject.Find("TouZi_1/Model").transform.localEulerAngles);
             Steps("click:Btn_LingQu");
         }
@@ -101,8 +101,10 @@ public class MainMenuScreenTests : TestEnv
         Enum_ItemID id = (Enum_ItemID)Array.IndexOf(Text.arrItemName, GameObject.Find("LingJiang/Get/Name").GetComponent<UILabel>().text);
         int iCoins = GodBLL.publicData.attrJinBi, iNum = GodBLL.publicData.GetItemNum(id);
 
+        // the prize comes when its panel closes: a bag of coins, or one item
         Steps("click:Btn_LingQu");
-        Assert.Equal(iCoins + (id == Enum_ItemID.ZhongCaiBuDai ? 500 : id == Enum_ItemID.DaCaiBuDai ? 2000 : 0), GodBLL.publicData.attrJinBi);
-        Assert.Equal(iNum + (iCoins == GodBLL.publicData.attrJinBi ? 1 : 0), GodBLL.publicData.GetItemNum(id));
+        bool isBag = id == Enum_ItemID.ZhongCaiBuDai || id == Enum_ItemID.DaCaiBuDai;
+        Assert.Equal(iCoins + (id == Enum_ItemID.ZhongCaiBuDai ? 500 : isBag ? 2000 : 0), GodBLL.publicData.attrJinBi);
+        Assert.Equal(iNum + (isBag ? 0 : 1), GodBLL.publicData.GetItemNum(id));
     }
 }

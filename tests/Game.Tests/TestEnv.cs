@@ -21,10 +21,11 @@ public abstract class TestEnv : IDisposable
         ResetStatics();
     }
 
-    // A restart of the game: an empty engine, PlayerPrefs read again from the file, and the game's
-    // statics as a new process has them; then the start's scene and some frames.
+    // A restart of the game: the host ends, then an empty engine, PlayerPrefs read again from the
+    // file and the game's statics as a new process has them; then the start's scene and some frames.
     protected void Restart()
     {
+        Application.Quit();
         EngineLoop.Reset();
         ReloadPrefs();
         ResetStatics();
