@@ -116,6 +116,7 @@ public static class Program
         GodBLL god = objGod.AddComponent<GodBLL>();
         // the pools by object name: God here, UI (GodBLL.objUi, "God/UI") and Sound beneath it
         objGod.AddComponent<PathologicalGames.SpawnPool>();
+        objGod.AddComponent<TimeCounter>();
         foreach (string strPool in new string[] { "UI", "Sound" })
             new GameObject(strPool).AddComponent<PathologicalGames.SpawnPool>().transform.parent = objGod.transform;
         god.objUi = objGod.transform.Find("UI").gameObject;
