@@ -63,6 +63,13 @@ namespace UnityEngine
             Enter(Array.Find(states, x => x.name == stateName || stateName.EndsWith("." + x.name)), stateName);
         }
 
+        // the first state is the controller's default one: it plays when the Animator comes alive
+        internal override void Live(bool on)
+        {
+            base.Live(on);
+            if (on && state == null && states.Length > 0) Enter(states[0], states[0].name);
+        }
+
         void Enter(AnimatorStateData s, string name)
         {
             state = s; strState = name; fTime = 0f;
