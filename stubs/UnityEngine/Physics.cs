@@ -9,6 +9,7 @@ namespace UnityEngine
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
         const float fSkin = 0.01f; // Unity's default contact offset
+        const float fFriction = 0.6f; // Unity's default friction
         // touching collider pairs (earlier-made first) and whether the pair is a trigger one
         static Dictionary<(Collider, Collider), bool> dictTouch = new Dictionary<(Collider, Collider), bool>();
 
@@ -54,6 +55,7 @@ namespace UnityEngine
             if ((rb.constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
             if ((rb.constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
             Vector3 d = v * dt;
+            bool bGround = false;
             for (int i = 0; i < listCol.Count; i++)
             {
                 if (listCol[i].isTrigger || arrRb[i] != rb) continue;
@@ -66,10 +68,14 @@ namespace UnityEngine
                     Bounds ob = listCol[k].bounds;
                     if (!Overlap(moved, ob, 0f, true)) continue;
                     float fOTop = ob.center.y + ob.extents.y, fOBottom = ob.center.y - ob.extents.y;
-                    if (b.center.y >= fOTop && fBottom + d.y < fOTop) { d.y = fOTop - fBottom; v.y = Mathf.Max(v.y, 0f); }
+                    if (b.center.y >= fOTop && fBottom + d.y < fOTop) { d.y = fOTop - fBottom; v.y = Mathf.Max(v.y, 0f); bGround = true; }
                     else if (b.center.y <= fOBottom && fTop + d.y > fOBottom) { d.y = fOBottom - fTop; v.y = Mathf.Min(v.y, 0f); }
                 }
             }
+            // standing on a collider, sliding slows down with Unity's default friction (0.6)
+            Vector3 vFlat = new Vector3(v.x, 0f, v.z);
+            float fSpeed = vFlat.magnitude, fSlow = fFriction * Mathf.Abs(gravity.y) * dt;
+            if (bGround && fSpeed > 0f) { vFlat *= Mathf.Max(fSpeed - fSlow, 0f) / fSpeed; v.x = vFlat.x; v.z = vFlat.z; }
             rb.velocity = v;
             rb.transform.position += d;
         }
