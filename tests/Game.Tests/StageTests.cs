@@ -1,0 +1,88 @@
+using System;
+using UnityEngine;
+using dradevan.Item;
+using dradevan.Tools;
+using Xunit;
+
+// Stage 1 played from the main menu as the start plays it: stage select, loading, the run, the result.
+public class StageTests : TestEnv
+{
+    // a game that has done its tutorial, at the main menu
+    protected void StartAfterTeach()
+    {
+        PlayerPrefs.SetFloat(Enum_PlayerPrefsKey.KeyVersion.ToString(), ConstValue.version);
+        PlayerPrefs.SetInt(Enum_PlayerPrefsKey.KeyFinishTeach.ToString(), 1);
+        Program.BuildScene();
+        EngineLoop.RunFrames(300);
+    }
+
+    protected static void Until(Func<bool> done, int iMax = 3000)
+    {
+        for (int i = 0; i < iMax && !done(); i++) EngineLoop.RunFrame();
+        Assert.True(done());
+    }
+
+    protected static void Step(string strStep, int iFrames = 30)
+    {
+        Program.Step(strStep);
+        EngineLoop.RunFrames(iFrames);
+    }
+
+    // stage select, stage 1, the start panel, until the hero runs
+    protected static void EnterStageOne()
+    {
+        Step("click:Btn_New_2", 200);
+        Step("click:StageNode1");
+        Step("click:Btn_Start");
+        Until(() => PlayerManager.ins && PlayerManager.ins.transform.position.z > 1);
+    }
+
+    static float Z { get { return PlayerManager.ins.transform.position.z; } }
+
+    [Fact]
+    public void StageOneRunsOnSwipesToItsResultAndStageSelectShowsItsStar()
+    {
+        StartAfterTeach();
+        EnterStageOne();
+        Until(() => Z > 47);
+        // three coins and the magnet on the middle lane
+        Assert.Equal(3, GodBLL.publicData.attrJinBi);
+        Assert.Equal(3, PlayerManager.ins.playerCount.GetItemNum(Enum_ItemID.Coin));
+        Assert.Equal(1, PlayerManager.ins.playerCount.GetItemNum(Enum_ItemID.CiTie));
+        Assert.NotEqual(-1, PlayerManager.ins.iCiTieKey);
+
+        Step("swipe:left", 20);
+        Assert.Equal(Enum_PlayerCurrentRoad.Left, PlayerManager.ins.playerCurrentRoad);
+        Assert.Equal(-2.55f, PlayerManager.ins.transform.position.x, 2);
+        Step("swipe:up", 10);
+        Assert.True(PlayerManager.ins.transform.position.y > 0.3f);
+        Until(() => PlayerManager.ins.GetMoveState() == Enum_PlayerMoveState.sprint);
+        Step("swipe:down", 10);
+        Assert.Equal(Enum_PlayerMoveState.crouch, PlayerManager.ins.GetMoveState());
+
+        // past the obstacle on the left lane to the finish, and the result screen's buttons
+        Until(() => Program.Screen().Contains("God/UI/GameAccountUiRoot/NextStage/Label: 下一关"));
+        Assert.Contains("God/UI/GameAccountUiRoot/RT/Anchor-RT 2/JinBi/NumRunning: 3", Program.Screen());
+        Assert.Equal(2, PlayerPrefs.GetInt("keyStageMax"));
+        Assert.StartsWith("0,1,0,", PlayerPrefs.GetString("keyStarSave"));
+
+        // a second run: stage 1 with its time star, stage 2 open, stage 3 refused, stage 5 locked
+        EngineLoop.Reset();
+        TimeCounter.Clear();
+        ReloadPrefs();
+        Assert.Equal(3, new PublicData().attrJinBi);
+        Program.BuildScene();
+        EngineLoop.RunFrames(300);
+        Step("click:Btn_New_2", 200);
+        Assert.Contains("God/UI/SelectStageRoot/StarNum: 1", Program.Screen());
+        SelectStageNode[] arrNode = UnityEngine.Object.FindObjectsOfType<SelectStageNode>();
+        SelectStageNode node1 = Array.Find(arrNode, n => n.name == "StageNode1");
+        Assert.False(node1.listStar[0].activeSelf);
+        Assert.True(node1.listStar[1].activeSelf);
+        Assert.True(Array.Find(arrNode, n => n.name == "StageNode2").objStarsParent.activeSelf);
+        Assert.True(Array.Find(arrNode, n => n.name == "StageNode5").spriteLock.gameObject.activeSelf);
+        Step("click:StageNode3");
+        Assert.Contains("God/MessageBox/Label: 解锁本关卡需完成上一关卡", Program.Screen());
+        Assert.Null(GameObject.Find("GameStartPauseUiRoot"));
+    }
+}
