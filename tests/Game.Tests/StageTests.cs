@@ -5,7 +5,7 @@ using dradevan.Tools;
 using Xunit;
 
 // Stage 1 played from the main menu as the start plays it: stage select, loading, the run, the result.
-public class StageTests : TestEnv
+public abstract class StageEnv : TestEnv
 {
     // a game that has done its tutorial, at the main menu
     protected void StartAfterTeach()
@@ -20,6 +20,7 @@ public class StageTests : TestEnv
     {
         for (int i = 0; i < iMax && !done(); i++) EngineLoop.RunFrame();
         Assert.True(done());
+        EngineLoop.RunFrames(2);
     }
 
     protected static void Step(string strStep, int iFrames = 30)
@@ -37,8 +38,11 @@ public class StageTests : TestEnv
         Until(() => PlayerManager.ins && PlayerManager.ins.transform.position.z > 1);
     }
 
-    static float Z { get { return PlayerManager.ins.transform.position.z; } }
+    protected static float Z { get { return PlayerManager.ins.transform.position.z; } }
+}
 
+public class StageTests : StageEnv
+{
     [Fact]
     public void StageOneRunsOnSwipesToItsResultAndStageSelectShowsItsStar()
     {
