@@ -65,9 +65,6 @@ public static class Program
                 if (input == null) Console.WriteLine("type: no active input " + arrType[0]);
                 else input.value = arrType.Length > 1 ? arrType[1] : "";
                 break;
-            case "pos":
-                if (PlayerManager.ins) Console.WriteLine("POS " + PlayerManager.ins.transform.position.x + "," + PlayerManager.ins.transform.position.y + "," + PlayerManager.ins.transform.position.z + " t=" + Time.time + " road " + PlayerManager.ins.playerCurrentRoad + " coins " + GodBLL.publicData.attrJinBi);
-                break;
             case "screen":
                 foreach (string strLine in Screen()) Console.WriteLine(strLine);
                 break;
