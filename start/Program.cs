@@ -136,13 +136,14 @@ public static class Program
         GodBLL god = objGod.AddComponent<GodBLL>();
         // the pools by object name: God here, UI (GodBLL.objUi, "God/UI"), Sound, SelectHero and Achieve (the achievement lines) beneath it
         objGod.AddComponent<PathologicalGames.SpawnPool>();
+        objGod.AddComponent<TimeCounter>();
         foreach (string strPool in new string[] { "UI", "Sound", "SelectHero", "Achieve" })
             new GameObject(strPool).AddComponent<PathologicalGames.SpawnPool>().transform.parent = objGod.transform;
         god.objUi = objGod.transform.Find("UI").gameObject;
         god.libaoView = objLiBaoView.AddComponent<LiBao_View_CS>();
         god.objLogo = objLogo;
         god.obj_LiBao_view = objLiBaoView;
-        god.objGameMain = new GameObject("GameMain");
+        god.objGameMain = Resources.Load("Prefabs/UI/GameMainRoot") as GameObject;
         objGod.SetActive(true);
         return god;
     }

@@ -45,6 +45,13 @@ namespace UnityEngine
             if (s != null && s != state) Enter(s);
         }
 
+        // the first state is the controller's default one: it plays when the Animator comes alive
+        internal override void Live(bool on)
+        {
+            base.Live(on);
+            if (on && state == null && states.Length > 0) Enter(states[0]);
+        }
+
         public void Play(string stateName)
         {
             Enter(Array.Find(states, x => x.name == stateName || stateName.EndsWith("." + x.name)));
