@@ -985,6 +985,7 @@ public class GameUIRootBLL : MonoBehaviour
                     fPos_biaoshi_fill = 1;
                 }
                 fPos_biaoshi = -90f + fPos_biaoshi_fill * 180f;
+                DrawBiaoJi_Boss();
             }
         }
     }

@@ -74,7 +74,7 @@ namespace UnityEngine
             foreach (Animator a in listLive.ToArray())
             {
                 AnimatorStateData s = a.state;
-                if (s == null || !a.enabled || !a.gameObject.activeInHierarchy || s.events == null) continue;
+                if (s == null || !a.enabled || !a.gameObject.activeInHierarchy || s.events == null || !s.loop && a.fTime >= s.length) continue;
                 float from = a.fTime, to = from + dt * a.speed;
                 a.fTime = s.loop && s.length > 0 && to >= s.length ? to - s.length : Mathf.Min(to, s.length);
                 foreach (AnimationEventData e in s.events)

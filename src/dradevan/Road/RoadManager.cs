@@ -41,8 +41,8 @@ namespace dradevan.Road
         int iRandomRoadIndex;
         int iMinLevel;
         int iMaxLevel;
-        /// <summary>本段已铺的地物组米数, 够 nextRoadLength 就铺下一条 Boss 路</summary>
-        int iSectionLaid;
+        /// <summary>本段起点 (随机路上的 z), 路铺到起点后 nextRoadLength 米就铺下一条 Boss 路</summary>
+        float fSectionStartZ;
         string strNextBossRoad;
         string strJiangLiRoad;
         /// <summary>已铺下、boss 还没被杀的 Boss 路; 这期间只铺空路</summary>
@@ -101,7 +101,7 @@ namespace dradevan.Road
                 strJiangLiRoad = null;
                 dataBossRoad = null;
                 isBossRoadLaid = false;
-                iSectionLaid = 0;
+                fSectionStartZ = 0;
                 iRandomRoadIndex = 0;
                 nodeRandomEnd = null;
                 transRandomRoad = new GameObject("RandomRoad").transform;
@@ -151,10 +151,12 @@ namespace dradevan.Road
                 data = GetRandomData(strJiangLiRoad);
                 strJiangLiRoad = null;
             }
-            else if (iSectionLaid >= nextRoadLength && !string.IsNullOrEmpty(strNextBossRoad))
+            else if (iRandomRoadIndex * 55.9f - fSectionStartZ >= nextRoadLength && !string.IsNullOrEmpty(strNextBossRoad))
             {
                 data = dataBossRoad = GetRandomData(strNextBossRoad);
                 isBossRoadLaid = true;
+                // 进度标识走到 Boss 路的起点
+                nextRoadLength = Mathf.RoundToInt(iRandomRoadIndex * 55.9f - fSectionStartZ);
             }
             else
             {
@@ -164,7 +166,6 @@ namespace dradevan.Road
                     list = listRandomData.FindAll(d => d.roadType == Enum_RoadTypeOfRandom.Base);
                 }
                 data = list.Count > 0 ? list[UnityEngine.Random.Range(0, list.Count)] : null;
-                iSectionLaid += data != null ? Mathf.Max(data.iMapLength, 56) : 56;
             }
             ItemGroupNode group = null;
             if (data != null)
@@ -333,7 +334,7 @@ namespace dradevan.Road
         public void EndlessModelKillBoss()
         {
             isBossRoadLaid = false;
-            iSectionLaid = 0;
+            fSectionStartZ = transRandomRoad.InverseTransformPoint(PlayerManager.ins.transform.position).z;
             if (dataBossRoad != null)
             {
                 nextRoadLength = dataBossRoad.iNextRoadLength * 100;
