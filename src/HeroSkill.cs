@@ -47,14 +47,14 @@ public class HeroSkill : MonoBehaviour
         switch (item.type)
         {
             case Enum_ItemType.Enemy:
-                // Bosses have no EnemyAction; the wave hurts them by the weapon's damage.
+                // Bosses have no EnemyAction; the wave hurts one that has come on by the weapon's damage.
                 EnemyAction enemy = item.GetComponent<EnemyAction>();
                 BasicBoss boss = item.GetComponent<BasicBoss>();
                 if (enemy)
                 {
                     enemy.BeKilled();
                 }
-                else if (boss)
+                else if (boss && boss.IsActive())
                 {
                     boss.SufferHit(AttackManager.GetBossDamage());
                 }

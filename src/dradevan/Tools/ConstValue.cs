@@ -11,8 +11,13 @@ namespace dradevan.Tools
     {
         #region 版本 玩家
         public static float version = 1.0f;
-        //玩家昵称, 未起名时为 null (InputNameBLL.IsHaveName)
-        public static string strPlayerName;
+        //玩家昵称, 存在 PlayerPrefs 的 KeyPlayerName; 未起名时为 null (InputNameBLL.IsHaveName)
+        public static string strPlayerName
+        {
+            get { return UnityEngine.PlayerPrefs.HasKey(strKeyPlayerName) ? UnityEngine.PlayerPrefs.GetString(strKeyPlayerName) : null; }
+            set { UnityEngine.PlayerPrefs.SetString(strKeyPlayerName, value); }
+        }
+        static readonly string strKeyPlayerName = Enum_PlayerPrefsKey.KeyPlayerName.ToString();
         //排行榜上显示的名字
         public static string playerName { get { return strPlayerName ?? "火焰神"; } }
         #endregion

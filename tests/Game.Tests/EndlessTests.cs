@@ -1,0 +1,94 @@
+using System;
+using UnityEngine;
+using dradevan.Item;
+using dradevan.Road;
+using Xunit;
+
+// Endless mode from stage select: its start screen, the random road, the boss, the result and the leaderboard.
+public class EndlessTests : StageEnv
+{
+    // endless mode open (a saved game past its notice), stage select's endless button
+    void OpenEndless()
+    {
+        PlayerPrefs.SetInt(Enum_PlayerPrefsKey.KeyEndlessState.ToString(), 2);
+        StartAfterTeach();
+        Step("click:Btn_New_2", 200);
+        Step("click:Btn_WuJin");
+    }
+
+    // the hero meets the boss's thrown obstacle, gives up, and the result counts up to its end
+    static void DieAndGiveUp()
+    {
+        Until(() => GameObject.Find("GameFailUiRoot") || GameObject.Find("ReviveBorder"), 4000);
+        if (GameObject.Find("ReviveBorder")) Step("click:ReviveBorder");
+        Step("click:Btn_GiveUp");
+        Step("click:Btn_X", 300);
+    }
+
+    [Fact]
+    public void BossCastsASkillFromItsTablesAndIsBeaten()
+    {
+        OpenEndless();
+        Step("click:Btn_Start");
+        Until(() => BasicBoss.ins && BasicBoss.ins.bActive);
+        BossAI ai = BasicBoss.ins.myAI;
+        // the table's skill: posture Posture_1 throws an obstacle and plays skill_1, whose SkillEnd event ends it
+        Until(() => ai.IsActive() && !ai.bIdle);
+        Assert.Equal((int)Enum_ZhutianAnimatorState.skill_1, BasicBoss.ins.GetAnimatorState());
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType<ItemNode>(), n => n.name == "ZhangAi" && n.isStartMove);
+        Until(() => BasicBoss.ins.GetAnimatorState() == 0, 90);
+        // the hero's skill wave beats it: the kill is counted and the next section begins
+        Step("click:Skill_rb", 1);
+        Until(() => RoadManager.ins.nextRoadLength == 500);
+        Assert.Null(BasicBoss.ins);
+        Assert.Single(GodBLL.curEndlessData.lstSectionKillBoss);
+        Assert.Equal(1, PlayerManager.ins.playerCount.GetKillEnemyNum(Enum_EnemyType.Boss_ZhutianTongzi));
+        Assert.False(PlayerManager.ins.dead);
+    }
+
+    [Fact]
+    public void RandomRoadRunsPastTheFirstGroupsAndTheResultIsSavedAndRanked()
+    {
+        OpenEndless();
+        GodBLL.publicData.attrJinBi = 2000;
+        // an item bought with money meets billing, unpaid; the start bonus drawn for coins goes on
+        Step("click:daoju_1/Key");
+        Assert.Contains("God/UI/SelectStageRoot/EndLess_GameStart/Lines/daoju_1/Num: 0", Program.Screen());
+        Step("click:Btn_Draw", 150);
+        Assert.Equal(0, GodBLL.publicData.attrJinBi);
+        Assert.Contains(Program.Screen(), s => s.StartsWith("God/UI/SelectStageRoot/EndLess_GameStart/Text: 开局"));
+        Step("click:Btn_Start");
+        Until(() => PlayerManager.ins && Z > 250);
+        // road keeps being laid ahead; the boss marker heads for the boss road 335 m on
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType<RoadNode>(), n => n.transform.position.z > Z + 200);
+        Assert.Equal(335, RoadManager.ins.nextRoadLength);
+        Assert.InRange(GameMainBLL.ins.uiRootBLL.spriteFill.fillAmount, 0.7f, 0.8f);
+        Step("click:Btn_Pause");
+        Assert.Contains(Program.Screen(), s => s.StartsWith("God/UI/GamePauseUiRoot_Endless/LiCheng: 25"));
+        Step("click:Btn_Resume", 200);
+
+        DieAndGiveUp();
+        int iDis = GodBLL.HighMeter;
+        Assert.InRange(iDis, 380, 400);
+        Assert.Contains("God/UI/GameAccountUiRoot_Endless/Order4/Act/Row0/Score: " + iDis, Program.Screen());
+        Until(() => GameObject.Find("InputNameRoot"));
+        Assert.Contains("God/UI/GameAccountUiRoot_Endless/Order8/JinBi: " + iDis / 10, Program.Screen());
+        Step("type:Input=Tester");
+        Step("click:Btn_OK");
+        Assert.Contains("God/UI/PaiHangUiRoot/Lines/Tester/Meter: [ffff00]" + iDis + "[-]米", Program.Screen());
+
+        // a second start: the best distance and the name are kept, the result goes straight to the board
+        EngineLoop.Reset();
+        TimeCounter.Clear();
+        ReloadPrefs();
+        Program.BuildScene();
+        EngineLoop.RunFrames(300);
+        Step("click:Btn_New_2", 200);
+        Step("click:Btn_WuJin");
+        Step("click:Btn_Start");
+        DieAndGiveUp();
+        Until(() => GameObject.Find("PaiHangUiRoot"));
+        Assert.Null(GameObject.Find("InputNameRoot"));
+        Assert.Contains(Program.Screen(), s => s.StartsWith("God/UI/PaiHangUiRoot/Lines/Tester/Name"));
+    }
+}
