@@ -6,8 +6,8 @@ public class TimeCounterTests : TestEnv
     [Fact]
     public void TimerFiresAfterItsTimeAndWaitsWhilePaused()
     {
-        TimeCounter.Clear();
-        new GameObject("TimeCounter").AddComponent<TimeCounter>();
+        TimeCounter.Clear(); // its timers are static: none left from an earlier test
+        Program.BuildScene(); // the start's scene has its TimeCounter on God
         int iFired = 0;
         TimeCounter.AddTimeData(0.5f, list => iFired++);
 
@@ -23,5 +23,13 @@ public class TimeCounterTests : TestEnv
         Assert.Equal(1, iFired);
         EngineLoop.RunFrames(60);
         Assert.Equal(1, iFired);
+    }
+
+    [Fact]
+    public void ABossWaitStepOfZeroEndsAtOnceForNoTimerIsMade()
+    {
+        bool isEnd = false;
+        new BS_WaitStep { fWaitTime = 0, timeOut = () => isEnd = true }.BeginTheStep();
+        Assert.True(isEnd);
     }
 }
