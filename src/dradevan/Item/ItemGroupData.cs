@@ -40,10 +40,8 @@ namespace dradevan.Item
         public int iMapLength;
         public string strRoadEnvironment;
         /// <summary>随机路的设置 (关卡编辑器 ME_Info / ME_BossInfo)</summary>
-        public bool isRandom;
         public int iLevel;
         public dradevan.Road.Enum_RoadTypeOfRandom roadType;
-        public string strRoadGroupName;
         /// <summary>Boss 路之后的一段: 长度(百米)、奖励路、跑速、地物组等级范围、下一条 Boss 路</summary>
         public int iNextRoadLength;
         public string strJiangLiRoadName;
@@ -77,12 +75,11 @@ namespace dradevan.Item
             r.ReadString(); // version
             iMapLength = r.ReadInt16();
             strRoadEnvironment = r.ReadString();
-            isRandom = r.ReadBoolean();
-            if (isRandom)
+            if (r.ReadBoolean())
             {
                 iLevel = r.ReadSByte();
                 roadType = (dradevan.Road.Enum_RoadTypeOfRandom)Enum.Parse(typeof(dradevan.Road.Enum_RoadTypeOfRandom), r.ReadString());
-                strRoadGroupName = r.ReadString();
+                r.ReadString(); // roadGroupName
                 if (roadType == dradevan.Road.Enum_RoadTypeOfRandom.Boss)
                 {
                     iNextRoadLength = r.ReadSByte();
