@@ -42,7 +42,6 @@ namespace UnityEngine
             if (pressed) arrDown[button] = true; else arrUp[button] = true;
         }
 
-        public static void SetMousePosition(Vector3 pos) { mousePosition = pos; }
 
         public static void SetTouches(params Touch[] touches) { arrTouch = touches ?? new Touch[0]; }
 
