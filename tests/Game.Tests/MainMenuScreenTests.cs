@@ -2,11 +2,10 @@ using System;
 using System.Linq;
 using UnityEngine;
 using dradevan.Item;
-using dradevan.Tools;
 using Xunit;
 
 // The main menu's screens: missions, achievements, the daily first login with its timed events, the lottery.
-public class MainMenuScreenTests : TestEnv
+public class MainMenuScreenTests : StageEnv
 {
     const string strOther = "God/UI/UI_Button_Group/OtherParent/";
 
@@ -84,10 +83,14 @@ public class MainMenuScreenTests : TestEnv
     [Fact]
     public void EachDrawCostsADieAndAWinGrantsThePrizeBothDiceShow()
     {
-        Restart();
-        // a won run that ate 30 dice opens the lottery, as AccountRoot does
-        ChouJiangBLL.iChouJiangTime = 30;
-        ConstTools.NewPrefab(Enum_PrefabName.ChouJiangRoot.ToString(), Enum_PrefabType.UI, Enum_PoolName.UI.ToString());
+        // stage 1's die, eaten on the middle lane, opens the lottery at the won result
+        StartAfterTeach();
+        EnterStageOne();
+        Until(() => Z > 47);
+        Step("swipe:left");
+        Until(() => GameObject.Find("ChouJiangRoot") != null);
+        Assert.Contains("God/UI/ChouJiangRoot/Time: 1", Program.Screen());
+        ChouJiangBLL.iChouJiangTime = 30;                 // more dice, so that a win comes
         for (int iLeft = 29; ; iLeft--)
         {
             Steps("click:Btn_YaoJiang", "60");

@@ -49,8 +49,9 @@ public class StageTests : StageEnv
         StartAfterTeach();
         EnterStageOne();
         Until(() => Z > 47);
-        // three coins and the magnet on the middle lane
+        // three coins, the die and the magnet on the middle lane
         Assert.Equal(3, GodBLL.publicData.attrJinBi);
+        Assert.Equal(1, ChouJiangBLL.iChouJiangTime);
         Assert.Equal(3, PlayerManager.ins.playerCount.GetItemNum(Enum_ItemID.Coin));
         Assert.Equal(1, PlayerManager.ins.playerCount.GetItemNum(Enum_ItemID.CiTie));
         Assert.NotEqual(-1, PlayerManager.ins.iCiTieKey);
@@ -64,8 +65,8 @@ public class StageTests : StageEnv
         Step("swipe:down", 10);
         Assert.Equal(Enum_PlayerMoveState.crouch, PlayerManager.ins.GetMoveState());
 
-        // past the obstacle on the left lane to the finish, and the result screen's buttons
-        Until(() => Program.Screen().Contains("God/UI/GameAccountUiRoot/NextStage/Label: 下一关"));
+        // past the obstacle on the left lane to the finish: the result opens the lottery for the die
+        Until(() => Program.Screen().Contains("God/UI/ChouJiangRoot/Time: 1"));
         Assert.Contains("God/UI/GameAccountUiRoot/RT/Anchor-RT 2/JinBi/NumRunning: 3", Program.Screen());
         Assert.Equal(2, PlayerPrefs.GetInt("keyStageMax"));
         Assert.StartsWith("0,1,0,", PlayerPrefs.GetString("keyStarSave"));
