@@ -85,7 +85,7 @@ public static class Program
     // a finger moves 300 pixels over 5 frames from the screen's middle
     static void Swipe(string strDir)
     {
-        Vector2 vDir = strDir == "left" ? new Vector2(-1, 0) : strDir == "right" ? new Vector2(1, 0) : strDir == "up" ? new Vector2(0, 1) : new Vector2(0, -1);
+        Vector2 vDir = Dir(strDir);
         Vector2 vStart = new Vector2(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2);
         for (int i = 0; i <= 5; i++)
         {
@@ -98,7 +98,7 @@ public static class Program
     // NGUI to the pressed object: OnPress(true), OnDrag per 60 pixel move over 5 frames, OnPress(false)
     static void Drag(GameObject obj, string strDir)
     {
-        Vector2 vDir = strDir == "left" ? new Vector2(-1, 0) : strDir == "right" ? new Vector2(1, 0) : strDir == "up" ? new Vector2(0, 1) : new Vector2(0, -1);
+        Vector2 vDir = Dir(strDir);
         obj.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         for (int i = 0; i < 5; i++)
         {
@@ -106,6 +106,12 @@ public static class Program
             EngineLoop.RunFrame();
         }
         obj.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+    }
+
+    // left, right, up, else down, on the screen
+    static Vector2 Dir(string strDir)
+    {
+        return strDir == "left" ? new Vector2(-1, 0) : strDir == "right" ? new Vector2(1, 0) : strDir == "up" ? new Vector2(0, 1) : new Vector2(0, -1);
     }
 
     // each active label's path and text
@@ -126,10 +132,8 @@ public static class Program
     public static GodBLL BuildScene()
     {
         GameObject objUi = new GameObject("UI Root");
-        GameObject objLogo = new GameObject("Logo");
-        objLogo.transform.parent = objUi.transform;
-        GameObject objLiBaoView = new GameObject("LiBaoView");
-        objLiBaoView.transform.parent = objUi.transform;
+        GameObject objLogo = Child(objUi, "Logo");
+        GameObject objLiBaoView = Child(objUi, "LiBaoView");
 
         GameObject objGod = new GameObject("God");
         objGod.SetActive(false);

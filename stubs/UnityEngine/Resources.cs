@@ -75,7 +75,8 @@ namespace UnityEngine
             return go;
         }
 
-        static Type FindType(string name, Type baseType)
+        // a class of this assembly by its full or short name
+        internal static Type FindType(string name, Type baseType)
         {
             foreach (Type t in typeof(Object).Assembly.GetTypes())
                 if ((t.FullName == name || t.Name == name) && baseType.IsAssignableFrom(t)) return t;
@@ -89,9 +90,7 @@ namespace UnityEngine
             {
                 if (p.Name == "type") continue;
                 string strField = p.Name.TrimStart('@'); // "@type" is a field named type
-                FieldInfo f = null;
-                for (Type t = c.GetType(); f == null && t != null; t = t.BaseType)
-                    f = t.GetField(strField, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                FieldInfo f = c.GetType().GetField(strField);
                 PropertyInfo pi = f == null ? c.GetType().GetProperty(strField) : null;
                 if (f != null && !Object.IsSerialized(f)) f = null;
                 if (f == null && (pi == null || !pi.CanWrite)) { Debug.LogError("Resources: " + c.GetType().Name + "." + p.Name + " is not serialized"); continue; }

@@ -34,6 +34,8 @@ namespace dradevan.Road
         List<int> listDeleteKey = new List<int>();
         /// <summary>随机路: 主角前方至少保留的路长</summary>
         public float fRandomAhead = 250f;
+        /// <summary>一段直路的长度</summary>
+        const float fRoadLength = 55.9f;
         bool isRandom;
         List<ItemGroupData> listRandomData = new List<ItemGroupData>();
         Transform transRandomRoad;
@@ -108,7 +110,7 @@ namespace dradevan.Road
                 transRandomRoad.parent = scriptStraightManager.transform;
                 transRandomRoad.localPosition = Vector3.zero;
                 transRandomRoad.localRotation = Quaternion.identity;
-                while (iRandomRoadIndex * 55.9f < fRandomAhead)
+                while (iRandomRoadIndex * fRoadLength < fRandomAhead)
                 {
                     AddRandomGroup();
                 }
@@ -151,12 +153,12 @@ namespace dradevan.Road
                 data = GetRandomData(strJiangLiRoad);
                 strJiangLiRoad = null;
             }
-            else if (iRandomRoadIndex * 55.9f - fSectionStartZ >= nextRoadLength && !string.IsNullOrEmpty(strNextBossRoad))
+            else if (iRandomRoadIndex * fRoadLength - fSectionStartZ >= nextRoadLength && !string.IsNullOrEmpty(strNextBossRoad))
             {
                 data = dataBossRoad = GetRandomData(strNextBossRoad);
                 isBossRoadLaid = true;
                 // 进度标识走到 Boss 路的起点
-                nextRoadLength = Mathf.RoundToInt(iRandomRoadIndex * 55.9f - fSectionStartZ);
+                nextRoadLength = Mathf.RoundToInt(iRandomRoadIndex * fRoadLength - fSectionStartZ);
             }
             else
             {
@@ -170,7 +172,7 @@ namespace dradevan.Road
             ItemGroupNode group = null;
             if (data != null)
             {
-                Vector3 pos = transRandomRoad.TransformPoint(Vector3.forward * 55.9f * iRandomRoadIndex);
+                Vector3 pos = transRandomRoad.TransformPoint(Vector3.forward * fRoadLength * iRandomRoadIndex);
                 group = ItemGroupNode.Create(data.strFileName, ItemManager.ins.transform.InverseTransformPoint(pos), Quaternion.identity);
             }
             string prefabName = (data != null ? data.strRoadEnvironment : Enum_RoadEnvironment.City.ToString()) + "RoadStraight01";
@@ -185,7 +187,7 @@ namespace dradevan.Road
                 node.ResetNode();
                 trans.localRotation = Quaternion.identity;
                 trans.localScale = Vector3.one;
-                trans.localPosition = Vector3.forward * 55.9f * iRandomRoadIndex;
+                trans.localPosition = Vector3.forward * fRoadLength * iRandomRoadIndex;
                 trans.name = (iRandomRoadIndex++).ToString("000");
                 if (nodeRandomEnd)
                 {
@@ -221,7 +223,7 @@ namespace dradevan.Road
                 Quaternion rotation = Quaternion.Euler(0, iAngle, 0);
                 list[i].iCurrentRotateEulerAngle = iAngle;
                 list[i].transform.rotation = rotation;
-                list[i].transform.position = last.transform.position + rotation * Vector3.forward * 55.9f;
+                list[i].transform.position = last.transform.position + rotation * Vector3.forward * fRoadLength;
                 if (first)
                 {
                     first.iCurrentRotateEulerAngle = iAngle;

@@ -221,12 +221,15 @@ namespace dradevan.Tools
         {
             AdjustData adjust = UnityEngine.Object.FindObjectOfType<AdjustData>();
             float fBase = id == (int)Enum_ItemID.AddSpeed ? 2f : 5f;
-            switch ((Enum_ItemID)id)
+            if (adjust)
             {
-                case Enum_ItemID.CiTie: if (adjust) fBase = adjust.fCiTieTime; break;
-                case Enum_ItemID.WuDi: if (adjust) fBase = adjust.fWuDiTime; break;
-                case Enum_ItemID.DoubleEnergy: if (adjust) fBase = adjust.fDoubleEnergyTime; break;
-                case Enum_ItemID.AddSpeed: if (adjust) fBase = adjust.fSpeedUpTime; break;
+                switch ((Enum_ItemID)id)
+                {
+                    case Enum_ItemID.CiTie: fBase = adjust.fCiTieTime; break;
+                    case Enum_ItemID.WuDi: fBase = adjust.fWuDiTime; break;
+                    case Enum_ItemID.DoubleEnergy: fBase = adjust.fDoubleEnergyTime; break;
+                    case Enum_ItemID.AddSpeed: fBase = adjust.fSpeedUpTime; break;
+                }
             }
             return fBase + (level - 1);
         }

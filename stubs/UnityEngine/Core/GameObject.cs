@@ -73,7 +73,7 @@ namespace UnityEngine
 		// by class name, from this assembly
 		public Component AddComponent(string className)
 		{
-			Type t = Array.Find(typeof(GameObject).Assembly.GetTypes(), x => x.Name == className && typeof(Component).IsAssignableFrom(x));
+			Type t = Resources.FindType(className, typeof(Component));
 			if (t != null) return AddComponent(t);
 			Debug.LogError("AddComponent: class " + className + " not found");
 			return null;
