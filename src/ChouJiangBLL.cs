@@ -92,11 +92,11 @@ public class ChouJiangBLL : MonoBehaviour
         isAbleChouJiang = false;
         attrChouJiangTime--;
 
-        int x = ConstTools.RandomInRange(0, 100);
+        int x = ConstTools.RandomInRange(0, 99);
         int index = 0;
         if (x < iPercent)
         {
-            x = ConstTools.RandomInRange(0, 100);
+            x = ConstTools.RandomInRange(0, 99);
             int len = arrPercentPerItem.Length;
             int i = 0;
             int temp = 0;
