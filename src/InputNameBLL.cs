@@ -21,6 +21,12 @@ public class InputNameBLL : MonoBehaviour
         {
             str = "火焰神";
         }
+        // 含敏感词的名字不收, 输入框留着重填
+        if (CensorWorldFilter.singleton().hasCensorWorld(str))
+        {
+            MessageBox.ShowMessageBox(MessageBox.Enum_Type.ButtonOK, "名字含有敏感词\n请重新输入", null, null);
+            return;
+        }
         ConstValue.strPlayerName = str;
 
        string key = Enum_PlayerPrefsKey.KeyPlayerName.ToString();

@@ -34,14 +34,15 @@ public class Text
 
     /// <summary>
     /// 剧情表, 按关卡下标(0..19)一行: 列0 剧情文字, 列1 人物ID(空为无人物)。文字为空的关不放剧情。
+    /// 现有关卡(0 教学, 1 第一关)各放一行占位剧情: 0 为 boss(ID 0), 1 为英雄(ID 101)。
     /// </summary>
-    public static string[,] arrStory = Blank(20, 2);
+    public static string[,] arrStory = MakeStoryTable();
 
     //加载界面提示
     public static string[] arrLoadingInfo = { "" };
 
     //公告
-    public static string[] arrGongGao = { };
+    public static string[] arrGongGao = { "公告一(占位)", "公告二(占位)" };
 
     //通用文字
     public static string[] textPublic = { "", "", "", "", "", "", "获得", "你的金币不足," };
@@ -58,6 +59,16 @@ public class Text
                 arr[i, 4] = ((dradevan.Item.Enum_ItemID)i).ToString();
             }
         }
+        return arr;
+    }
+
+    static string[,] MakeStoryTable()
+    {
+        string[,] arr = Blank(20, 2);
+        arr[0, 0] = "剧情一(占位)";
+        arr[0, 1] = "0";
+        arr[1, 0] = "剧情二(占位)";
+        arr[1, 1] = "101";
         return arr;
     }
 

@@ -5,7 +5,7 @@ using Xunit;
 public class TeachStoryTests : StageEnv
 {
     [Fact]
-    public void FirstPlayTeachesEachSwipeAndIsNotShownAgain()
+    public void FirstPlayTeachesEachSwipeThenItsStoryShowsOnce()
     {
         Program.BuildScene();
         EngineLoop.RunFrames(300);
@@ -30,44 +30,22 @@ public class TeachStoryTests : StageEnv
         Until(() => GameObject.Find("GameAccountUiRoot"));
         Assert.Equal(1, PlayerPrefs.GetInt(Enum_PlayerPrefsKey.KeyFinishTeach.ToString()));
 
-        // the next start goes to stage select, where the menus' tutorial points at stage 1 once
-        EngineLoop.Reset();
-        TimeCounter.Clear();
-        ReloadPrefs();
-        Program.BuildScene();
-        EngineLoop.RunFrames(300);
+        // the next start: stage select opens the tutorial's story, a boss's, typed a character at a
+        // time; then the menus' tutorial points at stage 1 once
+        Restart(300);
         Assert.False(ConstValue.isTeachModel);
-        Step("click:Btn_New_2");
+        Step("click:Btn_New_2", 35);
+        Assert.Contains("God/UI/StoryRoot/TextOffset/Text: " + Text.arrStory[0, 0].Substring(0, 1), Program.Screen());
+        Assert.NotNull(GameObject.Find("Boss_ZhutianTongzi"));
+        Until(() => GameObject.Find("Btn_Quit"));
+        Assert.Contains("God/UI/StoryRoot/TextOffset/Text: " + Text.arrStory[0, 0], Program.Screen());
+        Step("click:Btn_Quit");
+        Assert.False(StoryBLL.IsShowStory());
         Until(() => TeachBLL.ins);
         Step("click:StageNode1");
         Step("click:Btn_Start");
         Until(() => PlayerManager.ins && Z > 1);
         Assert.Null(TeachBLL.ins);
         Assert.Null(PlayerManager.ins.GetComponent<TeachInput>());
-    }
-
-    [Fact]
-    public void StoryTypesItsTextThenGoesToStageSelect()
-    {
-        PlayerPrefs.SetInt(Enum_PlayerPrefsKey.KeyStoryIndex.ToString(), 0);
-        Text.arrStory[0, 0] = "天下大乱";
-        try
-        {
-            StartAfterTeach();
-            Step("click:Btn_New_2", 35);
-            Assert.Contains("God/UI/StoryRoot/TextOffset/Text: 天", Program.Screen());
-            EngineLoop.RunFrames(60);
-            Assert.Contains("God/UI/StoryRoot/TextOffset/Text: 天下大", Program.Screen());
-            Assert.Null(GameObject.Find("Btn_Quit"));
-            EngineLoop.RunFrames(30);
-            Assert.Contains("God/UI/StoryRoot/TextOffset/Text: 天下大乱", Program.Screen());
-            Step("click:Btn_Quit");
-            Assert.NotNull(GameObject.Find("SelectStageRoot"));
-            Assert.False(StoryBLL.IsShowStory());
-        }
-        finally
-        {
-            Text.arrStory[0, 0] = "";
-        }
     }
 }
