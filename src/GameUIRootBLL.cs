@@ -997,8 +997,6 @@ public class GameUIRootBLL : MonoBehaviour
     /// </summary>
     public void DrawBiaoJi_Boss()
     {
-        // Draw_LuCheng only computes the values; this applies them to the fill bar and marker each
-        // frame.
         spriteFill.fillAmount = fPos_biaoshi_fill;
         objBiaoJi.transform.localPosition = new Vector3(fPos_biaoshi, 0, 0);
     }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's Resources and AsyncOperation (engine not available here): a prefab or asset
-// is a JSON file Resources/<path>.json beside the assembly, read into an inactive template (see DESIGN.md).
+// is a JSON file Resources/<path>.json beside the assembly, read into an inactive template.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -78,11 +78,7 @@ public class EndlessTests : StageEnv
         Assert.Contains("God/UI/PaiHangUiRoot/Lines/Tester/Meter: [ffff00]" + iDis + "[-]米", Program.Screen());
 
         // a second start: the best distance and the name are kept, the result goes straight to the board
-        EngineLoop.Reset();
-        TimeCounter.Clear();
-        ReloadPrefs();
-        Program.BuildScene();
-        EngineLoop.RunFrames(300);
+        Restart(300);
         Step("click:Btn_New_2", 200);
         Step("click:Btn_WuJin");
         Step("click:Btn_Start");

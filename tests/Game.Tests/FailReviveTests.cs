@@ -24,11 +24,7 @@ public class FailReviveTests : StageEnv
         Until(() => GameObject.Find("GameAccountUiRoot"));
 
         // another run without revive items: billing answers unpaid and the run stays over
-        EngineLoop.Reset();
-        TimeCounter.Clear();
-        ReloadPrefs();
-        Program.BuildScene();
-        EngineLoop.RunFrames(300);
+        Restart(300);
         EnterStageOne();
         Until(() => GameObject.Find("GameFailUiRoot"));
         Assert.Contains("God/UI/GameFailUiRoot/FuHuoNum: 0", Program.Screen());

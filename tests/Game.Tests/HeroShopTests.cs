@@ -9,14 +9,11 @@ public class HeroShopTests : TestEnv
         Program.BuildScene();
         GodBLL.publicData.attrJinBi = 6300;
         EngineLoop.RunFrames(60);
-        for (int i = 0; i < 5; i++) Play("drag:SelectRoleUiRoot=left");
-        Play("click:Buy", "click:ButtonRight", "click:LevelUp", "click:ButtonRight", "60", "click:LevelUp");
+        for (int i = 0; i < 5; i++) Steps("drag:SelectRoleUiRoot=left");
+        Steps("click:Buy", "click:ButtonRight", "click:LevelUp", "click:ButtonRight", "60", "click:LevelUp");
         Assert.Contains("God/MessageBox/Label: 您的金币不足，斗士升级需要500金币，立即一键满级吧！", Program.Screen());
 
-        EngineLoop.Reset();
-        ReloadPrefs();
-        Program.BuildScene();
-        EngineLoop.RunFrames(60);
+        Restart();
         Assert.Equal(100, GodBLL.publicData.attrJinBi);
         Assert.True(GodBLL.ins.IsUnlockRole(RoleData.RoleType.HuoYanShen_G));
         Assert.Equal(2, GodBLL.roleData[5].level);
@@ -29,16 +26,11 @@ public class HeroShopTests : TestEnv
         GodBLL.publicData.attrJinBi = 1400;
         EngineLoop.RunFrames(60);
         // the hero to level 3 (300 + 800), then the sword: 200, and 800 for the next level
-        Play("click:Btn_New_3", "click:Btn_LevelUp", "click:ButtonRight", "click:Btn_LevelUp", "click:ButtonRight",
+        Steps("click:Btn_New_3", "click:Btn_LevelUp", "click:ButtonRight", "click:Btn_LevelUp", "click:ButtonRight",
             "click:weapon Icon", "click:Btn_Up", "click:weapon Icon", "click:Btn_Up");
         Assert.Contains("God/MessageBox/Label: 你的金币不足,是否直接升到满级", Program.Screen());
         Assert.Equal(100, GodBLL.publicData.attrJinBi);
         Assert.Equal(3, GodBLL.roleData[0].level);
         Assert.Equal(2, GodBLL.roleData[0].levelWeapon);
-    }
-
-    static void Play(params string[] arrStep)
-    {
-        foreach (string strStep in arrStep) { Program.Step(strStep); EngineLoop.RunFrames(30); }
     }
 }

@@ -8,8 +8,6 @@ using Xunit;
 public class MenuScreensTests : TestEnv
 {
     static void Menu() { Program.BuildScene(); EngineLoop.RunFrames(60); }
-    void Restart() { EngineLoop.Reset(); ReloadPrefs(); Menu(); }
-    static void Play(params string[] arrStep) { foreach (string s in arrStep) { Program.Step(s); EngineLoop.RunFrames(30); } }
     static bool Music() { AudioSource a = UnityEngine.Object.FindObjectOfType<AudioSource>(); return a != null && a.isPlaying; }
     static bool Shows(string str) { return Program.Screen().Exists(s => s.Contains(str)); }
 
@@ -23,7 +21,7 @@ public class MenuScreensTests : TestEnv
         PlayerPrefs.SetString("KeyPlayerName", "Tester");
         PlayerPrefs.SetInt("KeyEndlessHighScore", 500);
         Menu();
-        Play("click:Btn_New_2", "click:Btn_New_2");
+        Steps("click:Btn_New_2", "click:Btn_New_2");
 
         PaiHangLine[] arrLine = UnityEngine.Object.FindObjectsOfType<PaiHangLine>();
         Assert.Equal(10, arrLine.Length);
@@ -41,9 +39,9 @@ public class MenuScreensTests : TestEnv
     public void RedeemRefusesAWrongCodeAndAnEmptyOne()
     {
         Menu();
-        Play("click:Btn_New_5", "type:Input_DuiHuan=12345678", "click:UI_Setting/Btn_DuiHuan");
+        Steps("click:Btn_New_5", "type:Input_DuiHuan=12345678", "click:UI_Setting/Btn_DuiHuan");
         Assert.True(Shows("MessageBox/Label: 兑换码错误\n请重新输入"));
-        Play("click:ButtonMiddle", "type:Input_DuiHuan=", "click:UI_Setting/Btn_DuiHuan");
+        Steps("click:ButtonMiddle", "type:Input_DuiHuan=", "click:UI_Setting/Btn_DuiHuan");
         Assert.False(MessageBox.isShow);
         Assert.True(Shows("GamePopupRoot/List/BaseItem(Clone)/Body/MissionFinish/Title: 兑换码长度为8位\n请重新输入"));
         Assert.False(PlayerPrefs.HasKey(Enum_ActivationSequenceType.ASType_FengMianDuiHuan_Normal.ToString()));
@@ -54,23 +52,21 @@ public class MenuScreensTests : TestEnv
     }
 
     [Fact]
-    public void NameIsKeptAndAnEmptyOneTakesTheDefault()
+    public void NameIsKeptACensoredOneRefusedAndAnEmptyOneTakesTheDefault()
     {
         Menu();
         // opened as the endless run's account screen opens it
         ConstTools.NewPrefab("InputNameRoot", Enum_PrefabType.UI, "UI");
-        Play("type:InputNameRoot/Input=Tester", "click:InputNameRoot/Btn_OK");
-        ConstValue.strPlayerName = null; // a new process starts without it
+        Steps("type:InputNameRoot/Input=Xblockedname", "click:InputNameRoot/Btn_OK");
+        Assert.True(Shows("MessageBox/Label: 名字含有敏感词"));
+        Assert.False(PlayerPrefs.HasKey("KeyPlayerName"));
+        Steps("click:ButtonMiddle", "type:InputNameRoot/Input=Tester", "click:InputNameRoot/Btn_OK");
+        Assert.Null(GameObject.Find("InputNameRoot"));
         Restart();
-        Assert.Equal("Tester", PlayerPrefs.GetString("KeyPlayerName"));
         Assert.Equal("Tester", ConstValue.strPlayerName);
         ConstTools.NewPrefab("InputNameRoot", Enum_PrefabType.UI, "UI");
-        Play("click:InputNameRoot/Btn_OK");
+        Steps("click:InputNameRoot/Btn_OK");
         Assert.Equal("火焰神", PlayerPrefs.GetString("KeyPlayerName"));
-        ConstValue.strPlayerName = null;
-
-        Assert.True(CensorWorldFilter.singleton().hasCensorWorld("a blocked name"));
-        Assert.False(CensorWorldFilter.singleton().hasCensorWorld("Tester"));
     }
 
     [Fact]
@@ -78,9 +74,9 @@ public class MenuScreensTests : TestEnv
     {
         Menu();
         Assert.True(Music()); // the menu's music
-        Play("click:Btn_New_5", "click:UI_Setting/Btn_Phone1", "click:UI_Setting/Btn_Music", "click:UI_Setting/Btn_Effect");
+        Steps("click:Btn_New_5", "click:UI_Setting/Btn_Phone1", "click:UI_Setting/Btn_Music", "click:UI_Setting/Btn_Effect");
         Restart();
-        Play("click:Btn_New_5");
+        Steps("click:Btn_New_5");
         SettingUiRoot setting = UnityEngine.Object.FindObjectOfType<SettingUiRoot>();
         Assert.True(setting.objPhone1.activeSelf);
         Assert.False(setting.objPhone3.activeSelf || setting.objMusic.activeSelf || setting.objEffect.activeSelf);
@@ -88,18 +84,19 @@ public class MenuScreensTests : TestEnv
         Assert.Equal(0, PlayerPrefs.GetInt("SoundBack") + PlayerPrefs.GetInt("SoundEffect"));
         Assert.False(Music());
         // back to the defaults for the tests after this one
-        Play("click:UI_Setting/Btn_Phone3", "click:UI_Setting/Btn_Music", "click:UI_Setting/Btn_Effect");
+        Steps("click:UI_Setting/Btn_Phone3", "click:UI_Setting/Btn_Music", "click:UI_Setting/Btn_Effect");
         Assert.True(Music());
     }
 
     [Fact]
-    public void NoticesOpenAfterAVersionChangeAndClose()
+    public void NoticesShowTheirLinesAfterAVersionChangeAndClose()
     {
         PlayerPrefs.SetFloat("KeyVersion", 0.9f); // a prefs file of an older version
         PlayerPrefs.Save();
         Menu();
         Assert.Contains("God/UI/UI_GongGao/Version: 1", Program.Screen());
-        Play("click:UI_GongGao/Btn_OK");
+        Assert.Contains("God/UI/UI_GongGao/Panel/GongGao_LabelNode_1: 1、" + Text.arrGongGao[0], Program.Screen());
+        Steps("click:UI_GongGao/Btn_OK");
         Assert.False(Shows("Version: 1"));
         ReloadPrefs();
         Assert.Equal(ConstValue.version, PlayerPrefs.GetFloat("KeyVersion"));
@@ -108,10 +105,9 @@ public class MenuScreensTests : TestEnv
     // the second day's start shows the daily login; taking it earns coins
     void TakeDailyLogin()
     {
-        ConstValue.isGeted = false; // as a new process starts: not taken in this session
         Menu();
         Restart();
-        Play("click:Btn_Get");
+        Steps("click:Btn_Get");
     }
 
     [Fact]
@@ -120,15 +116,15 @@ public class MenuScreensTests : TestEnv
         TakeDailyLogin();
         Assert.True(Shows("PopupLabelRoot/List/BaseNode(Clone)/EarnItem/Num: 1000"));
         Assert.True(Shows("MessageBox/Label: 获得[ff0000]中彩不带点卡[-] x2"));
-        Play("click:ButtonMiddle", "180");
+        Steps("click:ButtonMiddle", "180");
         Assert.False(MessageBox.isShow);
         Assert.False(Shows("EarnItem/Num: 1000"));
 
-        Play("key:Escape");
+        Steps("key:Escape");
         Assert.True(Shows("MessageBox/Label: 是否退出游戏？"));
-        Play("click:ButtonRight");
+        Steps("click:ButtonRight");
         Assert.False(MessageBox.isShow || Application.isQuitting);
-        Play("key:Escape", "click:ButtonLeft");
+        Steps("key:Escape", "click:ButtonLeft");
         Assert.True(Application.isQuitting);
     }
 

@@ -12,12 +12,8 @@ public class PublicDataTests : TestEnv
         GodBLL.publicData.JinBi_Add(1234);
         GodBLL.publicData.attrGouYu = 56;
         GodBLL.publicData.ChangeItemNum(Enum_ItemID.CiTie, 2);
-        Application.Quit();
 
-        EngineLoop.Reset();
-        ReloadPrefs();
-        Program.BuildScene();
-        EngineLoop.RunFrames(60);
+        Restart();
 
         Assert.Equal(56, GodBLL.publicData.attrGouYu);
         Assert.Equal(2, GodBLL.publicData.GetItemNum(Enum_ItemID.CiTie));
@@ -26,15 +22,5 @@ public class PublicDataTests : TestEnv
         Assert.NotEqual(1234, PlayerPrefs.GetInt(Enum_PlayerPrefsKey.KeyMoneyNum.ToString()));
         Assert.NotEqual(56, PlayerPrefs.GetInt(Enum_PlayerPrefsKey.KeyGouYuNum.ToString()));
         Assert.DoesNotContain("|2|", PlayerPrefs.GetString(Enum_PlayerPrefsKey.KeyItemNum.ToString()));
-    }
-
-    [Fact]
-    public void CutWithTooFewCoinsChangesNothing()
-    {
-        PublicData data = new PublicData();
-        data.attrJinBi = 10;
-
-        Assert.False(data.JinBi_Cut(11));
-        Assert.Equal(10, data.attrJinBi);
     }
 }

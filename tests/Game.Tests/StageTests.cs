@@ -71,13 +71,15 @@ public class StageTests : StageEnv
         Assert.Equal(2, PlayerPrefs.GetInt("keyStageMax"));
         Assert.StartsWith("0,1,0,", PlayerPrefs.GetString("keyStarSave"));
 
-        // a second run: stage 1 with its time star, stage 2 open, stage 3 refused, stage 5 locked
-        EngineLoop.Reset();
-        TimeCounter.Clear();
-        ReloadPrefs();
+        // a second run: stage 1's story, a hero's, leads to that hero; back to the first hero, stage
+        // select shows stage 1 with its time star, stage 2 open, stage 3 refused, stage 5 locked
+        Restart(300);
         Assert.Equal(3, new PublicData().attrJinBi);
-        Program.BuildScene();
-        EngineLoop.RunFrames(300);
+        Step("click:Btn_New_2", 60);
+        Assert.Contains("God/UI/StoryRoot/TextOffset/Text: " + Text.arrStory[1, 0], Program.Screen());
+        Step("click:Btn_Quit");
+        Assert.Contains(Program.Screen(), s => s.StartsWith("God/UI/UI_Button_Group/OtherParent/SelectRoleUiRoot/LeftText/Label: 光辉神"));
+        Step("drag:SelectRoleUiRoot=right");
         Step("click:Btn_New_2", 200);
         Assert.Contains("God/UI/SelectStageRoot/StarNum: 1", Program.Screen());
         SelectStageNode[] arrNode = UnityEngine.Object.FindObjectsOfType<SelectStageNode>();

@@ -22,16 +22,18 @@ public abstract class TestEnv : IDisposable
         ResetStatics();
     }
 
-    // A restart of the game: the host ends, then an empty engine, PlayerPrefs read again from the
-    // file and the game's statics as a new process has them; then the start's scene and some frames.
-    protected void Restart()
+    // A restart of the game: the host ends as the start ends it, then an empty engine with no timers,
+    // PlayerPrefs read again from the file and the game's statics as a new process has them; then
+    // the start's scene and some frames.
+    protected void Restart(int iFrames = 60)
     {
         Application.Quit();
         EngineLoop.Reset();
+        TimeCounter.Clear();
         ReloadPrefs();
         ResetStatics();
         Program.BuildScene();
-        EngineLoop.RunFrames(60);
+        EngineLoop.RunFrames(iFrames);
     }
 
     // The start's steps, with 30 frames after each

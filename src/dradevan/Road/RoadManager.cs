@@ -145,29 +145,29 @@ namespace dradevan.Road
         void AddRandomGroup()
         {
             ItemGroupData data = null;
-            if (isBossRoadLaid)
+            if (!isBossRoadLaid)
             {
-            }
-            else if (!string.IsNullOrEmpty(strJiangLiRoad))
-            {
-                data = GetRandomData(strJiangLiRoad);
-                strJiangLiRoad = null;
-            }
-            else if (iRandomRoadIndex * fRoadLength - fSectionStartZ >= nextRoadLength && !string.IsNullOrEmpty(strNextBossRoad))
-            {
-                data = dataBossRoad = GetRandomData(strNextBossRoad);
-                isBossRoadLaid = true;
-                // 进度标识走到 Boss 路的起点
-                nextRoadLength = Mathf.RoundToInt(iRandomRoadIndex * fRoadLength - fSectionStartZ);
-            }
-            else
-            {
-                List<ItemGroupData> list = listRandomData.FindAll(d => d.roadType == Enum_RoadTypeOfRandom.Base && d.iLevel >= iMinLevel && d.iLevel <= iMaxLevel);
-                if (list.Count == 0)
+                if (!string.IsNullOrEmpty(strJiangLiRoad))
                 {
-                    list = listRandomData.FindAll(d => d.roadType == Enum_RoadTypeOfRandom.Base);
+                    data = GetRandomData(strJiangLiRoad);
+                    strJiangLiRoad = null;
                 }
-                data = list.Count > 0 ? list[UnityEngine.Random.Range(0, list.Count)] : null;
+                else if (iRandomRoadIndex * fRoadLength - fSectionStartZ >= nextRoadLength && !string.IsNullOrEmpty(strNextBossRoad))
+                {
+                    data = dataBossRoad = GetRandomData(strNextBossRoad);
+                    isBossRoadLaid = true;
+                    // 进度标识走到 Boss 路的起点
+                    nextRoadLength = Mathf.RoundToInt(iRandomRoadIndex * fRoadLength - fSectionStartZ);
+                }
+                else
+                {
+                    List<ItemGroupData> list = listRandomData.FindAll(d => d.roadType == Enum_RoadTypeOfRandom.Base && d.iLevel >= iMinLevel && d.iLevel <= iMaxLevel);
+                    if (list.Count == 0)
+                    {
+                        list = listRandomData.FindAll(d => d.roadType == Enum_RoadTypeOfRandom.Base);
+                    }
+                    data = list.Count > 0 ? list[UnityEngine.Random.Range(0, list.Count)] : null;
+                }
             }
             ItemGroupNode group = null;
             if (data != null)

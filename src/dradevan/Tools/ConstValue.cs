@@ -11,13 +11,8 @@ namespace dradevan.Tools
     {
         #region 版本 玩家
         public static float version = 1.0f;
-        //玩家昵称, 存在 PlayerPrefs 的 KeyPlayerName; 未起名时为 null (InputNameBLL.IsHaveName)
-        public static string strPlayerName
-        {
-            get { return UnityEngine.PlayerPrefs.HasKey(strKeyPlayerName) ? UnityEngine.PlayerPrefs.GetString(strKeyPlayerName) : null; }
-            set { UnityEngine.PlayerPrefs.SetString(strKeyPlayerName, value); }
-        }
-        static readonly string strKeyPlayerName = Enum_PlayerPrefsKey.KeyPlayerName.ToString();
+        //玩家昵称, 未起名时为 null (InputNameBLL.IsHaveName)
+        public static string strPlayerName;
         //排行榜上显示的名字
         public static string playerName { get { return strPlayerName ?? "火焰神"; } }
         #endregion
@@ -121,7 +116,7 @@ namespace dradevan.Tools
 
         #region 角色
         //下标为 GodBLL.GetTypeName
-        public static string[] strRoleName = { "火焰神", "光辉神", "陀神", "水神", "天神", "火焰神" };
+        public static string[] strRoleName = { "火焰神", "光辉神", "陀神", "水神", "天神", "金·火焰神" };
         public static string[,] strRoleText = MakeRoleText();
         public static string[] strRoleLevelupText = MakeLevelupText();
 
@@ -220,16 +215,14 @@ namespace dradevan.Tools
         public static float GetDaoJuData(int id, int level)
         {
             AdjustData adjust = UnityEngine.Object.FindObjectOfType<AdjustData>();
-            float fBase = id == (int)Enum_ItemID.AddSpeed ? 2f : 5f;
-            if (adjust)
+            if (!adjust) adjust = new AdjustData();
+            float fBase = 0f;
+            switch ((Enum_ItemID)id)
             {
-                switch ((Enum_ItemID)id)
-                {
-                    case Enum_ItemID.CiTie: fBase = adjust.fCiTieTime; break;
-                    case Enum_ItemID.WuDi: fBase = adjust.fWuDiTime; break;
-                    case Enum_ItemID.DoubleEnergy: fBase = adjust.fDoubleEnergyTime; break;
-                    case Enum_ItemID.AddSpeed: fBase = adjust.fSpeedUpTime; break;
-                }
+                case Enum_ItemID.CiTie: fBase = adjust.fCiTieTime; break;
+                case Enum_ItemID.WuDi: fBase = adjust.fWuDiTime; break;
+                case Enum_ItemID.DoubleEnergy: fBase = adjust.fDoubleEnergyTime; break;
+                case Enum_ItemID.AddSpeed: fBase = adjust.fSpeedUpTime; break;
             }
             return fBase + (level - 1);
         }
