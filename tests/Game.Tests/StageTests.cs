@@ -49,10 +49,8 @@ public class StageTests : StageEnv
         StartAfterTeach();
         EnterStageOne();
         Until(() => Z > 47);
-        // three coins, the die and the magnet on the middle lane
-        Assert.Equal(3, GodBLL.publicData.attrJinBi);
+        // the die and the magnet on the middle lane
         Assert.Equal(1, ChouJiangBLL.iChouJiangTime);
-        Assert.Equal(3, PlayerManager.ins.playerCount.GetItemNum(Enum_ItemID.Coin));
         Assert.Equal(1, PlayerManager.ins.playerCount.GetItemNum(Enum_ItemID.CiTie));
         Assert.NotEqual(-1, PlayerManager.ins.iCiTieKey);
 
@@ -64,10 +62,13 @@ public class StageTests : StageEnv
         Until(() => PlayerManager.ins.GetMoveState() == Enum_PlayerMoveState.sprint);
         Step("swipe:down", 10);
         Assert.Equal(Enum_PlayerMoveState.crouch, PlayerManager.ins.GetMoveState());
+        // the middle lane's three coins and the right lane's three that the magnet pulled
+        Assert.Equal(6, GodBLL.publicData.attrJinBi);
+        Assert.Equal(6, PlayerManager.ins.playerCount.GetItemNum(Enum_ItemID.Coin));
 
         // past the obstacle on the left lane to the finish: the result opens the lottery for the die
         Until(() => Program.Screen().Contains("God/UI/ChouJiangRoot/Time: 1"));
-        Assert.Contains("God/UI/GameAccountUiRoot/RT/Anchor-RT 2/JinBi/NumRunning: 3", Program.Screen());
+        Assert.Contains("God/UI/GameAccountUiRoot/RT/Anchor-RT 2/JinBi/NumRunning: 6", Program.Screen());
         Assert.Equal(2, PlayerPrefs.GetInt("keyStageMax"));
         Assert.StartsWith("0,1,0,", PlayerPrefs.GetString("keyStarSave"));
 
@@ -75,7 +76,7 @@ public class StageTests : StageEnv
         EngineLoop.Reset();
         TimeCounter.Clear();
         ReloadPrefs();
-        Assert.Equal(3, new PublicData().attrJinBi);
+        Assert.Equal(6, new PublicData().attrJinBi);
         Program.BuildScene();
         EngineLoop.RunFrames(300);
         Step("click:Btn_New_2", 200);

@@ -88,6 +88,12 @@ namespace dradevan.Item
                     }
                 }
             }
+            else if (colliderObj.tag.Equals("CiTie") && itemNode.type == Enum_ItemType.JinBi)
+            {
+                // The magnet's wide trigger pulls coins to the hero, whose own collider then eats
+                // them.
+                ItemFly(Enum_ItemFlyType.FlyToPlayer);
+            }
         }
 
         void HideSelf()
@@ -100,7 +106,7 @@ namespace dradevan.Item
             }
         }
 
-        public void ItemFly()
+        public void ItemFly(Enum_ItemFlyType flyType = Enum_ItemFlyType.FlyOutOfView)
         {
             if (itemFlyAfterTrigger == Enum_ItemFlyAfterTrigger.Disappear)
             {
@@ -117,7 +123,7 @@ namespace dradevan.Item
             // flight.
             if (!move.isMove)
             {
-                move.Set(Enum_ItemFlyType.FlyOutOfView, itemNode);
+                move.Set(flyType, itemNode);
             }
         }
 
