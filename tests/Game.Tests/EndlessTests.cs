@@ -37,6 +37,11 @@ public class EndlessTests : StageEnv
         Assert.Equal((int)Enum_ZhutianAnimatorState.skill_1, BasicBoss.ins.GetAnimatorState());
         Assert.Contains(UnityEngine.Object.FindObjectsOfType<ItemNode>(), n => n.name == "ZhangAi" && n.isStartMove);
         Until(() => BasicBoss.ins.GetAnimatorState() == 0, 90);
+        // the hero dodges the obstacle; the second skill walks the boss into the hero's lane and
+        // up to the hero, whose attack hurts it
+        Step("swipe:left");
+        Until(() => BasicBoss.ins.fBossLife < BasicBoss.ins.fBossMaxLife);
+        Assert.Equal((int)Enum_ZhutianAnimatorState.attacked, BasicBoss.ins.GetAnimatorState());
         // the hero's skill wave beats it: the kill is counted and the next section begins
         Step("click:Skill_rb", 1);
         Until(() => RoadManager.ins.nextRoadLength == 500);
