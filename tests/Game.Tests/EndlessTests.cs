@@ -42,6 +42,7 @@ public class EndlessTests : StageEnv
         Step("swipe:left");
         Until(() => BasicBoss.ins.fBossLife < BasicBoss.ins.fBossMaxLife);
         Assert.Equal((int)Enum_ZhutianAnimatorState.attacked, BasicBoss.ins.GetAnimatorState());
+        Assert.Equal(Enum_PlayerCurrentRoad.Left, BasicBoss.ins.GetBossRoad());
         // the hero's skill wave beats it: the kill is counted and the next section begins
         Step("click:Skill_rb", 1);
         Until(() => RoadManager.ins.nextRoadLength == 500);
