@@ -225,7 +225,7 @@ public class MapEditorManager : MonoBehaviour
                 baseFileName = "Random_" + baseFileName;
             }
         }
-        string pathInAsset = Application.dataPath + "/MapEditor/Data/DiWuData/";
+        string pathInAsset = "Assets/MapEditor/Data/DiWuData/";
         string fileName = baseFileName + ".xml";
         string path = pathInAsset + fileName;
         return path;

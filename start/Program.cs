@@ -156,8 +156,8 @@ public static class Program
     // ground, and the model list, whose entries hand their item prefab (from Resources) to AddItem.
     public static MapEditorManager BuildEditorScene()
     {
-        // the project's folder of the editor's XML files (Unity's Assets/MapEditor/Data/DiWuData)
-        Directory.CreateDirectory(Application.dataPath + "/MapEditor/Data/DiWuData");
+        // the editor's XML folder, relative to the current folder as to Unity's project folder
+        Directory.CreateDirectory("Assets/MapEditor/Data/DiWuData");
         GameObject objEditor = new GameObject("MapEditor");
         objEditor.SetActive(false);
         MapEditorManager editor = objEditor.AddComponent<MapEditorManager>();

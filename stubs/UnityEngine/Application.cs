@@ -21,9 +21,6 @@ namespace UnityEngine
             set { strDataPath = value; }
         }
 
-        // Unity's Assets folder (the level editor keeps its XML files there); here the same data folder.
-        public static string dataPath { get { return streamingAssetsPath; } }
-
         public static RuntimePlatform platform
         {
             get

@@ -1,3 +1,4 @@
+using System.IO;
 using PathologicalGames;
 using UnityEngine;
 using dradevan.Event;
@@ -10,6 +11,8 @@ public class MapEditorTests : TestEnv
     public void SavedLevelLoadsBack()
     {
         Application.streamingAssetsPath = strDir;
+        string strCwd = Directory.GetCurrentDirectory();
+        Directory.SetCurrentDirectory(strDir); // the editor's XML folder is relative to it, as to Unity's project folder
         MapEditorManager editor = Program.BuildEditorScene();
         Play("click:PoliceCar", "click:Btn_Length", "click:Length_112", "click:Btn_File", "click:Btn_Save");
         Assert.Equal("文件名不能为空", editor.messageBox.labelInfo.text);
@@ -34,6 +37,7 @@ public class MapEditorTests : TestEnv
         Assert.Equal(112, iLength);
         Assert.Equal(vPos, root.Find("PoliceCar").position);
         Application.streamingAssetsPath = null;
+        Directory.SetCurrentDirectory(strCwd);
     }
 
     static void Play(params string[] arrStep)
