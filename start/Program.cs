@@ -153,7 +153,7 @@ public static class Program
     }
 
     // The level editor's scene: MapEditorManager with its panels, lists, inputs and message box, the
-    // ground, and the model list, whose entries hand their item prefab (from Resources) to AddItem.
+    // ground, and the model list (the stages' item prefabs), whose entries hand their prefab to AddItem.
     public static MapEditorManager BuildEditorScene()
     {
         // the editor's XML folder, relative to the current folder as to Unity's project folder
@@ -177,7 +177,8 @@ public static class Program
         Delegate(toggleCamera.onChange, editor, "ShowCameraTool").obj = toggleCamera.gameObject;
 
         ME_ItemListManager itemList = Child(objUi, "ItemList").AddComponent<ME_ItemListManager>();
-        itemList.listPrefab.Add(Resources.Load("Prefabs/Item/PoliceCar") as GameObject);
+        foreach (string strItem in new string[] { "Coin", "TouZi", "CiTie", "ZhangAi", "Collider" })
+            itemList.listPrefab.Add(Resources.Load("Prefabs/Item/" + strItem) as GameObject);
         foreach (GameObject prefab in itemList.listPrefab)
             Delegate(Child(itemList.gameObject, prefab.name).AddComponent<UIButton>().onClick, editor, "AddItem").obj = prefab;
 

@@ -14,16 +14,16 @@ public class MapEditorTests : TestEnv
         string strCwd = Directory.GetCurrentDirectory();
         Directory.SetCurrentDirectory(strDir); // the editor's XML folder is relative to it, as to Unity's project folder
         MapEditorManager editor = Program.BuildEditorScene();
-        Play("click:PoliceCar", "click:Btn_Length", "click:Length_112", "click:Btn_File", "click:Btn_Save");
+        Steps("click:ZhangAi", "click:Btn_Length", "click:Length_112", "click:Btn_File", "click:Btn_Save");
         Assert.Equal("文件名不能为空", editor.messageBox.labelInfo.text);
-        Play("type:Input_FileName=Level1", "click:Btn_Save", "click:Btn_OK");
+        Steps("type:Input_FileName=Level1", "click:Btn_Save", "click:Btn_OK");
         Vector3 vPos = new Vector3(2.6667f, 0.5f, 30);
         editor.objModelList.transform.GetChild(0).position = vPos; // dragged in the scene view
-        Play("click:Btn_Save");
+        Steps("click:Btn_Save");
         Assert.Equal("文件已经存在,是否覆盖？", editor.messageBox.labelInfo.text);
-        Play("click:Btn_Yes", "click:Btn_OK", "click:Btn_New", "click:Btn_Yes");
+        Steps("click:Btn_Yes", "click:Btn_OK", "click:Btn_New", "click:Btn_Yes");
         Assert.Equal(0, editor.objModelList.transform.childCount);
-        Play("click:Btn_Load");
+        Steps("click:Btn_Load");
         Assert.Equal(vPos, editor.objModelList.transform.GetChild(0).position);
 
         // the game reads it as one of a stage's item groups
@@ -35,13 +35,8 @@ public class MapEditorTests : TestEnv
         Transform root = new GameObject("Root").transform;
         GodBLL.GetItemGroupData("Level1.btb").LoadItemGroup(root, ref iLength, Matrix4x4.identity, GameMainBLL.viewModel);
         Assert.Equal(112, iLength);
-        Assert.Equal(vPos, root.Find("PoliceCar").position);
+        Assert.Equal(vPos, root.Find("ZhangAi").position);
         Application.streamingAssetsPath = null;
         Directory.SetCurrentDirectory(strCwd);
-    }
-
-    static void Play(params string[] arrStep)
-    {
-        foreach (string strStep in arrStep) { Program.Step(strStep); EngineLoop.RunFrames(2); }
     }
 }
