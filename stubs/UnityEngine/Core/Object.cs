@@ -49,7 +49,8 @@ namespace UnityEngine
 			{
 				if (o.destroyed || !type.IsInstanceOfType(o)) continue;
 				GameObject go = o as GameObject ?? (o is Component ? ((Component)o).gameObject : null);
-				if (go == null || go.activeInHierarchy) res.Add(o);
+				// a component made with new is on no object, and Unity never finds it
+				if (go == null ? !(o is Component) : go.activeInHierarchy) res.Add(o);
 			}
 			return res.ToArray();
 		}
