@@ -93,4 +93,26 @@ public class StageTests : StageEnv
         Assert.Contains("God/MessageBox/Label: 解锁本关卡需完成上一关卡", Program.Screen());
         Assert.Null(GameObject.Find("GameStartPauseUiRoot"));
     }
+
+    [Fact]
+    public void AnotherHerosSkillWaveBreaksTheObstacleForCoinsAndTheRunGoesOn()
+    {
+        // a save that owns 天神 and plays him, with a skill item
+        PlayerPrefs.SetString(SelectRoleUiRoot.strKey[(int)RoleData.RoleType.TianShen], SelectRoleUiRoot.strBuy);
+        PlayerPrefs.SetInt(Enum_PlayerPrefsKey.KeyUseHero.ToString(), (int)RoleData.RoleType.TianShen);
+        StartAfterTeach();
+        GodBLL.publicData.ChangeItemNum(Enum_ItemID.Skill, 1);
+        EnterStageOne();
+        Until(() => Z > 58);
+        Assert.Equal(6, GodBLL.publicData.attrJinBi);
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType<ItemNode>(), n => n.name == "ZhangAi");
+        Step("click:Skill_rb", 1);
+        Until(() => UnityEngine.Object.FindObjectOfType<ZhenKongBo>());
+        // the show ends and the run goes on; the wave breaks the obstacle, whose coins fly to the hero
+        Until(() => GodBLL.gameState == Enum_GameState.Game_Running);
+        Until(() => !Array.Exists(UnityEngine.Object.FindObjectsOfType<ItemNode>(), n => n.name == "ZhangAi"));
+        Until(() => GodBLL.publicData.attrJinBi > 6);
+        // through where the obstacle stood to the won result
+        Until(() => PlayerPrefs.GetInt("keyStageMax") == 2);
+    }
 }
