@@ -115,4 +115,33 @@ public class StageTests : StageEnv
         // through where the obstacle stood to the won result
         Until(() => PlayerPrefs.GetInt("keyStageMax") == 2);
     }
+
+    [Fact]
+    public void StageTwoMeetsTheRoadItemsAndItsWinOpensStageThree()
+    {
+        // a save that has won stage 1
+        PlayerPrefs.SetInt("keyStageMax", 2);
+        StartAfterTeach();
+        Step("click:Btn_New_2", 200);
+        Step("click:StageNode2");
+        Step("click:Btn_Start");
+        Until(() => PlayerManager.ins && Z > 1);
+        PlayerManager player = PlayerManager.ins;
+        // the middle lane: an energy bean and an anger bean, then the shield, the speed-up and double energy
+        Until(() => Z > 22);
+        Assert.Equal(1, player.playerCount.GetItemNum(Enum_ItemID.Energy));
+        Assert.Equal(1, player.playerCount.GetItemNum(Enum_ItemID.Anger));
+        Until(() => Z > 52);
+        Assert.True(player.playerBuff.bImmunity);
+        Assert.True(player.playerBuff.bSpeedUp);
+        Assert.True(player.playerBuff.bDoubleEnergy);
+        // the rage item: the hero grows, breaks the obstacle, and shrinks again
+        Until(() => player.transform.localScale.x > 2);
+        Until(() => !player.playerBuff.bLarger);
+        Assert.Equal(1, player.transform.localScale.x);
+        Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<ItemNode>(), n => n.name == "ZhangAi");
+        // the win saves the star of a clear that lost at most one life, and opens stage 3
+        Until(() => PlayerPrefs.GetInt("keyStageMax") == 3);
+        Assert.StartsWith("0,0,0,0,1,0,", PlayerPrefs.GetString("keyStarSave"));
+    }
 }
