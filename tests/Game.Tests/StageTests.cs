@@ -144,4 +144,28 @@ public class StageTests : StageEnv
         Until(() => PlayerPrefs.GetInt("keyStageMax") == 3);
         Assert.StartsWith("0,0,0,0,1,0,", PlayerPrefs.GetString("keyStarSave"));
     }
+
+    [Fact]
+    public void StageTwosEnemiesJumpOutAndTheAttackKillsThemForCoins()
+    {
+        PlayerPrefs.SetInt("keyStageMax", 2);
+        StartAfterTeach();
+        Step("click:Btn_New_2", 200);
+        Step("click:StageNode2");
+        Step("click:Btn_Start");
+        Until(() => PlayerManager.ins && Z > 150);
+        // the first of the row, 刀兵, jumps out ahead of the armoured hero, whose attack kills it
+        EnemyAction enemy = Array.Find(UnityEngine.Object.FindObjectsOfType<EnemyAction>(), e => e.transform.position.z == 200);
+        Assert.False(enemy.transform.Find("Model").gameObject.activeSelf);
+        Until(() => enemy.bAlreadyJumpOut);
+        Assert.True(enemy.transform.Find("Model").gameObject.activeSelf);
+        Assert.InRange(Z, 165, 175);
+        int iCoin = GodBLL.publicData.attrJinBi;
+        Until(() => enemy.bDead);
+        Assert.Equal(1, PlayerManager.ins.playerCount.GetKillEnemyNum(Enum_EnemyType.Human1));
+        Assert.False(PlayerManager.ins.dead);
+        // its coins fly to the hero
+        Until(() => GodBLL.publicData.attrJinBi > iCoin);
+        Until(() => PlayerPrefs.GetInt("keyStageMax") == 3);
+    }
 }
