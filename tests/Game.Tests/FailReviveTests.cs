@@ -11,7 +11,7 @@ public class FailReviveTests : StageEnv
     {
         // the first fail: the revive dialog gives a revive item, spent on a revive as another hero
         StartAfterTeach();
-        EnterStageOne();
+        EnterStage(1);
         Until(() => GameObject.Find("ReviveBorder"));
         Assert.True(Dead);
         Step("click:ReviveBorder");
@@ -25,7 +25,7 @@ public class FailReviveTests : StageEnv
 
         // another run without revive items: billing answers unpaid and the run stays over
         Restart(300);
-        EnterStageOne();
+        EnterStage(1);
         Until(() => GameObject.Find("GameFailUiRoot"));
         Assert.Contains("God/UI/GameFailUiRoot/FuHuoNum: 0", Program.Screen());
         Step("click:Btn_Save");

@@ -11,7 +11,7 @@ public class ItemButtonTests : StageEnv
         StartAfterTeach();
         GodBLL.publicData.ChangeItemNum(Enum_ItemID.HPItem, 1);
         GodBLL.publicData.ChangeItemNum(Enum_ItemID.EnergyItem, 1);
-        EnterStageOne();
+        EnterStage(1);
         int iHeart = PlayerManager.ins.iHeart;
         Step("click:Right/Hp");
         Assert.Equal(iHeart + 1, PlayerManager.ins.iHeart);

@@ -85,7 +85,7 @@ public class MainMenuScreenTests : StageEnv
     {
         // stage 1's die, eaten on the middle lane, opens the lottery at the won result
         StartAfterTeach();
-        EnterStageOne();
+        EnterStage(1);
         Until(() => Z > 47);
         Step("swipe:left");
         Until(() => GameObject.Find("ChouJiangRoot") != null);

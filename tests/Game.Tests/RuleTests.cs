@@ -12,7 +12,7 @@ public class RuleTests : StageEnv
     public void AMouseClickWithinOneFrameIsATapThatAttacks()
     {
         StartAfterTeach();
-        EnterStageOne();
+        EnterStage(1);
         Until(() => PlayerManager.ins.GetMoveState() == Enum_PlayerMoveState.sprint);
         Input.SetMouseButton(0, true);
         Input.SetMouseButton(0, false);
@@ -33,7 +33,7 @@ public class RuleTests : StageEnv
     public void AnEventWithoutConditionsFiresOnceAndARepeatOneAgainOnlyWhenItsConditionsHoldAnew()
     {
         StartAfterTeach();
-        EnterStageOne();
+        EnterStage(1);
         PlayerCount count = PlayerManager.ins.playerCount;
         AddEvent(false, Enum_ItemID.HPItem);
         AddEvent(true, Enum_ItemID.Skill, new ConditionNodeData { conditionType = Enum_ConditionType.ZhongJiaState }); // heavy armor, as a run starts

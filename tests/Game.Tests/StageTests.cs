@@ -29,11 +29,11 @@ public abstract class StageEnv : TestEnv
         EngineLoop.RunFrames(iFrames);
     }
 
-    // stage select, stage 1, the start panel, until the hero runs
-    protected static void EnterStageOne()
+    // stage select, a stage, the start panel, until the hero runs
+    protected static void EnterStage(int iStage)
     {
         Step("click:Btn_New_2", 200);
-        Step("click:StageNode1");
+        Step("click:StageNode" + iStage);
         Step("click:Btn_Start");
         Until(() => PlayerManager.ins && PlayerManager.ins.transform.position.z > 1);
     }
@@ -47,7 +47,7 @@ public class StageTests : StageEnv
     public void StageOneRunsOnSwipesToItsResultAndStageSelectShowsItsStar()
     {
         StartAfterTeach();
-        EnterStageOne();
+        EnterStage(1);
         Until(() => Z > 47);
         // the die and the magnet on the middle lane
         Assert.Equal(1, ChouJiangBLL.iChouJiangTime);
@@ -102,7 +102,7 @@ public class StageTests : StageEnv
         PlayerPrefs.SetInt(Enum_PlayerPrefsKey.KeyUseHero.ToString(), (int)RoleData.RoleType.TianShen);
         StartAfterTeach();
         GodBLL.publicData.ChangeItemNum(Enum_ItemID.Skill, 1);
-        EnterStageOne();
+        EnterStage(1);
         Until(() => Z > 58);
         Assert.Equal(6, GodBLL.publicData.attrJinBi);
         Assert.Contains(UnityEngine.Object.FindObjectsOfType<ItemNode>(), n => n.name == "ZhangAi");
@@ -122,10 +122,7 @@ public class StageTests : StageEnv
         // a save that has won stage 1
         PlayerPrefs.SetInt("keyStageMax", 2);
         StartAfterTeach();
-        Step("click:Btn_New_2", 200);
-        Step("click:StageNode2");
-        Step("click:Btn_Start");
-        Until(() => PlayerManager.ins && Z > 1);
+        EnterStage(2);
         PlayerManager player = PlayerManager.ins;
         // the middle lane: an energy bean and an anger bean, then the shield, the speed-up and double energy
         Until(() => Z > 22);
@@ -150,10 +147,8 @@ public class StageTests : StageEnv
     {
         PlayerPrefs.SetInt("keyStageMax", 2);
         StartAfterTeach();
-        Step("click:Btn_New_2", 200);
-        Step("click:StageNode2");
-        Step("click:Btn_Start");
-        Until(() => PlayerManager.ins && Z > 150);
+        EnterStage(2);
+        Until(() => Z > 150);
         // the first of the row, 刀兵, jumps out ahead of the armoured hero, whose attack kills it
         EnemyAction enemy = Array.Find(UnityEngine.Object.FindObjectsOfType<EnemyAction>(), e => e.transform.position.z == 200);
         Assert.False(enemy.transform.Find("Model").gameObject.activeSelf);
