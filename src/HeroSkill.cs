@@ -22,6 +22,7 @@ public class HeroSkill : MonoBehaviour
     protected virtual void OnSpawned()
     {
         fTime = 0;
+        fDistanceTotal = 0;
         isDeleted = false;
     }
 
