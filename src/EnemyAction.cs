@@ -78,7 +78,8 @@ public class EnemyAction : MonoBehaviour
         CreateMoney(iBurstMoney, Enum_BurstMoneyType.fly, transform);
         if (node)
         {
-            node.AddToBuffer();
+            // forced: ItemManager keeps an unforced HJ_Eye out of the pool
+            node.AddToBuffer(true);
         }
     }
 
