@@ -8,11 +8,10 @@ public class HuanJingTests : StageEnv
     [Fact]
     public void TheItemTakesTheHeroThroughTheSceneAndBackToWhereHeLeftTheStage()
     {
+        // a save that has won stage 2: stage 3 holds the item on the middle lane
+        PlayerPrefs.SetInt("keyStageMax", 3);
         StartAfterTeach();
-        EnterStageOne();
-        // no stage places the item yet: it lies on stage 1's road, on the middle lane at z 60
-        ItemNode item = ItemManager.CreateSingleItem("EnterHuanJing");
-        item.transform.position = new Vector3(0, item.transform.position.y, 60);
+        EnterStage(3);
 
         // the hero eats it: the stage's road is hidden and the scene's road runs, with the magnet
         Vector3 vLeft = Vector3.zero;
@@ -36,8 +35,7 @@ public class HuanJingTests : StageEnv
         Assert.Equal(Enum_PlayerCurrentRoad.Middle, PlayerManager.ins.playerCurrentRoad);
         Assert.Equal(vLeft.x, PlayerManager.ins.transform.position.x, 2);
         Assert.InRange(Z - vLeft.z, 0f, 1f);
-        // past the obstacle to the finish
-        Step("swipe:left", 20);
-        Until(() => PlayerPrefs.GetInt("keyStageMax") == 2);
+        // on to the finish
+        Until(() => PlayerPrefs.GetInt("keyStageMax") == 4);
     }
 }
