@@ -8,7 +8,7 @@ public class EndlessData
 {
     public Dictionary<Enum_EnemyType, int> lstNumKillEnemy = new Dictionary<Enum_EnemyType, int>(); //各类小怪击杀数
     public List<Enum_BossTimeSection> lstSectionKillBoss = new List<Enum_BossTimeSection>();        //每次击杀BOSS时所在的时间段
-    public int iMaxCombat;      //满连击次数(每8连击一次), 即倍数
+    public int iMaxCombat;      //满连击次数(每 AdjustData.iCombat_Max 连击一次), 即倍数
     public int iEarnEnergyNum;  //吃到的能量豆
 
     public void Reset()

@@ -83,9 +83,15 @@ public class EnemyAction : MonoBehaviour
         }
     }
 
+    /// <summary>A new life out of the pool: hidden again until it jumps out</summary>
     public void Reset()
     {
         bAlreadyJumpOut = false;
         bDead = false;
+        ItemNode node = itemNode;
+        if (node)
+        {
+            node.ShowHideModel(false);
+        }
     }
 }

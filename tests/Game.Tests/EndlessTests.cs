@@ -52,6 +52,44 @@ public class EndlessTests : StageEnv
         Assert.False(PlayerManager.ins.dead);
     }
 
+    static int Kills { get { return PlayerManager.ins.playerCount.GetKillEnemyNum(Enum_EnemyType.Human1) + PlayerManager.ins.playerCount.GetKillEnemyNum(Enum_EnemyType.Human2); } }
+
+    [Fact]
+    public void EnemiesOnTheRoadMakeCombosAndAPooledEnemyComesBackAlive()
+    {
+        OpenEndless();
+        Step("click:Btn_Start");
+        // the first two groups' rows of twelve: the counter shows from the 4th kill, the 12th is a full combo
+        LianJi_Effect lianji = GameMainBLL.ins.uiRootBLL.objLianJi.GetComponent<LianJi_Effect>();
+        EnemyAction[] arrRow = UnityEngine.Object.FindObjectsOfType<EnemyAction>();
+        Until(() => Kills >= 3);
+        Assert.False(lianji.gameObject.activeSelf);
+        Until(() => Kills >= 4);
+        Assert.True(lianji.gameObject.activeSelf);
+        Assert.Equal("shuzi_4", lianji.spriteNum_3[0].spriteName);
+        Until(() => Kills >= 12);
+        Assert.Equal(1, GodBLL.curEndlessData.iMaxCombat);
+        Assert.NotNull(GameMainBLL.ins.uiRootBLL.obj_JiaBei_win.transform.Find("UI_jifenjiabei"));
+        // past the boss, a group with enemies takes them back from the pool: hidden and alive until each jumps out
+        Until(() => BasicBoss.ins && BasicBoss.ins.bActive);
+        Assert.All(arrRow, e => Assert.False(e.gameObject.activeInHierarchy));
+        // the boss beaten as above (its thrown obstacle dodged, the skill once it is hurt), back to the middle lane
+        Until(() => BasicBoss.ins.GetAnimatorState() == (int)Enum_ZhutianAnimatorState.skill_1);
+        Until(() => BasicBoss.ins.GetAnimatorState() == 0, 90);
+        Step("swipe:left");
+        Until(() => BasicBoss.ins.fBossLife < BasicBoss.ins.fBossMaxLife);
+        Step("click:Skill_rb", 1);
+        Until(() => RoadManager.ins.nextRoadLength == 500);
+        Step("swipe:right");
+        EnemyAction enemy = null;
+        Until(() => (enemy = Array.Find(arrRow, e => e.gameObject.activeInHierarchy)) != null, 4000);
+        Assert.False(enemy.bDead);
+        Assert.False(enemy.transform.Find("Model").gameObject.activeSelf);
+        Until(() => enemy.bAlreadyJumpOut);
+        Until(() => enemy.bDead);
+        Assert.True(Kills > 24);
+    }
+
     [Fact]
     public void RandomRoadRunsPastTheFirstGroupsAndTheResultIsSavedAndRanked()
     {
@@ -78,7 +116,11 @@ public class EndlessTests : StageEnv
         Assert.InRange(iDis, 380, 400);
         Assert.Contains("God/UI/GameAccountUiRoot_Endless/Order4/Act/Row0/Score: " + iDis, Program.Screen());
         Until(() => GameObject.Find("InputNameRoot"));
-        Assert.Contains("God/UI/GameAccountUiRoot_Endless/Order8/JinBi: " + iDis / 10, Program.Screen());
+        // two full combos of the first section's 24 kills (10 each) and 6 energy beans (5 each) double the sum
+        Assert.Contains("God/UI/GameAccountUiRoot_Endless/Order4/Act/Row1/Score: 240", Program.Screen());
+        Assert.Contains("God/UI/GameAccountUiRoot_Endless/Order4/Act/Row3/Score: 30", Program.Screen());
+        Assert.Contains("God/UI/GameAccountUiRoot_Endless/Order6/BeiShu: 2", Program.Screen());
+        Assert.Contains("God/UI/GameAccountUiRoot_Endless/Order8/JinBi: " + (iDis + 270) * 2 / 10, Program.Screen());
         Step("type:Input=Tester");
         Step("click:Btn_OK");
         Assert.Contains("God/UI/PaiHangUiRoot/Lines/Tester/Meter: [ffff00]" + iDis + "[-]米", Program.Screen());

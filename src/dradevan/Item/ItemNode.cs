@@ -104,6 +104,7 @@ namespace dradevan.Item
             enumDeleteState = Enum_DeleteState.None;
 
             GetEnemyScript();
+            Reset();
             if (isStartMove)
             {
                 StartMove();
