@@ -52,7 +52,7 @@ public class EndlessTests : StageEnv
         Assert.False(PlayerManager.ins.dead);
     }
 
-    static int Kills { get { return PlayerManager.ins.playerCount.GetKillEnemyNum(Enum_EnemyType.Human1) + PlayerManager.ins.playerCount.GetKillEnemyNum(Enum_EnemyType.Human2); } }
+    static int Kills { get { return PlayerManager.ins.playerCount.GetTotalKillEnemyNum(); } }
 
     [Fact]
     public void EnemiesOnTheRoadMakeCombosAndAPooledEnemyComesBackAlive()
@@ -87,7 +87,8 @@ public class EndlessTests : StageEnv
         Assert.False(enemy.transform.Find("Model").gameObject.activeSelf);
         Until(() => enemy.bAlreadyJumpOut);
         Until(() => enemy.bDead);
-        Assert.True(Kills > 24);
+        // counted after the first section's 24 and the boss
+        Assert.True(Kills > 25);
     }
 
     [Fact]
