@@ -889,7 +889,7 @@ public class AccountRoot : MonoBehaviour
 			// Undoes the step made in SaveStageData, so the loading flow starts from the finished
 			// stage. For example, finishing 5 stored 6, and this sets it back to 5. At 19 the
 			// index was held at 19 and not advanced, so no step is undone.
-			if(ConstValue.iStageFinished != 19){
+			if(ConstValue.iStageFinished != 19 && !isTeachModelAccount){
 				ConstValue.iStageIndex -- ;
 			}
 			ConstValue.iStageIndex = Mathf.Clamp(ConstValue.iStageIndex,1,19);
