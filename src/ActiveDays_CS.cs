@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -10,11 +11,11 @@ public class ActiveDays_CS
     #region 【活动时间】
 
     /// <summary>
-    /// Parsed using the current culture's date format when the type first loads.
+    /// Parsed using the invariant culture's date format when the type first loads.
     /// </summary>
     public static DateTime[,] activeDayTime = new DateTime[,]
     {
-        {DateTime.Parse("4/30/2015 0:0:01"), DateTime.Parse("5/4/2015 23:59:59")}
+        {DateTime.Parse("4/30/2015 0:0:01", CultureInfo.InvariantCulture), DateTime.Parse("5/4/2015 23:59:59", CultureInfo.InvariantCulture)}
     };
 
     #endregion

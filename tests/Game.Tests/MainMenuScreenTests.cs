@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using System.Runtime.Loader;
 using UnityEngine;
 using dradevan.Item;
 using Xunit;
@@ -67,6 +69,15 @@ public class MainMenuScreenTests : StageEnv
         Restart();
         Assert.Null(GameObject.Find("OneDayUiRoot"));    // the first login shows no calendar
         Restart();
+        // a new process where dates are written day first reads the event's dates alike
+        CultureInfo cultureOld = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Type typeNew = new AssemblyLoadContext("dayFirst", true).LoadFromAssemblyPath(typeof(ActiveDays_CS).Assembly.Location).GetType("ActiveDays_CS");
+            Assert.Equal(ActiveDays_CS.activeDayTime, typeNew.GetField("activeDayTime").GetValue(null));
+        }
+        finally { CultureInfo.CurrentCulture = cultureOld; }
         ActiveDays_CS.IntoDays(new DateTime(2015, 5, 1)); // the clock within the May Day event
         Steps("click:Btn_Get", "click:ButtonMiddle", "30");
         Assert.Equal(2 * 500 * 2, GodBLL.publicData.attrJinBi);
