@@ -305,6 +305,11 @@ public class BigLoadingBLL : MonoBehaviour
     {
         GodBLL.roleTypeInGame = GodBLL.roleType;
 
+        if (game == null)
+        {
+            return;
+        }
+
         playerManager = game.LoadHero(GodBLL.GetModelIndex(GodBLL.roleType));
         playerManager.ChangePlayerSpeedType(Enum_PlayerSpeedState.nomove);
     }
