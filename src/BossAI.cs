@@ -569,10 +569,17 @@ public class BossAI : MonoBehaviour
 
         int colData = bossList["对应aiXML文件名"];
 
+        List<string> aiFiles = new List<string>();
 
         for (int i = 0; i < iRow; i++)
         {
             string strBossAi = (string)bossExcel[i * iCol + colData + nOffset];
+
+            if (aiFiles.Contains(strBossAi))
+            {
+                continue;
+            }
+            aiFiles.Add(strBossAi);
 
             if (!staticSkillDifficultyGroups.ContainsKey(strBossAi))
             {
@@ -582,9 +589,9 @@ public class BossAI : MonoBehaviour
 
         while (true)
         {
-            // Finishes only when the cache holds exactly one entry per boss row, so every row
-            // needs its own distinct file name.
-            if (staticSkillDifficultyGroups.Count == iRow)
+            // Finishes only when the cache holds an entry for every distinct file name named by
+            // the boss rows.
+            if (aiFiles.TrueForAll(staticSkillDifficultyGroups.ContainsKey))
             {
                 /*
                  * 1.excel：BossList
