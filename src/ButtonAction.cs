@@ -10,7 +10,7 @@ public class ButtonAction : MonoBehaviour {
     public bool isActionFlash = false;     //翻滚的动作；
     System.Collections.Hashtable hashtable;
     Vector3 v3Bigger = new Vector3(1.1f, 1.1f, 1f);
-    Vector3 v3Smaller = new Vector3(0.9f, 0.9f, 1f);
+    Vector3 v3Smaller = new Vector3(1f / 1.1f, 1f / 1.1f, 1f);
     float timeBigger = 0.5f;
     float timeSmaller = 0.2f;
 
@@ -23,8 +23,8 @@ public class ButtonAction : MonoBehaviour {
     }
 
     /// <summary>
-    /// ScaleBy multiplies the current scale. Growing by 1.1 and shrinking by 0.9 gives a net 0.99
-    /// per cycle, so the size slowly drifts.
+    /// ScaleBy multiplies the current scale. Growing by 1.1 and shrinking by 1/1.1 gives a net 1.0
+    /// per cycle, so the size returns to where it started.
     /// </summary>
     void FlashPublic(Vector3 v3, float timeTake, GameObject obj_scale, GameObject obj_target, string funtionName)
     {
