@@ -28,7 +28,17 @@ public class CensorWorldFilter: MonoBehaviour
     /// </summary>
     void Read(string path, List<string> lst)
     {
-        StreamReader sr = new StreamReader(path);
+        TextReader sr;
+        if (path.Contains("://"))
+        {
+            WWW www = new WWW(path);
+            while (!www.isDone) { }
+            sr = new StringReader(www.text);
+        }
+        else
+        {
+            sr = new StreamReader(path);
+        }
         string line;
        
         while ((line = sr.ReadLine()) != null)

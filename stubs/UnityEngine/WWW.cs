@@ -15,6 +15,8 @@ namespace UnityEngine
         public readonly string url;
         public byte[] bytes { get; private set; }
         public string error { get; private set; }
+        // fetched when made
+        public bool isDone { get { return true; } }
         public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes).TrimStart((char)0xFEFF); } }
 
         public WWW(string url)

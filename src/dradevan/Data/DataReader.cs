@@ -12,17 +12,28 @@ namespace dradevan.Data
         public delegate void ReadCallback(BinaryReader r, List<object> listParam);
 
         /// <summary>
-        /// host: Unity 里用它跑 WWW 协程; 这里文件在本地, 直接同步读完再返回.
+        /// host: Unity 里用它跑 WWW 协程; 这里同步读完再返回. 带 "://" 的路径 (安卓包内) 用 WWW 读.
         /// 文件不存在时只报警告, 不回调.
         /// </summary>
         public static void Load(string path, MonoBehaviour host, ReadCallback callback, List<object> listParam)
         {
-            if (!File.Exists(path))
+            byte[] bytes = null;
+            if (path.Contains("://"))
+            {
+                WWW www = new WWW(path);
+                while (!www.isDone) { }
+                bytes = string.IsNullOrEmpty(www.error) ? www.bytes : null;
+            }
+            else if (File.Exists(path))
+            {
+                bytes = File.ReadAllBytes(path);
+            }
+            if (bytes == null)
             {
                 Debug.LogWarning("DataReader: 没有文件 " + path);
                 return;
             }
-            using (BinaryReader r = new BinaryReader(File.OpenRead(path)))
+            using (BinaryReader r = new BinaryReader(new MemoryStream(bytes)))
             {
                 callback(r, listParam);
             }
