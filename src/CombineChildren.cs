@@ -67,9 +67,10 @@ public class CombineChildren : MonoBehaviour
                 curRenderer.enabled = false;
             }
 
-            // Every collected filter's object is deactivated, including those skipped above, so
-            // none of them render on their own afterwards.
-            meshFilter.gameObject.SetActive(false);
+            // Every collected filter's object other than this one is deactivated, including those
+            // skipped above, so none of them render on their own afterwards.
+            if (meshFilter.gameObject != gameObject)
+                meshFilter.gameObject.SetActive(false);
         }
 
         foreach (DictionaryEntry de in combines)
