@@ -564,7 +564,10 @@ public class DaoJuNode_LevelUp : MonoBehaviour
 
         Draw_name_level();
         Draw_miaoshu();
-        Draw_xiaohao_jinbi();
+        if (node.levelCurr < DaoJuUiRoot.levelFinal)
+        {
+            Draw_xiaohao_jinbi();
+        }
 
     }
 

@@ -41,6 +41,12 @@ public class ShopTests : TestEnv
         Assert.Equal(6, GodBLL.publicData.GetItemNum(Enum_ItemID.Revive));
         Assert.Equal(700 + 888, GodBLL.publicData.attrJinBi);
         Assert.True(GodBLL.ins.IsUnlockRole(RoleData.RoleType.ShuiShen));
+
+        // at the last level the row shows no cost
+        GodBLL.publicData.attrJinBi = 100000;
+        Steps("click:daoju_0/Key", "click:daoju_0/Key", "click:daoju_0/Key");
+        Assert.Contains(strLine + "Name: 磁铁5/5级", Program.Screen());
+        Assert.DoesNotContain(Program.Screen(), s => s.StartsWith(strLine + "Cost"));
     }
 
     [Fact]
