@@ -86,7 +86,7 @@ public class EndlessStart : MonoBehaviour
     /// </summary>
     bool bFinal;
 
-    bool bFinish;
+    bool bFinish = true;
 
     /// <summary>
     /// 头指针
@@ -123,7 +123,7 @@ public class EndlessStart : MonoBehaviour
 		SetBox(true);
         for (int i = 0; i < this.per.Length; i++ )
         {
-            this.per[i].Init(endless, i);
+            this.per[i].Init(this, i);
         }
 
 
