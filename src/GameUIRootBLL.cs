@@ -743,9 +743,9 @@ public class GameUIRootBLL : MonoBehaviour
             if (bf1.buffName.Equals(buffName))
             {
                 // The freed slot number is kept in indexBuffOrder so that InitBuffPrefab reuses
-                // the same position for the refreshed buff; the slot flag is cleared here and not
-                // set again on that path.
-                fBuffTimes[bf1.indexPos] = false;
+                // the same position for the refreshed buff; the slot flag stays set so the slot
+                // remains taken on that path.
+                fBuffTimes[bf1.indexPos] = true;
                 indexBuffOrder = bf1.indexPos;
                 transformBuff.Remove(transformBuff[i]);
                 return true;
