@@ -135,8 +135,8 @@ public class ME_ItemNodeUsed : MonoBehaviour
         else
         {
             // Without an ItemNode on this object, the type is read from the first child;
-            // GetChild(0) throws if there are no children.
-            Transform child = transform.GetChild(0);
+            // a node with no children keeps its current type.
+            Transform child = transform.childCount > 0 ? transform.GetChild(0) : null;
             if (child)
             {
                 scriptItemNode = child.GetComponent<ItemNode>();
