@@ -59,11 +59,12 @@ public class ME_MessageBox : MonoBehaviour {
 
         if(OnConfirm != null)
         {
-            OnConfirm();
+            Confirm callback = OnConfirm;
 
-            // Cleared after the call, so a second click does nothing; a Show made inside the
-            // callback is wiped by this line too.
+            // Cleared before the call, so a second click does nothing; a Show made inside the
+            // callback keeps its own callback.
             OnConfirm = null;
+            callback();
         }
     }
     public void ClickCancel()
