@@ -42,10 +42,12 @@ public class ME_MoneyList : MonoBehaviour {
         {
             case Type.Money:
                 childObject = Instantiate(objMoney) as GameObject;
+                listMoney.Add(childObject);
                 parentObject = objMoneyParent;
                 break;
             case Type.Energy:
                 childObject = Instantiate(objEnergy) as GameObject;
+                listEnery.Add(childObject);
                 parentObject = objEnergyParent;
                 break;
         }
@@ -89,8 +91,8 @@ public class ME_MoneyList : MonoBehaviour {
             }
         }
 
-        // Each change creates at most one node, and the new node is not added to either list.
-        if (list.Count < showNum)
+        // Nodes are created and added to the list until it holds showNum of them.
+        while (list.Count < showNum)
         {
             CreateNode();
         }
