@@ -101,6 +101,8 @@ public class GameMainBLL : ParentBLL
         base.Start();
 
         ConstValue.isInStage = true;
+        // a run is judged as neither won nor lost until it ends
+        ConstValue.isWinOrFail = false;
         ConstValue.isScreenTouch = false;
 
         this.Init();

@@ -616,8 +616,8 @@ public class MissionCondition
                 if (!ConstValue.isWinOrFail)
                     return false;
                 // Lower is better here: the condition is met when the time is at or below the
-                // limit. A stored time of 0 therefore also meets it.
-                if (currentNum <= iConditionNum)
+                // limit. A stored time of 0 or below means the stage was not cleared.
+                if (currentNum > 0 && currentNum <= iConditionNum)
                 {
                     return true;
                 }
@@ -662,6 +662,8 @@ public class MissionCondition
             //只能在终点判断
             case missionType.ShiFangJiNeng_2:
                 currentNum = data.GetOtherCount(CollectData.Enum_CountType.PlayerUseSkill);
+                if (!ConstValue.isWinOrFail)
+                    return false;
                 // The condition is met only while skill uses stay below the limit. For example, a
                 // limit of 1 means no skills at all.
                 if (currentNum < iConditionNum)
