@@ -1066,6 +1066,7 @@ public class MissionData
 							// A fresh CollectData is attached first, and the detail key then fills
 							// it. A mission with no saved details starts from zero.
 							con.dataMission = new CollectData();
+							AddCollectDataToList(con.dataMission);
 							arrCurrentMissionData[i] = con;
 						}
 					}
@@ -1091,9 +1092,9 @@ public class MissionData
 						if (con != null)
 						{
 							con.ParseMissionSaveData(arrMissionID[i]);
-							// Loaded mission data is registered in listUpdate only here. A slot
-							// with no detail entry gets a CollectData that is not registered and
-							// therefore receives no counts.
+							// Loaded mission data is already registered in listUpdate when it is
+							// attached above. Adding it again here does nothing, because of the
+							// duplicate check.
 							AddCollectDataToList(con.dataMission);
 						}
 					}
