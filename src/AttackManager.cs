@@ -57,7 +57,7 @@ public class AttackManager
     public static float GetBossDamage()
     {
         int key = (GodBLL.GetTypeName(GodBLL.roleTypeInGame) + 1) * 100 + 1;
-        return float.Parse(GodBLL.publicData.GetWeaponData(key, PlayerManager.ins.GetRoleLevelWeapon() - 1, 9));
+        return float.Parse(GodBLL.publicData.GetWeaponData(key, PlayerManager.ins.GetRoleLevelWeapon() - 1, 9), System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public void ExecuteStrike(ItemNode node)

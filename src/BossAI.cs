@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System.IO;
+using System.Globalization;
 using System.Xml;
 using dradevan.Data;
 using dradevan.Tools;
@@ -825,7 +826,7 @@ public class BossAI : MonoBehaviour
                 step1.eBH_Aim = (Enum_BossHorizonState)(int.Parse(strTmp));
 
                 strTmp = (string)skillExcel[iCurRow * iCol + skillList["移动速度"] + nOffset];
-                step1.fHSpeed = float.Parse(strTmp);   
+                step1.fHSpeed = float.Parse(strTmp, CultureInfo.InvariantCulture);   
 
                 strTmp = (string)skillExcel[iCurRow * iCol + skillList["移动动作ID"] + nOffset];
                 // "XX" in the move animation column means animation 0.
@@ -846,7 +847,7 @@ public class BossAI : MonoBehaviour
                 step2.stepType = eStepType;
 
                 strTmp = (string)skillExcel[iCurRow * iCol + skillList["等待时长"] + nOffset];
-                step2.fWaitTime = float.Parse(strTmp);
+                step2.fWaitTime = float.Parse(strTmp, CultureInfo.InvariantCulture);
 
                 step2.timeOut = new BS_WaitStep.TimeOut(skill.EndTheStep);
 
@@ -878,7 +879,7 @@ public class BossAI : MonoBehaviour
                 step4.eBV_Aim = (Enum_BossDisState)(int.Parse(strTmp));
 
                 strTmp = (string)skillExcel[iCurRow * iCol + skillList["移动速度"] + nOffset];
-                step4.fVSpeed = float.Parse(strTmp);
+                step4.fVSpeed = float.Parse(strTmp, CultureInfo.InvariantCulture);
 
                 strTmp = (string)skillExcel[iCurRow * iCol + skillList["移动动作ID"] + nOffset];
                 if (strTmp == "XX")
@@ -951,49 +952,49 @@ public class BossAI : MonoBehaviour
                 itemTmp.postureType = (Enum_BossPostureType)(int.Parse(strTmp));
 
                 strTmp = (string)postureExcel[iCurRow * iCol + postureList["物品生成延迟时间"] + nOffset];
-                itemTmp.fDelay = float.Parse(strTmp);
+                itemTmp.fDelay = float.Parse(strTmp, CultureInfo.InvariantCulture);
 
   
                 strTmp = (string)postureExcel[iCurRow * iCol + postureList["加速度"] + nOffset];
-                itemTmp.fAccelerate = float.Parse(strTmp);
+                itemTmp.fAccelerate = float.Parse(strTmp, CultureInfo.InvariantCulture);
 
 
 
                 strTmp = (string)postureExcel[iCurRow * iCol + postureList["启动移动延迟时间"] + nOffset];
-                itemTmp.fDelayMove = float.Parse(strTmp);
+                itemTmp.fDelayMove = float.Parse(strTmp, CultureInfo.InvariantCulture);
 
                 // Straight-line items use X as a lane and Z as a distance. Start-to-end items use
                 // X, Y, Z as a start point and get their speed from the flight time.
                 if (itemTmp.postureType == Enum_BossPostureType.StraghtLine)
                 {
                     strTmp = (string)postureExcel[iCurRow * iCol + postureList["Z"] + nOffset];
-                    itemTmp.fDistance = float.Parse(strTmp);
+                    itemTmp.fDistance = float.Parse(strTmp, CultureInfo.InvariantCulture);
 
                     strTmp = (string)postureExcel[iCurRow * iCol + postureList["X"] + nOffset];
                     itemTmp.eHorizonState = (Enum_BossHorizonState)(int.Parse(strTmp));
 
                     strTmp = (string)postureExcel[iCurRow * iCol + postureList["Y"] + nOffset];
-                    itemTmp.fHeight = float.Parse(strTmp);
+                    itemTmp.fHeight = float.Parse(strTmp, CultureInfo.InvariantCulture);
 
                     strTmp = (string)postureExcel[iCurRow * iCol + postureList["速度"] + nOffset];
-                    itemTmp.fSpeed = float.Parse(strTmp);                 
+                    itemTmp.fSpeed = float.Parse(strTmp, CultureInfo.InvariantCulture);                 
                 }
                 else if (itemTmp.postureType == Enum_BossPostureType.StartAndEndPt)
                 {
                     strTmp = (string)postureExcel[iCurRow * iCol + postureList["Z"] + nOffset];
-                    itemTmp.posStart.z = float.Parse(strTmp);
+                    itemTmp.posStart.z = float.Parse(strTmp, CultureInfo.InvariantCulture);
 
                     strTmp = (string)postureExcel[iCurRow * iCol + postureList["X"] + nOffset];
-                    itemTmp.posStart.x = float.Parse(strTmp);
+                    itemTmp.posStart.x = float.Parse(strTmp, CultureInfo.InvariantCulture);
 
                     strTmp = (string)postureExcel[iCurRow * iCol + postureList["Y"] + nOffset];
-                    itemTmp.posStart.y = float.Parse(strTmp);
+                    itemTmp.posStart.y = float.Parse(strTmp, CultureInfo.InvariantCulture);
 
                     strTmp = (string)postureExcel[iCurRow * iCol + postureList["终点"] + nOffset];
                     string[] posEnd = strTmp.Split(',');
-                    itemTmp.posEnd.x = float.Parse(posEnd[0]);
-                    itemTmp.posEnd.y = float.Parse(posEnd[1]);
-                    itemTmp.posEnd.z = float.Parse(posEnd[2]);
+                    itemTmp.posEnd.x = float.Parse(posEnd[0], CultureInfo.InvariantCulture);
+                    itemTmp.posEnd.y = float.Parse(posEnd[1], CultureInfo.InvariantCulture);
+                    itemTmp.posEnd.z = float.Parse(posEnd[2], CultureInfo.InvariantCulture);
                     itemTmp.strWarning = (string)postureExcel[iCurRow * iCol + postureList["预警特效名称"] + nOffset];
                     // "XX" and "None" both mean no warning effect, so its position column is left
                     // unparsed.
@@ -1002,14 +1003,14 @@ public class BossAI : MonoBehaviour
                         strTmp = (string)postureExcel[iCurRow * iCol + postureList["预警特效生成点"] + nOffset];
 
                         string[] posWarning = strTmp.Split(',');
-                        itemTmp.posWarning.x = float.Parse(posWarning[0]);
-                        itemTmp.posWarning.y = float.Parse(posWarning[1]);
-                        itemTmp.posWarning.z = float.Parse(posWarning[2]);
+                        itemTmp.posWarning.x = float.Parse(posWarning[0], CultureInfo.InvariantCulture);
+                        itemTmp.posWarning.y = float.Parse(posWarning[1], CultureInfo.InvariantCulture);
+                        itemTmp.posWarning.z = float.Parse(posWarning[2], CultureInfo.InvariantCulture);
                     }
 
 
                     strTmp = (string)postureExcel[iCurRow * iCol + postureList["到达终点时间"] + nOffset];
-                    itemTmp.fTime_ItemFly = float.Parse(strTmp);
+                    itemTmp.fTime_ItemFly = float.Parse(strTmp, CultureInfo.InvariantCulture);
 
                     itemTmp.CalcSpeed();
                 }

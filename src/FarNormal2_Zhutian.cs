@@ -94,7 +94,7 @@ public class FarNormal2_Zhutian : FarNormalSkill
                             strTmp = e.GetAttribute("HorizonMove");
                             theStep.eBH_Aim = (Enum_BossHorizonState)int.Parse(strTmp);
                             strTmp = e.GetAttribute("HorizonSpeed");
-                            theStep.fHSpeed = float.Parse(strTmp);
+                            theStep.fHSpeed = float.Parse(strTmp, System.Globalization.CultureInfo.InvariantCulture);
                             skillSteps.Add(theStep);
                         }
                         break;
@@ -103,7 +103,7 @@ public class FarNormal2_Zhutian : FarNormalSkill
                             BS_WaitStep theStep = new BS_WaitStep();
                             theStep.stepType = step;
                             strTmp = e.GetAttribute("DelayTime");
-                            theStep.fWaitTime = float.Parse(strTmp);
+                            theStep.fWaitTime = float.Parse(strTmp, System.Globalization.CultureInfo.InvariantCulture);
                             // The wait step calls EndTheStep itself when its time runs out, which
                             // is how the sequence advances past a wait.
                             theStep.timeOut = EndTheStep;

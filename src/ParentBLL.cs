@@ -111,7 +111,7 @@ public class ParentBLL : MonoBehaviour
 
         // Fields are read in file order; each version threshold below decides whether a field
         // exists, so reads must stay in this order.
-        float version = float.Parse(r.ReadString());
+        float version = float.Parse(r.ReadString(), System.Globalization.CultureInfo.InvariantCulture);
 
         if (version >= 1.04f)
         {

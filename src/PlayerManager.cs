@@ -385,7 +385,7 @@ public class PlayerManager : MonoBehaviour
             // type 2 and shoes 4 read key 303 at index 3.
             int key = (typeName + 1) * 100 + 3;
             string weaponData = GodBLL.publicData.GetWeaponData(key, levelShoes - 1, 8);
-            this.fAddAngerNum = float.Parse(weaponData) + this.fAddAngerNum;
+            this.fAddAngerNum = float.Parse(weaponData, System.Globalization.CultureInfo.InvariantCulture) + this.fAddAngerNum;
             this.fAddAngerNum += this.AdditionalAngerAdd_ByHero();
             this.iAddSpeedStep = 0;
             this.turnData = default(TurnData);

@@ -5,6 +5,7 @@ using System.Xml;
 using System;
 using dradevan.Tools;
 using System.IO;
+using System.Globalization;
 
 
 public class SkillCameraData : MonoBehaviour {
@@ -64,34 +65,34 @@ public class SkillCameraData : MonoBehaviour {
 				{					
 					case Enum_CameraMoveType.NomoveJustWait:
 						strTmp = e.GetAttribute("Time");						
-						theStep.fStepTime = float.Parse(strTmp);
+						theStep.fStepTime = float.Parse(strTmp, CultureInfo.InvariantCulture);
 						break;
 					case Enum_CameraMoveType.PosCameraMove:
 						strTmp = e.GetAttribute("Time");						
-						theStep.fStepTime = float.Parse(strTmp);
+						theStep.fStepTime = float.Parse(strTmp, CultureInfo.InvariantCulture);
 						strTmp = e.GetAttribute("PosCamera");
 						string[] posCamera = strTmp.Split(',');
-						Vector3 posC = new Vector3(float.Parse(posCamera[0]), float.Parse(posCamera[1]), float.Parse(posCamera[2]));
+						Vector3 posC = new Vector3(float.Parse(posCamera[0], CultureInfo.InvariantCulture), float.Parse(posCamera[1], CultureInfo.InvariantCulture), float.Parse(posCamera[2], CultureInfo.InvariantCulture));
 						theStep.posCamera = posC;
 						break;
 					case Enum_CameraMoveType.PosAimMove:
 						strTmp = e.GetAttribute("Time");						
-						theStep.fStepTime = float.Parse(strTmp);
+						theStep.fStepTime = float.Parse(strTmp, CultureInfo.InvariantCulture);
 						strTmp = e.GetAttribute("PosAim");
 						string[] posAim = strTmp.Split(',');
-						Vector3 posA = new Vector3(float.Parse(posAim[0]), float.Parse(posAim[1]), float.Parse(posAim[2]));
+						Vector3 posA = new Vector3(float.Parse(posAim[0], CultureInfo.InvariantCulture), float.Parse(posAim[1], CultureInfo.InvariantCulture), float.Parse(posAim[2], CultureInfo.InvariantCulture));
 						theStep.posAim = posA;
 						break;
 					case Enum_CameraMoveType.PosBothMove:
 						strTmp = e.GetAttribute("Time");
-						theStep.fStepTime = float.Parse(strTmp);
+						theStep.fStepTime = float.Parse(strTmp, CultureInfo.InvariantCulture);
 						strTmp = e.GetAttribute("PosCamera");
 						string[] posAB = strTmp.Split(',');
-						Vector3 posCB = new Vector3(float.Parse(posAB[0]), float.Parse(posAB[1]), float.Parse(posAB[2]));
+						Vector3 posCB = new Vector3(float.Parse(posAB[0], CultureInfo.InvariantCulture), float.Parse(posAB[1], CultureInfo.InvariantCulture), float.Parse(posAB[2], CultureInfo.InvariantCulture));
 						theStep.posCamera = posCB;
 						strTmp = e.GetAttribute("PosAim");
 						string[] posBA = strTmp.Split(',');
-						Vector3 posAA = new Vector3(float.Parse(posBA[0]), float.Parse(posBA[1]), float.Parse(posBA[2]));
+						Vector3 posAA = new Vector3(float.Parse(posBA[0], CultureInfo.InvariantCulture), float.Parse(posBA[1], CultureInfo.InvariantCulture), float.Parse(posBA[2], CultureInfo.InvariantCulture));
 						theStep.posAim = posAA;
 						
 						break;
@@ -102,7 +103,7 @@ public class SkillCameraData : MonoBehaviour {
 						{
 							strTmp = e.GetAttribute("PosAim");
 							string[] posAimXB = strTmp.Split(',');
-							Vector3 posAX = new Vector3(float.Parse(posAimXB[0]), float.Parse(posAimXB[1]), float.Parse(posAimXB[2]));
+							Vector3 posAX = new Vector3(float.Parse(posAimXB[0], CultureInfo.InvariantCulture), float.Parse(posAimXB[1], CultureInfo.InvariantCulture), float.Parse(posAimXB[2], CultureInfo.InvariantCulture));
 							theStep.posAim = posAX;
 						}
 						else if(theStep.eAimChange == Enum_AimChangeType.GuaDian)
@@ -115,7 +116,7 @@ public class SkillCameraData : MonoBehaviour {
 					case Enum_CameraMoveType.CameraChange:
 						strTmp = e.GetAttribute("PosCamera");
 						string[] posCXB = strTmp.Split(',');
-						Vector3 posCX = new Vector3(float.Parse(posCXB[0]), float.Parse(posCXB[1]), float.Parse(posCXB[2]));
+						Vector3 posCX = new Vector3(float.Parse(posCXB[0], CultureInfo.InvariantCulture), float.Parse(posCXB[1], CultureInfo.InvariantCulture), float.Parse(posCXB[2], CultureInfo.InvariantCulture));
 						theStep.posCamera = posCX;
 						break;
 					default:
