@@ -32,11 +32,11 @@ public class PerDaoJu : MonoBehaviour {
         this.endless = endless;
         this.index = index;
 
-        // Reads the icon and text using the id the cell already holds (id - 1), so id must be at
-        // least 1 before this call; id is overwritten afterwards.
-        this.spriteIcon.spriteName = Text.arrItemText_Endless[0, id - 1];
+        // Icon, text and id all come from the same column, so index must be within the table
+        // width.
+        this.spriteIcon.spriteName = Text.arrItemText_Endless[0, index];
         this.spriteIcon.MakePixelPerfect();
-        this.strText = Text.arrItemText_Endless[2, id - 1];
+        this.strText = Text.arrItemText_Endless[2, index];
         this.id = int.Parse(Text.arrItemText_Endless[3, index]);
 
     }
