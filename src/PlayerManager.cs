@@ -1590,11 +1590,21 @@ public class PlayerManager : MonoBehaviour
         {
             this.OnNengLiangChange(this.iEnergy, this.iMaxEnergy, 0);
         }
-        // An empty bar starts taking the armour off; CancelInvoke stops pending Invokes such as
-        // the time-scale restore or the end of the grow immunity.
+        // An empty bar starts taking the armour off; CancelInvoke stops pending Invokes, and a
+        // pending time-scale restore or end of the grow immunity is run at once.
         if (0f >= this.iEnergy)
         {
+            bool bPendingRestore = base.IsInvoking("TimeRestore");
+            bool bPendingEndImmunity = base.IsInvoking("EndSmaller_EndImmunity");
             base.CancelInvoke();
+            if (bPendingRestore)
+            {
+                this.TimeRestore();
+            }
+            if (bPendingEndImmunity)
+            {
+                this.EndSmaller_EndImmunity();
+            }
             this.UnEquipArmor();
         }
     }
@@ -4159,6 +4169,11 @@ public class PlayerManager : MonoBehaviour
             case Enum_ItemSingleEffect.CiTie:
                 {
                     EffectManager.LoadEffect("TanMu_XiFu", base.transform, Vector3.zero, Quaternion.identity);
+                    if (this.transEffectCiTie)
+                    {
+                        ObjectManager.Destroy(EffectManager.strPoolName, this.transEffectCiTie, base.transform, 0f);
+                        this.transEffectCiTie = null;
+                    }
                     Transform transform = EffectManager.LoadEffect("CiTieEffect", base.transform);
                     if (transform)
                     {
@@ -4276,6 +4291,11 @@ public class PlayerManager : MonoBehaviour
     {
         this.playerBuff.bSpeedUp = true;
         this.ChangePlayerSpeedType(Enum_PlayerSpeedState.speedUp);
+        if (this.transEffectSpeedUp)
+        {
+            ObjectManager.Destroy(EffectManager.strPoolName, this.transEffectSpeedUp, 0f, true);
+            this.transEffectSpeedUp = null;
+        }
         Transform transform = EffectManager.LoadEffect("SpeedUp", base.transform);
         if (transform)
         {

@@ -203,5 +203,9 @@ namespace UnityEngine
 		{
 			listInvoke.RemoveAll(d => d.owner == (object)owner && (name == null || d.strName == name));
 		}
+		internal static bool IsInvoking(MonoBehaviour owner, string name)
+		{
+			return listInvoke.Exists(d => d.owner == (object)owner && d.strName == name);
+		}
 	}
 }
