@@ -371,8 +371,8 @@ public class ProductionsMoneyMgr
 
     /// <summary>
     /// Returns -1 and changes nothing when the balance is below md._need; otherwise it returns the
-    /// new balance. For RMB getMoney returns 0, so any positive price returns -1. Unlike
-    /// addMoneyByMoneyData, it does not check AnchorRT2.ins for null before drawing.
+    /// new balance. For RMB getMoney returns 0, so any positive price returns -1. Like
+    /// addMoneyByMoneyData, it draws only when AnchorRT2.ins exists.
     /// </summary>
     public int useMoney(moneyData md)
     {
@@ -383,13 +383,19 @@ public class ProductionsMoneyMgr
         }
         if (md._type == moneyType.GouYu)
         {
-            AnchorRT2.ins.DrawGouYu(GodBLL.publicData.attrGouYu, GodBLL.publicData.attrGouYu - md._need, true, 0.5f);
+            if ((bool)AnchorRT2.ins)
+            {
+                AnchorRT2.ins.DrawGouYu(GodBLL.publicData.attrGouYu, GodBLL.publicData.attrGouYu - md._need, true, 0.5f);
+            }
             GodBLL.publicData.attrGouYu -= md._need;
             result = GodBLL.publicData.attrGouYu;
         }
         else if (md._type == moneyType.JinBi)
         {
-            AnchorRT2.ins.DrawJinBi(GodBLL.publicData.attrJinBi, GodBLL.publicData.attrJinBi - md._need, true, 0.5f);
+            if ((bool)AnchorRT2.ins)
+            {
+                AnchorRT2.ins.DrawJinBi(GodBLL.publicData.attrJinBi, GodBLL.publicData.attrJinBi - md._need, true, 0.5f);
+            }
             GodBLL.publicData.attrJinBi -= md._need;
             result = GodBLL.publicData.attrJinBi;
         }
