@@ -67,8 +67,7 @@ public class ShowViewBLL : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Here para is not stored; a mode 6 close sends whatever paramStr an earlier ShowView_TurnNext
-	/// left.
+	/// When isTurn is true, para is stored in paramStr and sent by a mode 6 close.
 	/// </summary>
 	public void ShowView_Close_OneKey(bool isTurn,string str_button,string str_text,string para)
 	{
@@ -77,6 +76,7 @@ public class ShowViewBLL : MonoBehaviour
 		viewButton.SetActive(true);
 		if(isTurn){
 			typeTurn = 6;
+			paramStr = para;
 		}
 		button1.SetActive(false);
 		button2.SetActive(false);
