@@ -305,6 +305,10 @@ public class BossAI : MonoBehaviour
         }
         string dirPath = Path.Combine(Application.streamingAssetsPath, "BossAiData");
         string path = Path.Combine(dirPath, name);
+        if (!path.Contains("://"))
+        {
+            path = "file://" + path;
+        }
         GameMainBLL.ins.StartCoroutine(LoadPostures_(path));
     }
 
@@ -388,6 +392,10 @@ public class BossAI : MonoBehaviour
     {
         string dirPath = Path.Combine(Application.streamingAssetsPath, "BossAiData");
         string path = Path.Combine(dirPath, name);
+        if (!path.Contains("://"))
+        {
+            path = "file://" + path;
+        }
         GameMainBLL.ins.StartCoroutine(StaticLoadPostures_(path,name));
     }
 

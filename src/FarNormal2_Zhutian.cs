@@ -40,6 +40,10 @@ public class FarNormal2_Zhutian : FarNormalSkill
     {
         string folderPath = Path.Combine(Application.streamingAssetsPath, "SkillData");
         string path = Path.Combine(folderPath, name);
+        if (!path.Contains("://"))
+        {
+            path = "file://" + path;
+        }
         GameMainBLL.ins.StartCoroutine(LoadPostures_(path));
     }
 

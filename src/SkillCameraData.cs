@@ -30,6 +30,10 @@ public class SkillCameraData : MonoBehaviour {
 		
 		string pathAbs = Path.Combine(stringAppPath, "CameraData");
 		pathAbs = Path.Combine(pathAbs, name);
+		if (!pathAbs.Contains("://"))
+		{
+			pathAbs = "file://" + pathAbs;
+		}
 				
 		if (GameMainBLL.ins != null)
 		{
