@@ -178,9 +178,9 @@ public class StoryBLL : MonoBehaviour
         if (isShowOver == false)
         {
             CountColorWord();
-            // After skipping a tag or spaces, iShowWordNum can exceed strWord.Length, and
-            // Substring then throws.
-            labelText.text = strWord.Substring(0, iShowWordNum);
+            // After skipping a tag or spaces, iShowWordNum can exceed strWord.Length, so the
+            // substring length is capped at the text length.
+            labelText.text = strWord.Substring(0, Mathf.Min(iShowWordNum, strWord.Length));
         }
 
 

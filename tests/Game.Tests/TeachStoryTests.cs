@@ -34,6 +34,7 @@ public class TeachStoryTests : StageEnv
         // time; then the menus' tutorial points at stage 1 once
         Restart(300);
         Assert.False(ConstValue.isTeachModel);
+        Text.arrStory[0, 0] += "  "; // a text that ends with spaces is typed to its end too
         Step("click:Btn_New_2", 35);
         Assert.Contains("God/UI/StoryRoot/TextOffset/Text: " + Text.arrStory[0, 0].Substring(0, 1), Program.Screen());
         Assert.NotNull(GameObject.Find("Boss_ZhutianTongzi"));
