@@ -70,6 +70,7 @@ public class TimeData
         fStartTime = GetTime();
         fNeedTime = needTime;
         OnTimeOut = delegateEvent;
+        OnTimeOutWithKey = null;
         // A recycled entry needs its elapsed time and pause flag reset, which the constructors get
         // from field defaults.
         fTakenTime = 0;
@@ -79,8 +80,7 @@ public class TimeData
     }
 
     /// <summary>
-    /// Only the delegate kind passed in is set; the other delegate was nulled by Clear before
-    /// recycling.
+    /// Only the delegate kind passed in is set; the other delegate is nulled here.
     /// </summary>
     public void Set(float needTime, TimeOutWithKey delegateEvent, List<System.Object> listParam, int index, bool needPause, bool ignoreTimeScale)
     {
@@ -90,6 +90,7 @@ public class TimeData
         fTakenTime = 0;
         fNeedTime = needTime;
         OnTimeOutWithKey = delegateEvent;
+        OnTimeOut = null;
         this.listParam = listParam;
         isNeedPause = needPause;
         isPause = false;
@@ -181,7 +182,7 @@ public class TimeData
 
     private float GetTime()
     {
-        return ignoreTimeScale ? Time.time :Time.realtimeSinceStartup;
+        return ignoreTimeScale ? Time.realtimeSinceStartup : Time.time;
     }
 
     /// <summary>
