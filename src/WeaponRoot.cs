@@ -791,7 +791,7 @@ public class WeaponRoot : MonoBehaviour
             //注意：跳出的文本是跳属性的变化吧。
             for (int i = level_old; i < 5; i++)
             {
-                str_ShuXing_Add = GodBLL.publicData.GetWeaponData(nodeCurr.ID, i - 1, 6);
+                str_ShuXing_Add = GodBLL.publicData.GetWeaponData(nodeCurr.ID, i, 6);
                 PopupLabelBLL.ShowLabel(Vector3.zero, str_ShuXing_Add, Color.green);
             }
         }
