@@ -129,6 +129,7 @@ namespace dradevan.Road
 			}
 			else
 			{
+				CancelAllInvoke();
 				for(int i = 0; i < roadNum; i++)
 				{
 					roadIndex = r.ReadInt16();
