@@ -40,6 +40,10 @@ public class FarNormal2_Zhutian : FarNormalSkill
     {
         string folderPath = Path.Combine(Application.streamingAssetsPath, "SkillData");
         string path = Path.Combine(folderPath, name);
+        if (!path.Contains("://"))
+        {
+            path = "file://" + path;
+        }
         GameMainBLL.ins.StartCoroutine(LoadPostures_(path));
     }
 
@@ -94,7 +98,7 @@ public class FarNormal2_Zhutian : FarNormalSkill
                             strTmp = e.GetAttribute("HorizonMove");
                             theStep.eBH_Aim = (Enum_BossHorizonState)int.Parse(strTmp);
                             strTmp = e.GetAttribute("HorizonSpeed");
-                            theStep.fHSpeed = float.Parse(strTmp);
+                            theStep.fHSpeed = float.Parse(strTmp, System.Globalization.CultureInfo.InvariantCulture);
                             skillSteps.Add(theStep);
                         }
                         break;
@@ -103,7 +107,7 @@ public class FarNormal2_Zhutian : FarNormalSkill
                             BS_WaitStep theStep = new BS_WaitStep();
                             theStep.stepType = step;
                             strTmp = e.GetAttribute("DelayTime");
-                            theStep.fWaitTime = float.Parse(strTmp);
+                            theStep.fWaitTime = float.Parse(strTmp, System.Globalization.CultureInfo.InvariantCulture);
                             // The wait step calls EndTheStep itself when its time runs out, which
                             // is how the sequence advances past a wait.
                             theStep.timeOut = EndTheStep;
