@@ -287,7 +287,7 @@ public class AccountRoot_Endless : MonoBehaviour {
     }
 
     public void HaveName() {
-        if (InputNameBLL.IsHaveName()) {
+        if (InputNameBLL.IsNameMissing()) {
             string pName = "InputNameRoot";
             // Does not open a second name-input window if one is already open.
             if (transUIParent.FindChild(pName) != null) {

@@ -56,7 +56,7 @@ public class InputNameBLL : MonoBehaviour
     }
 
 
-    public static bool IsHaveName()
+    public static bool IsNameMissing()
     {
         return ConstValue.strPlayerName == null;
     }

@@ -11,7 +11,7 @@ namespace dradevan.Tools
     {
         #region 版本 玩家
         public static float version = 1.0f;
-        //玩家昵称, 未起名时为 null (InputNameBLL.IsHaveName)
+        //玩家昵称, 未起名时为 null (InputNameBLL.IsNameMissing)
         public static string strPlayerName;
         //排行榜上显示的名字
         public static string playerName { get { return strPlayerName ?? "火焰神"; } }
