@@ -37,8 +37,9 @@ public class LabelAndImage : MonoBehaviour
         string[] arr = info.Split('|');
         if (arr.Length >= 2)
         {
-            // The first '|' part containing '{' is parsed (else the first part). It must contain '{' before '}' or Substring
-            // throws. For example, "3{ic}5" gives left "3", icon "ic" and right "5".
+            // The first '|' part containing '{' is parsed (else the first part). It must contain
+            // '{' before '}' or Substring throws. For example, "3{ic}5" gives left "3", icon "ic"
+            // and right "5".
             string temp = System.Array.Find(arr, s => s.IndexOf("{") != -1) ?? arr[0];
             int index1 = temp.IndexOf("{");
             int index2 = temp.IndexOf("}");
