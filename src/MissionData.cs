@@ -1092,10 +1092,6 @@ public class MissionData
 						if (con != null)
 						{
 							con.ParseMissionSaveData(arrMissionID[i]);
-							// Loaded mission data is already registered in listUpdate when it is
-							// attached above. Adding it again here does nothing, because of the
-							// duplicate check.
-							AddCollectDataToList(con.dataMission);
 						}
 					}
 				}
