@@ -994,55 +994,55 @@ public class PlayerManager : MonoBehaviour
             {
                 // Distance for this frame at the current run speed. Time.smoothDeltaTime keeps the
                 // step even when frame times jitter.
-                float num = this.fRunSpeed_Cur * Time.smoothDeltaTime;
-                bool flag = true;
-                float num2 = num;
+                float fStep = this.fRunSpeed_Cur * Time.smoothDeltaTime;
+                bool bInArc = true;
+                float fArcDis = fStep;
                 // Before the arc starts, the runner keeps going straight until it is level with
                 // the circle centre. Only the part of this frame's step that is left over after
                 // that straight run goes into the arc.
                 if (this.turnData.straightRemained > 0f)
                 {
-                    if (this.turnData.straightRemained > num)
+                    if (this.turnData.straightRemained > fStep)
                     {
-                        this.turnData.straightRemained -= num;
-                        flag = false;
-                        d += num;
-                        this.posRoleInMiddle += base.transform.forward * num;
+                        this.turnData.straightRemained -= fStep;
+                        bInArc = false;
+                        d += fStep;
+                        this.posRoleInMiddle += base.transform.forward * fStep;
                         this.posRoleInMiddle.y = base.transform.position.y;
                         base.transform.position = this.posRoleInMiddle;
                     }
                     else
                     {
                         d += this.turnData.straightRemained;
-                        num2 = num - this.turnData.straightRemained;
+                        fArcDis = fStep - this.turnData.straightRemained;
                         this.turnData.straightRemained = 0f;
                     }
                 }
-                float num3 = 0f;
-                if (flag)
+                float fOverflowDis = 0f;
+                if (bInArc)
                 {
                     // Arc length divided by radius gives the angle in radians. Example: a step of
                     // 0.5 on a radius of 5 adds 0.1 rad.
-                    float num4 = num2 / this.turnData.fRadius;
-                    // 1.5707964 is a quarter turn (pi/2). Every turn is handled as a 90-degree
-                    // arc, and any distance past the end of the arc is carried over (num3) as
-                    // straight travel after the turn.
-                    if (num4 + this.turnData.angleAccumulated > 1.5707964f)
+                    float fAngleStep = fArcDis / this.turnData.fRadius;
+                    // Every turn is handled as a 90-degree arc (a quarter turn, pi/2), and any
+                    // distance past the end of the arc is carried over (fOverflowDis) as straight
+                    // travel after the turn.
+                    if (fAngleStep + this.turnData.angleAccumulated > (Mathf.PI / 2f))
                     {
-                        num3 = (num4 + this.turnData.angleAccumulated - 1.5707964f) * this.turnData.fRadius;
+                        fOverflowDis = (fAngleStep + this.turnData.angleAccumulated - (Mathf.PI / 2f)) * this.turnData.fRadius;
                         this.turnData.bTurning = false;
-                        PlayerCamera component = base.GetComponent<PlayerCamera>();
-                        if (component)
+                        PlayerCamera playerCam = base.GetComponent<PlayerCamera>();
+                        if (playerCam)
                         {
                             // Sends the camera the leftover angle past the quarter turn, in
                             // degrees and signed by the turn direction, so the camera turn totals
                             // the same quarter turn.
-                            component.SetTurnAngle(Mathf.Sign(this.turnData.turnAngle) * (this.turnData.angleAccumulated - 1.5707964f) * 180f / 3.1415927f);
+                            playerCam.SetTurnAngle(Mathf.Sign(this.turnData.turnAngle) * (this.turnData.angleAccumulated - (Mathf.PI / 2f)) * 180f / Mathf.PI);
                         }
                     }
                     else
                     {
-                        this.turnData.angleAccumulated += num4;
+                        this.turnData.angleAccumulated += fAngleStep;
                         if (this.turnData.angleAccumulated < 0f)
                         {
                             this.turnData.angleAccumulated = 0f;
@@ -1057,19 +1057,19 @@ public class PlayerManager : MonoBehaviour
                         // A point on the circle at the summed angle: forward by r*sin(a) and
                         // sideways by r*(1-cos(a)). Example: r=5 and a=pi/2 give 5 forward and 5
                         // to the side, the end of the quarter arc.
-                        Vector3 vector = (Vector3.forward * Mathf.Sin(this.turnData.angleAccumulated) + Vector3.right * (1f - Mathf.Cos(this.turnData.angleAccumulated)) * Mathf.Sign(this.turnData.turnAngle)) * this.turnData.fRadius;
+                        Vector3 vecArcOffset = (Vector3.forward * Mathf.Sin(this.turnData.angleAccumulated) + Vector3.right * (1f - Mathf.Cos(this.turnData.angleAccumulated)) * Mathf.Sign(this.turnData.turnAngle)) * this.turnData.fRadius;
                         // Only the flat (horizontal) movement is turn-driven; the height is left
                         // to physics.
-                        vector.y = 0f;
-                        base.transform.Translate(vector);
+                        vecArcOffset.y = 0f;
+                        base.transform.Translate(vecArcOffset);
                         this.posRoleInMiddle = base.transform.position;
                         Quaternion rotationStart = this.turnData.rotationStart;
-                        rotationStart *= Quaternion.AngleAxis(this.turnData.angleAccumulated * Mathf.Sign(this.turnData.turnAngle) * 180f / 3.1415927f, Vector3.up);
+                        rotationStart *= Quaternion.AngleAxis(this.turnData.angleAccumulated * Mathf.Sign(this.turnData.turnAngle) * 180f / Mathf.PI, Vector3.up);
                         base.transform.localRotation = rotationStart;
-                        PlayerCamera component2 = base.GetComponent<PlayerCamera>();
-                        if (component2)
+                        PlayerCamera playerCam = base.GetComponent<PlayerCamera>();
+                        if (playerCam)
                         {
-                            component2.SetTurnAngle(-num4 * Mathf.Sign(this.turnData.turnAngle) * 180f / 3.1415927f);
+                            playerCam.SetTurnAngle(-fAngleStep * Mathf.Sign(this.turnData.turnAngle) * 180f / Mathf.PI);
                         }
                     }
                 }
@@ -1084,11 +1084,11 @@ public class PlayerManager : MonoBehaviour
                     this.posRoleInMiddle = this.turnData.poStart;
                     this.posRoleInMiddle.y = base.transform.position.y;
                     base.transform.position = this.posRoleInMiddle;
-                    Vector3 vector2 = Vector3.forward * this.turnData.fRadius + Vector3.left * this.turnData.fRadius * Mathf.Sign(this.turnData.turnAngle);
-                    vector2.y = 0f;
-                    base.transform.Translate(vector2);
-                    d += num3;
-                    base.transform.Translate(Vector3.forward * num3);
+                    Vector3 vecEndOffset = Vector3.forward * this.turnData.fRadius + Vector3.left * this.turnData.fRadius * Mathf.Sign(this.turnData.turnAngle);
+                    vecEndOffset.y = 0f;
+                    base.transform.Translate(vecEndOffset);
+                    d += fOverflowDis;
+                    base.transform.Translate(Vector3.forward * fOverflowDis);
                     this.posRoleInMiddle = base.transform.position;
                     // Lines the runner's centre up with the road node's alignment marker, so small
                     // errors from the turn do not add up over many turns.
@@ -1116,8 +1116,8 @@ public class PlayerManager : MonoBehaviour
             {
                 Debug.Log("当前奔跑米数为 " + this.fSumStraightDis + " 米");
             }
-            bool flag2 = false;
-            bool flag3 = false;
+            bool bLeftEnd = false;
+            bool bRightEnd = false;
             // The lane offset counts up toward the left and down toward the right. When it reaches
             // the target it is clamped to it, so one frame can never overshoot into the wrong
             // lane.
@@ -1128,7 +1128,7 @@ public class PlayerManager : MonoBehaviour
                 {
                     this.moveHorizon.fCurPos = this.moveHorizon.fCurAim;
                     this.moveHorizon.eMoveState = Enum_HorizonMoveState.NoMove;
-                    flag2 = true;
+                    bLeftEnd = true;
                 }
             }
             else if (this.moveHorizon.eMoveState == Enum_HorizonMoveState.RightMoving)
@@ -1138,7 +1138,7 @@ public class PlayerManager : MonoBehaviour
                 {
                     this.moveHorizon.fCurPos = this.moveHorizon.fCurAim;
                     this.moveHorizon.eMoveState = Enum_HorizonMoveState.NoMove;
-                    flag3 = true;
+                    bRightEnd = true;
                 }
             }
             // The lane offset is applied after the centre line was written to the transform, so
@@ -1146,11 +1146,11 @@ public class PlayerManager : MonoBehaviour
             base.transform.Translate(Vector3.left * this.moveHorizon.fCurPos);
             // The lane-change end handlers run only after the final position has been set for this
             // frame.
-            if (flag2)
+            if (bLeftEnd)
             {
                 this.LeftEnd();
             }
-            else if (flag3)
+            else if (bRightEnd)
             {
                 this.RightEnd();
             }
@@ -1383,9 +1383,9 @@ public class PlayerManager : MonoBehaviour
         {
             Debug.LogError("严重错误！");
         }
-        Transform transform2 = EffectManager.LoadEffect("WuZhuang", null);
+        Transform transWuZhuang = EffectManager.LoadEffect("WuZhuang", null);
         // The shared armour effect is placed far above the road, out of the playfield.
-        transform2.position = new Vector3(0f, 200f, 0f);
+        transWuZhuang.position = new Vector3(0f, 200f, 0f);
         if (this.OnAngerChange != null)
         {
             this.OnAngerChange(this.angerValue, 0f, false, false);
@@ -1568,10 +1568,10 @@ public class PlayerManager : MonoBehaviour
         {
             return;
         }
-        float num = this.iSubEnergyNum;
+        float fDrain = this.iSubEnergyNum;
         // The hero perk lowers the drain per tick. Example: a drain of 1 with a 0.3 perk takes 0.7
         // per tick.
-        num -= this.AdditionalEnergyKeep_ByHero();
+        fDrain -= this.AdditionalEnergyKeep_ByHero();
         // Energy above the maximum is first pulled down to the maximum, and no drain is taken on
         // that tick.
         if (this.iEnergy > this.iMaxEnergy)
@@ -1580,7 +1580,7 @@ public class PlayerManager : MonoBehaviour
         }
         else
         {
-            this.iEnergy -= num;
+            this.iEnergy -= fDrain;
         }
         if (this.iEnergy < 0f)
         {
@@ -1617,7 +1617,7 @@ public class PlayerManager : MonoBehaviour
     {
         if (iHurt != 0)
         {
-            int num = this.iHeart;
+            int iHeartOld = this.iHeart;
             this.iHeart -= iHurt;
             if (this.iHeart < 0)
             {
@@ -1625,10 +1625,10 @@ public class PlayerManager : MonoBehaviour
             }
             // The drop is worked out after the clamp. Example: 1 heart left and 3 damage report a
             // loss of 1, not 3.
-            int num2 = num - this.iHeart;
-            if (this.OnHeartChange != null && num2 > 0)
+            int iHeartLost = iHeartOld - this.iHeart;
+            if (this.OnHeartChange != null && iHeartLost > 0)
             {
-                this.OnHeartChange(this.iHeart, this.iMaxHeart, num2);
+                this.OnHeartChange(this.iHeart, this.iMaxHeart, iHeartLost);
             }
             GameMainBLL.ins.uiRootBLL.ShowUIEffect("UI_HeroBeInjured", Vector3.zero, Vector3.one);
             if (this.iHeart <= 0)
@@ -2580,43 +2580,43 @@ public class PlayerManager : MonoBehaviour
         // waves in both side lanes. The side lane is chosen so it is never off the road.
         if (levelWeapon > 2 && levelWeapon < 5)
         {
-            int num = UnityEngine.Random.Range(0, 2);
+            int iLaneDir = UnityEngine.Random.Range(0, 2);
             if (this.playerCurrentRoad == Enum_PlayerCurrentRoad.Middle)
             {
-                if (num != 1)
+                if (iLaneDir != 1)
                 {
-                    num = -1;
+                    iLaneDir = -1;
                 }
             }
             else if (this.playerCurrentRoad == Enum_PlayerCurrentRoad.Left)
             {
-                num = -1;
+                iLaneDir = -1;
             }
             else
             {
-                num = 1;
+                iLaneDir = 1;
             }
-            Transform transform2 = EffectManager.LoadEffect(this.GetSkillPrebName(), null);
-            transform2.position = base.transform.position;
-            transform2.parent = base.transform.parent;
-            transform2.position = base.transform.position;
-            transform2.rotation = base.transform.rotation;
-            transform2.Translate((float)num * Vector3.left * this.moveHorizon.fMaxDis);
+            Transform transSideWave = EffectManager.LoadEffect(this.GetSkillPrebName(), null);
+            transSideWave.position = base.transform.position;
+            transSideWave.parent = base.transform.parent;
+            transSideWave.position = base.transform.position;
+            transSideWave.rotation = base.transform.rotation;
+            transSideWave.Translate((float)iLaneDir * Vector3.left * this.moveHorizon.fMaxDis);
         }
         else if (levelWeapon >= 5)
         {
-            Transform transform3 = EffectManager.LoadEffect(this.GetSkillPrebName(), null);
-            transform3.position = base.transform.position;
-            transform3.parent = base.transform.parent;
-            transform3.position = base.transform.position;
-            transform3.rotation = base.transform.rotation;
-            transform3.Translate(Vector3.left * this.moveHorizon.fMaxDis);
-            Transform transform4 = EffectManager.LoadEffect(this.GetSkillPrebName(), null);
-            transform4.position = base.transform.position;
-            transform4.parent = base.transform.parent;
-            transform4.position = base.transform.position;
-            transform4.rotation = base.transform.rotation;
-            transform4.Translate(-Vector3.left * this.moveHorizon.fMaxDis);
+            Transform transLeftWave = EffectManager.LoadEffect(this.GetSkillPrebName(), null);
+            transLeftWave.position = base.transform.position;
+            transLeftWave.parent = base.transform.parent;
+            transLeftWave.position = base.transform.position;
+            transLeftWave.rotation = base.transform.rotation;
+            transLeftWave.Translate(Vector3.left * this.moveHorizon.fMaxDis);
+            Transform transRightWave = EffectManager.LoadEffect(this.GetSkillPrebName(), null);
+            transRightWave.position = base.transform.position;
+            transRightWave.parent = base.transform.parent;
+            transRightWave.position = base.transform.position;
+            transRightWave.rotation = base.transform.rotation;
+            transRightWave.Translate(-Vector3.left * this.moveHorizon.fMaxDis);
         }
     }
 
@@ -2797,12 +2797,12 @@ public class PlayerManager : MonoBehaviour
     {
         this.turnData.bTurning = true;
         this.turnData.turnAngle = angle;
-        Vector3 vector = this.posRoleInMiddle;
+        Vector3 vecRolePos = this.posRoleInMiddle;
         this.turnData.poCircleCenter = this.currentRoadNode.GetYuanXin().position;
-        Vector3 vector2 = this.turnData.poCircleCenter - vector;
-        vector2.y = 0f;
-        this.turnData.straightRemained = Vector3.Dot(base.transform.forward, vector2);
-        this.turnData.poStart = vector + base.transform.forward * this.turnData.straightRemained;
+        Vector3 vecToCenter = this.turnData.poCircleCenter - vecRolePos;
+        vecToCenter.y = 0f;
+        this.turnData.straightRemained = Vector3.Dot(base.transform.forward, vecToCenter);
+        this.turnData.poStart = vecRolePos + base.transform.forward * this.turnData.straightRemained;
         // If the centre is already behind the runner, the arc starts at once instead of asking for
         // a negative straight run. poStart is still worked out from the signed value.
         if (this.turnData.straightRemained < 0f)
@@ -2811,7 +2811,7 @@ public class PlayerManager : MonoBehaviour
         }
         // The magnitude of the cross product of the unit forward vector with the offset is the
         // offset's sideways part, which is the turn radius.
-        this.turnData.fRadius = Vector3.Magnitude(Vector3.Cross(base.transform.forward, vector2));
+        this.turnData.fRadius = Vector3.Magnitude(Vector3.Cross(base.transform.forward, vecToCenter));
         this.turnData.angleAccumulated = 0f;
         this.turnData.rotationStart = base.transform.localRotation;
     }
@@ -2831,23 +2831,23 @@ public class PlayerManager : MonoBehaviour
         {
             if (!(this.currentRoadNode.objPlayerPositionAdjust == null))
             {
-                int num = Mathf.RoundToInt(base.transform.localEulerAngles.y);
-                num = Mathf.Abs(num);
+                int iYaw = Mathf.RoundToInt(base.transform.localEulerAngles.y);
+                iYaw = Mathf.Abs(iYaw);
                 Vector3 posRoleInMiddle = this.posRoleInMiddle;
-                Vector3 zero = Vector3.zero;
+                Vector3 vecLaneDir = Vector3.zero;
                 switch (this.playerCurrentRoad)
                 {
                     case Enum_PlayerCurrentRoad.Middle:
-                        zero = Vector3.zero;
+                        vecLaneDir = Vector3.zero;
                         break;
                     case Enum_PlayerCurrentRoad.Right:
-                        zero = Vector3.right;
+                        vecLaneDir = Vector3.right;
                         break;
                     case Enum_PlayerCurrentRoad.Left:
-                        zero = Vector3.left;
+                        vecLaneDir = Vector3.left;
                         break;
                 }
-                if (num == 90 || num == 270)
+                if (iYaw == 90 || iYaw == 270)
                 {
                     posRoleInMiddle.z = this.currentRoadNode.objPlayerPositionAdjust.transform.position.z;
                 }
@@ -2889,8 +2889,8 @@ public class PlayerManager : MonoBehaviour
     /// </summary>
     public void ShortTheCapsule()
     {
-        Vector3 vector = new Vector3(0f, 0.96f, 0f);
-        this.playerCollider.center = vector + this.fDownCenter * Vector3.down;
+        Vector3 vecCenter = new Vector3(0f, 0.96f, 0f);
+        this.playerCollider.center = vecCenter + this.fDownCenter * Vector3.down;
         this.playerCollider.height = 1.8f - 2f * this.fDownCenter;
     }
 
@@ -2900,8 +2900,8 @@ public class PlayerManager : MonoBehaviour
         {
             Debug.Log("一次意外的LongTheCapsule，当前已经是长胶囊时触发了");
         }
-        Vector3 vector = new Vector3(0f, 0.96f, 0f);
-        this.playerCollider.center = vector;
+        Vector3 vecCenter = new Vector3(0f, 0.96f, 0f);
+        this.playerCollider.center = vecCenter;
         this.playerCollider.height = 1.8f;
     }
 
@@ -3402,7 +3402,7 @@ public class PlayerManager : MonoBehaviour
     /// </summary>
     public void OnItemCollider(ItemNode item, ItemTrigger trigger)
     {
-        bool flag = true;
+        bool bDestroyItem = true;
         if (item.itemID != Enum_ItemID.None)
         {
             this.playerCount.AddItemNum(item.itemID);
@@ -3417,12 +3417,12 @@ public class PlayerManager : MonoBehaviour
                 }
                 else
                 {
-                    bool flag2 = false;
+                    bool bCanHurt = false;
                     // Bit 1 of iEffect decides whether the contact does damage at all; without it
                     // the runner passes through unhurt.
                     if ((trigger.iEffect & 1) != 0)
                     {
-                        flag2 = true;
+                        bCanHurt = true;
                     }
                     if (trigger.type == Enum_ItemTriggerType.Hurt || trigger.type == Enum_ItemTriggerType.HurtOrDisappear)
                     {
@@ -3435,12 +3435,12 @@ public class PlayerManager : MonoBehaviour
                             }
                             else
                             {
-                                bool flag3 = false;
-                                if (flag2)
+                                bool bAliveDirect = false;
+                                if (bCanHurt)
                                 {
-                                    flag3 = this.ChangeHeart(item.iHurtNum);
+                                    bAliveDirect = this.ChangeHeart(item.iHurtNum);
                                 }
-                                if (flag3)
+                                if (bAliveDirect)
                                 {
                                     this.AfterCollider(item, trigger);
                                 }
@@ -3453,22 +3453,22 @@ public class PlayerManager : MonoBehaviour
                         Vector3 extents = bounds2.extents;
                         Vector3 lhs = center - base.transform.position;
                         Vector3 forward = base.transform.forward;
-                        float num = Vector3.Dot(lhs, forward.normalized);
+                        float fDisForward = Vector3.Dot(lhs, forward.normalized);
                         Vector3 rhs = base.transform.right;
-                        float num2 = Vector3.Dot(lhs, rhs.normalized);
-                        bool flag4 = false;
+                        float fDisSide = Vector3.Dot(lhs, rhs.normalized);
+                        bool bBehind = false;
                         // An obstacle whose centre is at or behind the runner never does damage
                         // through the front-hit paths.
-                        if (num <= 0f)
+                        if (fDisForward <= 0f)
                         {
-                            flag4 = true;
+                            bBehind = true;
                         }
                         // Full damage unless the runner is changing lanes toward the obstacle.
                         // Moving left only counts when the obstacle's right-hand offset is
                         // negative, and the mirror rule holds for right.
-                        if ((this.eMoveState != Enum_PlayerMoveState.left && this.eMoveState != Enum_PlayerMoveState.right) || (this.eMoveState == Enum_PlayerMoveState.left && num2 > 0f) || (this.eMoveState == Enum_PlayerMoveState.right && num2 < 0f))
+                        if ((this.eMoveState != Enum_PlayerMoveState.left && this.eMoveState != Enum_PlayerMoveState.right) || (this.eMoveState == Enum_PlayerMoveState.left && fDisSide > 0f) || (this.eMoveState == Enum_PlayerMoveState.right && fDisSide < 0f))
                         {
-                            if (!flag4)
+                            if (!bBehind)
                             {
                                 if (this.IsImmunity())
                                 {
@@ -3476,12 +3476,12 @@ public class PlayerManager : MonoBehaviour
                                 }
                                 else
                                 {
-                                    bool flag5 = false;
-                                    if (flag2)
+                                    bool bAliveFront = false;
+                                    if (bCanHurt)
                                     {
-                                        flag5 = this.ChangeHeart(item.iHurtNum);
+                                        bAliveFront = this.ChangeHeart(item.iHurtNum);
                                     }
-                                    if (flag5)
+                                    if (bAliveFront)
                                     {
                                         this.AfterCollider(item, trigger);
                                     }
@@ -3490,24 +3490,24 @@ public class PlayerManager : MonoBehaviour
                         }
                         else
                         {
-                            bool flag6 = true;
+                            bool bSideHit = true;
                             Vector3 v = Vector3.forward;
                             Vector3 rhs2 = base.transform.forward;
-                            float num3 = Vector3.Dot(v, rhs2.normalized);
-                            float num4 = 0f;
-                            float num5 = 0f;
+                            float fFaceDotZ = Vector3.Dot(v, rhs2.normalized);
+                            float fHalfDepth = 0f;
+                            float fHalfWidth = 0f;
                             // The obstacle's depth and width along the runner's axes are swapped
                             // depending on which world axis the runner faces. Only facings along a
                             // main axis are handled.
-                            if (Mathf.Abs(num3) < 0.01)
+                            if (Mathf.Abs(fFaceDotZ) < 0.01)
                             {
-                                num4 = extents.x;
-                                num5 = extents.z;
+                                fHalfDepth = extents.x;
+                                fHalfWidth = extents.z;
                             }
-                            else if (Mathf.Abs(num3) > 0.99)
+                            else if (Mathf.Abs(fFaceDotZ) > 0.99)
                             {
-                                num4 = extents.z;
-                                num5 = extents.x;
+                                fHalfDepth = extents.z;
+                                fHalfWidth = extents.x;
                             }
                             else
                             {
@@ -3516,11 +3516,11 @@ public class PlayerManager : MonoBehaviour
                             // Front hit if the gap ahead beyond the obstacle's depth is larger
                             // than the gap to the side beyond its width. Otherwise the contact
                             // counts as a side hit and the lane change is reversed.
-                            if (!flag4 && num - num4 > Mathf.Abs(num2) - num5)
+                            if (!bBehind && fDisForward - fHalfDepth > Mathf.Abs(fDisSide) - fHalfWidth)
                             {
-                                flag6 = false;
+                                bSideHit = false;
                             }
-                            if (flag6)
+                            if (bSideHit)
                             {
                                 if (this.eMoveState == Enum_PlayerMoveState.left)
                                 {
@@ -3543,12 +3543,12 @@ public class PlayerManager : MonoBehaviour
                                 }
                                 else
                                 {
-                                    bool flag7 = false;
-                                    if (flag2)
+                                    bool bAliveSide = false;
+                                    if (bCanHurt)
                                     {
-                                        flag7 = this.ChangeHeart(item.iHurtNum);
+                                        bAliveSide = this.ChangeHeart(item.iHurtNum);
                                     }
-                                    if (flag7)
+                                    if (bAliveSide)
                                     {
                                         this.AfterCollider(item, trigger);
                                     }
@@ -3582,8 +3582,8 @@ public class PlayerManager : MonoBehaviour
                         {
                             if (!this.bArmor && !this.IsImmunity())
                             {
-                                bool flag9 = this.ChangeHeart(item.iHurtNum);
-                                if (flag9)
+                                bool bAliveEnemy = this.ChangeHeart(item.iHurtNum);
+                                if (bAliveEnemy)
                                 {
                                     SoundManager.PlayerSoundEffect(Enum_SoundEffect.Player_Behit);
                                 }
@@ -3644,7 +3644,7 @@ public class PlayerManager : MonoBehaviour
                             }
                             else
                             {
-                                flag = false;
+                                bDestroyItem = false;
                                 this.AddEnergy((float)this.iAngerItemAddEnergy);
                                 item.EnergyFly();
                             }
@@ -3670,7 +3670,7 @@ public class PlayerManager : MonoBehaviour
             this.AddEnergy();
             item.EnergyFly();
         }
-        if (trigger.isDestroyAfterTrigger && flag)
+        if (trigger.isDestroyAfterTrigger && bDestroyItem)
         {
             item.AddToBuffer();
         }
@@ -3716,8 +3716,8 @@ public class PlayerManager : MonoBehaviour
     /// </summary>
     private void AddEnergy()
     {
-        int num = (!this.bArmor) ? this.iQJAddEnergyNum : this.iZJAddEnergyNum;
-        int delta = (!this.playerBuff.bDoubleEnergy) ? num : (num << 1);
+        int iEnergyGain = (!this.bArmor) ? this.iQJAddEnergyNum : this.iZJAddEnergyNum;
+        int delta = (!this.playerBuff.bDoubleEnergy) ? iEnergyGain : (iEnergyGain << 1);
         this.AddEnergy((float)delta);
     }
 
@@ -3754,8 +3754,8 @@ public class PlayerManager : MonoBehaviour
     {
         if (!this.IsImmunity())
         {
-            bool flag = false;
-            flag = this.ChangeHeart(iHurt);
+            bool bAlive = false;
+            bAlive = this.ChangeHeart(iHurt);
         }
     }
 
@@ -3782,12 +3782,12 @@ public class PlayerManager : MonoBehaviour
     /// </summary>
     private void SetCollectDataAfterWin()
     {
-        int num = this.iMaxHeart - this.iHeart;
-        if (num <= 0)
+        int iHeartLost = this.iMaxHeart - this.iHeart;
+        if (iHeartLost <= 0)
         {
             this.playerCount.AddOtherCount(CollectData.Enum_CountType.FullHpClearStageTime, 1);
         }
-        if (num <= 1)
+        if (iHeartLost <= 1)
         {
             this.playerCount.AddOtherCount(CollectData.Enum_CountType.LoseOneHpClearStageTime, 1);
         }
@@ -3909,35 +3909,35 @@ public class PlayerManager : MonoBehaviour
             case Enum_ItemTriggerEffectType.ShowTanMu:
             {
                 Enum_TanMuType aimType3 = (Enum_TanMuType)item.iTriggerEffectIndex;
-                Vector3 zero = Vector3.zero;
-                Vector3 one = Vector3.one;
+                Vector3 posEffect = Vector3.zero;
+                Vector3 scaleEffect = Vector3.one;
                 Transform transform = null;
                 if (Enum.IsDefined(typeof(Enum_TanMuType), aimType3))
                 {
-                    string text = null;
-                    bool flag = false;
+                    string sEffectName = null;
+                    bool bUIEffect = false;
                     switch (aimType3)
                     {
                         case Enum_TanMuType.BossWarning:
-                            text = "TanMu_BossWaring";
-                            zero = new Vector3(0f, -260f, 0f);
-                            one = new Vector3(120f, 120f, 1f);
-                            flag = true;
+                            sEffectName = "TanMu_BossWaring";
+                            posEffect = new Vector3(0f, -260f, 0f);
+                            scaleEffect = new Vector3(120f, 120f, 1f);
+                            bUIEffect = true;
                             break;
                         case Enum_TanMuType.StageClear:
-                            text = "TanMu_TongGuan";
+                            sEffectName = "TanMu_TongGuan";
                             transform = GameMainBLL.ins.transform;
-                            zero = Vector3.zero;
-                            flag = false;
+                            posEffect = Vector3.zero;
+                            bUIEffect = false;
                             break;
                     }
-                    if (flag)
+                    if (bUIEffect)
                     {
-                        GameMainBLL.ins.uiRootBLL.ShowUIEffect(text, zero, one);
+                        GameMainBLL.ins.uiRootBLL.ShowUIEffect(sEffectName, posEffect, scaleEffect);
                     }
                     else
                     {
-                        EffectManager.LoadEffect(text, transform, zero, Quaternion.identity);
+                        EffectManager.LoadEffect(sEffectName, transform, posEffect, Quaternion.identity);
                     }
                 }
                 break;
@@ -4270,15 +4270,15 @@ public class PlayerManager : MonoBehaviour
         this.PlayerWuDi(Enum_PlayerWuDiState.Start);
         // Example: 5 s of shield with a 1 s ending shows the start effect for 4 s and the ending
         // effect for the last 1 s; immunity stays on for the whole 5 s.
-        float time2 = time - this.fItemWuDiEndTime;
-        time2 = ((time2 < 1E-05f) ? 0f : time2);
+        float fTimeToEffectEnd = time - this.fItemWuDiEndTime;
+        fTimeToEffectEnd = ((fTimeToEffectEnd < 1E-05f) ? 0f : fTimeToEffectEnd);
         this.iWuDiKey = TimeCounter.SetTimeData(this.iWuDiKey, time, new TimeData.TimeOut(this.RemoveWuDiBuff), null, true);
-        this.iWuDiFirstEffectKey = TimeCounter.SetTimeData(this.iWuDiFirstEffectKey, time2, new TimeData.TimeOut(this.ChangeWuDiState), null, true);
+        this.iWuDiFirstEffectKey = TimeCounter.SetTimeData(this.iWuDiFirstEffectKey, fTimeToEffectEnd, new TimeData.TimeOut(this.ChangeWuDiState), null, true);
     }
 
     private void ChangeWuDiState(List<object> list)
     {
-        float num = Mathf.Min(this.fItemWuDiTime, this.fItemWuDiEndTime);
+        float fEndEffectTime = Mathf.Min(this.fItemWuDiTime, this.fItemWuDiEndTime);
         this.PlayerWuDi(Enum_PlayerWuDiState.End);
     }
 
@@ -4542,13 +4542,13 @@ public class PlayerManager : MonoBehaviour
         else
         {
             this.SetUniqueKey(ref this.iSpeedUpCounterIndex, -1); 
-            int num = 1;
+            int iSpeedAdd = 1;
             if (this.iAddSpeedStep < this.listAddSpeed.Count)
             {
-                num = this.listAddSpeed[this.iAddSpeedStep];
+                iSpeedAdd = this.listAddSpeed[this.iAddSpeedStep];
                 this.iAddSpeedStep++;
             }
-            this.fNormalSpeed += (float)num;
+            this.fNormalSpeed += (float)iSpeedAdd;
             // The stage cap is never below 15, the base speed, so clamping can never pull the
             // runner below the starting speed.
             this.iStageMaxSpeed = Mathf.Max(this.iStageMaxSpeed, 15);
@@ -4651,10 +4651,10 @@ public class PlayerManager : MonoBehaviour
         }
         float angerValue = this.angerValue;
         this.angerValue += delta;
-        float num = this.angerValue - angerValue;
-        if (this.OnAngerChange != null && num > 0f)
+        float fAngerGain = this.angerValue - angerValue;
+        if (this.OnAngerChange != null && fAngerGain > 0f)
         {
-            this.OnAngerChange(this.angerValue, num, showInfo, false);
+            this.OnAngerChange(this.angerValue, fAngerGain, showInfo, false);
         }
     }
 
@@ -5102,17 +5102,17 @@ public class PlayerManager : MonoBehaviour
             }
             else
             {
-                float num = this.fCombatInterval_B;
+                float fComboInterval = this.fCombatInterval_B;
                 if (this.iCombat < this.iCombat_Show)
                 {
-                    num = this.fCombatInterval_A;
+                    fComboInterval = this.fCombatInterval_A;
                 }
                 if (this.fTimeSkillDelay > 0f)
                 {
-                    num += this.fTimeSkillDelay;
+                    fComboInterval += this.fTimeSkillDelay;
                     this.fTimeSkillDelay = 0f;
                 }
-                if (Time.time - this.fLastCombatTime > num)
+                if (Time.time - this.fLastCombatTime > fComboInterval)
                 {
                     this.iCombat = 1;
                     this.fLastCombatTime = Time.time;
@@ -5228,8 +5228,8 @@ public class PlayerManager : MonoBehaviour
         this.bSoundJiao = false;
         if (this.bLargeProcess)
         {
-            float num = this.fTimeToLarge - this.fBodyTimeCur;
-            this.fBodyTimeCur = num / this.fTimeToLarge * this.fTimeToSmall;
+            float fGrowTimeLeft = this.fTimeToLarge - this.fBodyTimeCur;
+            this.fBodyTimeCur = fGrowTimeLeft / this.fTimeToLarge * this.fTimeToSmall;
             this.bLargeProcess = false;
         }
         else
@@ -5278,9 +5278,9 @@ public class PlayerManager : MonoBehaviour
                 this.fBodyTimeCur = this.fTimeToLarge;
                 this.CompletelyLarge();
             }
-            float num = Mathf.Lerp(1f, this.fMaxLarger, this.fBodyTimeCur / this.fTimeToLarge);
-            base.transform.localScale = new Vector3(num, num, num);
-            this.playerAnimator.speed = 1f / num;
+            float fScaleGrow = Mathf.Lerp(1f, this.fMaxLarger, this.fBodyTimeCur / this.fTimeToLarge);
+            base.transform.localScale = new Vector3(fScaleGrow, fScaleGrow, fScaleGrow);
+            this.playerAnimator.speed = 1f / fScaleGrow;
             float x = Mathf.Lerp(this.fBox_X_Start, this.fBox_X_End, this.fBodyTimeCur / this.fTimeToLarge);
             Vector3 v = this.vecBoxExtents;
             v.x = x;
@@ -5295,9 +5295,9 @@ public class PlayerManager : MonoBehaviour
             }
             else
             {
-                float num2 = Mathf.Lerp(this.fMaxLarger, 1f, this.fBodyTimeCur / this.fTimeToSmall);
-                base.transform.localScale = new Vector3(num2, num2, num2);
-                this.playerAnimator.speed = 1f / num2;
+                float fScaleShrink = Mathf.Lerp(this.fMaxLarger, 1f, this.fBodyTimeCur / this.fTimeToSmall);
+                base.transform.localScale = new Vector3(fScaleShrink, fScaleShrink, fScaleShrink);
+                this.playerAnimator.speed = 1f / fScaleShrink;
                 float x2 = Mathf.Lerp(this.fBox_X_End, this.fBox_X_Start, this.fBodyTimeCur / this.fTimeToSmall);
                 Vector3 v2 = this.vecBoxExtents;
                 v2.x = x2;
