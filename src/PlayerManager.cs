@@ -2834,19 +2834,6 @@ public class PlayerManager : MonoBehaviour
                 int iYaw = Mathf.RoundToInt(base.transform.localEulerAngles.y);
                 iYaw = Mathf.Abs(iYaw);
                 Vector3 posRoleInMiddle = this.posRoleInMiddle;
-                Vector3 vecLaneDir = Vector3.zero;
-                switch (this.playerCurrentRoad)
-                {
-                    case Enum_PlayerCurrentRoad.Middle:
-                        vecLaneDir = Vector3.zero;
-                        break;
-                    case Enum_PlayerCurrentRoad.Right:
-                        vecLaneDir = Vector3.right;
-                        break;
-                    case Enum_PlayerCurrentRoad.Left:
-                        vecLaneDir = Vector3.left;
-                        break;
-                }
                 if (iYaw == 90 || iYaw == 270)
                 {
                     posRoleInMiddle.z = this.currentRoadNode.objPlayerPositionAdjust.transform.position.z;
@@ -4278,7 +4265,6 @@ public class PlayerManager : MonoBehaviour
 
     private void ChangeWuDiState(List<object> list)
     {
-        float fEndEffectTime = Mathf.Min(this.fItemWuDiTime, this.fItemWuDiEndTime);
         this.PlayerWuDi(Enum_PlayerWuDiState.End);
     }
 
