@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.IO;
+using dradevan.Data;
 
 public class CensorWorldFilter: MonoBehaviour
 {
@@ -28,17 +29,7 @@ public class CensorWorldFilter: MonoBehaviour
     /// </summary>
     void Read(string path, List<string> lst)
     {
-        TextReader sr;
-        if (path.Contains("://"))
-        {
-            WWW www = new WWW(path);
-            while (!www.isDone) { }
-            sr = new StringReader(www.text);
-        }
-        else
-        {
-            sr = new StreamReader(path);
-        }
+        StreamReader sr = new StreamReader(new MemoryStream(DataReader.ReadBytes(path) ?? new byte[0]));
         string line;
        
         while ((line = sr.ReadLine()) != null)

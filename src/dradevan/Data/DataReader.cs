@@ -12,22 +12,27 @@ namespace dradevan.Data
         public delegate void ReadCallback(BinaryReader r, List<object> listParam);
 
         /// <summary>
-        /// host: Unity 里用它跑 WWW 协程; 这里同步读完再返回. 带 "://" 的路径 (安卓包内) 用 WWW 读.
+        /// 同步读完一个文件: 带 "://" 的路径 (安卓包内) 用 WWW 读, 读不到时为 null;
+        /// 本地路径用 File.ReadAllBytes, 没有文件时抛出.
+        /// </summary>
+        public static byte[] ReadBytes(string path)
+        {
+            if (!path.Contains("://"))
+            {
+                return File.ReadAllBytes(path);
+            }
+            WWW www = new WWW(path);
+            while (!www.isDone) { }
+            return string.IsNullOrEmpty(www.error) ? www.bytes : null;
+        }
+
+        /// <summary>
+        /// host: Unity 里用它跑 WWW 协程; 这里同步读完再返回 (ReadBytes).
         /// 文件不存在时只报警告, 不回调.
         /// </summary>
         public static void Load(string path, MonoBehaviour host, ReadCallback callback, List<object> listParam)
         {
-            byte[] bytes = null;
-            if (path.Contains("://"))
-            {
-                WWW www = new WWW(path);
-                while (!www.isDone) { }
-                bytes = string.IsNullOrEmpty(www.error) ? www.bytes : null;
-            }
-            else if (File.Exists(path))
-            {
-                bytes = File.ReadAllBytes(path);
-            }
+            byte[] bytes = path.Contains("://") || File.Exists(path) ? ReadBytes(path) : null;
             if (bytes == null)
             {
                 Debug.LogWarning("DataReader: 没有文件 " + path);
