@@ -305,10 +305,7 @@ public class BossAI : MonoBehaviour
         }
         string dirPath = Path.Combine(Application.streamingAssetsPath, "BossAiData");
         string path = Path.Combine(dirPath, name);
-        if (!path.Contains("://"))
-        {
-            path = "file://" + path;
-        }
+        path = DataReader.GetWWWPath(path);
         GameMainBLL.ins.StartCoroutine(LoadPostures_(path));
     }
 
@@ -392,10 +389,7 @@ public class BossAI : MonoBehaviour
     {
         string dirPath = Path.Combine(Application.streamingAssetsPath, "BossAiData");
         string path = Path.Combine(dirPath, name);
-        if (!path.Contains("://"))
-        {
-            path = "file://" + path;
-        }
+        path = DataReader.GetWWWPath(path);
         GameMainBLL.ins.StartCoroutine(StaticLoadPostures_(path,name));
     }
 

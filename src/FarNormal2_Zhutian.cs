@@ -4,6 +4,7 @@ using UnityEngine;
 using System.Xml;
 using System.IO;
 using dradevan.Item;
+using dradevan.Data;
 using dradevan.Tools;
 
 /// <summary>
@@ -40,10 +41,7 @@ public class FarNormal2_Zhutian : FarNormalSkill
     {
         string folderPath = Path.Combine(Application.streamingAssetsPath, "SkillData");
         string path = Path.Combine(folderPath, name);
-        if (!path.Contains("://"))
-        {
-            path = "file://" + path;
-        }
+        path = DataReader.GetWWWPath(path);
         GameMainBLL.ins.StartCoroutine(LoadPostures_(path));
     }
 

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
 using System;
+using dradevan.Data;
 using dradevan.Tools;
 using System.IO;
 using System.Globalization;
@@ -30,10 +31,7 @@ public class SkillCameraData : MonoBehaviour {
 		
 		string pathAbs = Path.Combine(stringAppPath, "CameraData");
 		pathAbs = Path.Combine(pathAbs, name);
-		if (!pathAbs.Contains("://"))
-		{
-			pathAbs = "file://" + pathAbs;
-		}
+		pathAbs = DataReader.GetWWWPath(pathAbs);
 				
 		if (GameMainBLL.ins != null)
 		{

@@ -27,6 +27,14 @@ namespace dradevan.Data
         }
 
         /// <summary>
+        /// WWW 只认带协议的地址: 没有 "://" 的本地路径前面加 file://
+        /// </summary>
+        public static string GetWWWPath(string path)
+        {
+            return path.Contains("://") ? path : "file://" + path;
+        }
+
+        /// <summary>
         /// host: Unity 里用它跑 WWW 协程; 这里同步读完再返回 (ReadBytes).
         /// 文件不存在时只报警告, 不回调.
         /// </summary>
