@@ -59,11 +59,12 @@ public class TimeCounter : MonoBehaviour
         TimeData timeData = listData.FirstOrDefault(n => n.iIndex == key);
         if (timeData != null)
         {
-            // Unlike ClearTimeData, the callback runs at once before the entry is recycled.
+            // Unlike ClearTimeData, the callback runs at once before the entry is recycled; the
+            // entry leaves the list first, as in Run.
+            listData.Remove(timeData);
             timeData.TimeOutMethod();
             timeData.Clear();
             listDataBuffer.Add(timeData);
-            listData.Remove(timeData);
         }
     }
     //清除所有的倒计时
@@ -326,24 +327,29 @@ public class TimeCounter : MonoBehaviour
         // visited; callbacks fire from the newest timer to the oldest.
         for (int i = listData.Count - 1; i >= 0; i--)
         {
+            // A callback that cleared other timers may have left i past the end of the list.
+            if (i >= listData.Count)
+            {
+                continue;
+            }
             data = listData[i];
             if (data.IsTimeOut())
             {
+                // The entry leaves the list before its callback runs, so a callback that clears
+                // its own key or another timer's finds the list as it is.
+                listData.RemoveAt(i);
                 //防止代码出错中断下边的流程导致产生内存泄漏
                 try
                 {
-                    // A throwing callback is swallowed so the entry is still moved to the buffer
-                    // and removed; otherwise it would stay in the list and be retried on every
-                    // tick.
+                    // A throwing callback is swallowed so the entry still goes back to the buffer.
                     data.TimeOutMethod();
                 }
                 catch 
                 {
 				}		
-                // A finished entry goes back to the buffer for reuse by GetTimeData, so a key must
-                // not be used after its callback has run.
+                // A finished entry goes back to the buffer for reuse by GetTimeData, only after
+                // its callback, so a key must not be used after its callback has run.
                 listDataBuffer.Add(data);
-                listData.RemoveAt(i);
             }
         }
 
